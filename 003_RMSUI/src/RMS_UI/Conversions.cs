@@ -1,0 +1,13 @@
+namespace RMS_UI
+{
+    /// <summary>
+    /// Holds no state or members.
+    /// </summary>
+    class Conversions
+    {
+        public Conversions()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Milabex.Devices.Common.Firmware
+{
+	public class BaseFirmwareUpdateManager: IFirmwareUpdateManager
+	{
+		public BaseFirmwareUpdateManager ()
+		{
+		}
+	}
+}

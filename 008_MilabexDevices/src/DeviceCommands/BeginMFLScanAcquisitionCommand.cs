@@ -1,0 +1,17 @@
+using System;
+using ProtoBuf;
+
+namespace Milabex.Devices.DeviceCommands
+{
+    /// <summary>
+    /// Starts MFL scan acquisition; only the command id is sent.
+    /// </summary>
+    [ProtoContract]
+    public class BeginMFLScanAcquisitionCommand : IDeviceCommand
+    {
+        [ProtoMember(1)]
+        public Guid CommandId { get; set; }
+
+        public DeviceCommandType CommandType => DeviceCommandType.BeginMFLScanAquisition;
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using ProtoBuf;
+using Milabex.Devices.Common;
+
+namespace Milabex.Devices.DeviceCommands
+{
+    /// <summary>
+    /// Targets the sensor and carries a DevicePosition payload.
+    /// </summary>
+    [ProtoContract]
+    public class SetSensorOrientationAbsoluteCommand
+    {
+        [ProtoMember(1)]
+        public Guid CommandId { get; set; }
+
+        public DeviceCommandType CommandType => DeviceCommandType.SetDeviceOrientationRelative;
+
+        [ProtoMember(2)]
+        public DevicePosition Position { get; set; }
+    }
+}

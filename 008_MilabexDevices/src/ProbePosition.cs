@@ -1,0 +1,11 @@
+namespace Milabex.Devices
+{
+    /// <summary>
+    /// No explicit values, so Up is 0 and Down is 1. Reordering changes both.
+    /// </summary>
+    public enum ProbePosition
+    {
+        Up,
+        Down
+    }
+}
