@@ -1,5 +1,4 @@
 using System;
-using Selrodex.Application.PlatformUtilities;
 
 namespace Selrodex.Core
 {

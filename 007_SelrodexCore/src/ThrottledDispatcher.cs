@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Selrodex.Application.PlatformUtilities;
 using Selrodex.Core;
 
 namespace Selrodex.Core

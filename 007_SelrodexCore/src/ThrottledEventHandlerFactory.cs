@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading;
-using Selrodex.Application.PlatformUtilities;
 using Selrodex.Core;
 
 namespace Selrodex.Core

@@ -206,6 +206,24 @@ namespace Selrodex.Core
         }
 
         /// <summary>
+        /// Copies the first _sizeY items of each of the first _sizeX rows of the jagged array
+        /// raw into unmanaged memory, row after row, skipping _extraSpacing bytes after each row
+        /// (the padding of a target whose row pitch is wider than the data).
+        /// </summary>
+        public static unsafe void CopyArrayAs<T>(this T[][] _sourceArray, byte* _target, int _sizeX, int _sizeY, int _extraSpacing = 0) where T : unmanaged
+        {
+            for (var x = 0; x < _sizeX; ++x)
+            {
+                fixed (T* row = _sourceArray[x])
+                {
+                    Buffer.MemoryCopy(row, _target, (long)_sizeY * sizeof(T), (long)_sizeY * sizeof(T));
+                }
+
+                _target += _sizeY * sizeof(T) + _extraSpacing;
+            }
+        }
+
+        /// <summary>
         /// Replaces only the first occurrence found by IndexOf. Throws when the item is absent,
         /// rather than adding it.
         /// </summary>

@@ -570,7 +570,7 @@ namespace Selrodex.Core
 		/// <param name="_defaultValue">The default value to return in case the element is null.</param>
 		/// <typeparam name="T">Type of the object stored.</typeparam>
 		/// <returns>The converted value.</returns>
-		public static T GetInnerTextAsValue<T>(XmlElement _element, T _defaultValue)
+		public static T GetInnerTextAsValue<T>(this XmlElement _element, T _defaultValue)
 		{
 			if (_element != null)
 			{
