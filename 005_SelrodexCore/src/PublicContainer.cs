@@ -132,7 +132,7 @@ namespace Selrodex.Core
                   // Every connected consumer is told of the release before the entry is removed; a
                   // handler that throws is ignored so the rest are still notified and removal
                   // still happens.
-                  foreach (var connection in value.Connection)
+                  foreach (var connection in value.Connection.ToArray())
                   {
                      try
                      {
