@@ -24,9 +24,8 @@ namespace Selrodex.Core
       [MethodImpl(MethodImplOptions.Synchronized)]
       get
       {
-        // The average is NaN when the window is empty and also when the running sum is exactly
-        // zero.
-        if (IsValid && m_RunningSum != 0)
+        // The average is NaN when the window is empty.
+        if (IsValid)
         {
           return m_RunningSum / m_ValueQueue.Count;
         }
@@ -40,9 +39,7 @@ namespace Selrodex.Core
       [MethodImpl(MethodImplOptions.Synchronized)]
       get
       {
-        // This is gated on the plain sum, not the squared sum, so all-zero or cancelling samples
-        // give NaN.
-        if (IsValid && m_RunningSum != 0)
+        if (IsValid)
         {
           return m_RunningSquareSum / m_ValueQueue.Count;
         }

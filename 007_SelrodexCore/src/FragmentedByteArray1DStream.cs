@@ -114,7 +114,7 @@ namespace Selrodex.Core
             else if (origin == System.IO.SeekOrigin.Current)
                 m_CurrentPosition += (int)offset;
             else if (origin == System.IO.SeekOrigin.End)
-                m_CurrentPosition -= (int)offset;
+                m_CurrentPosition = (int)(Length + offset);
             return m_CurrentPosition;
         }
 

@@ -59,7 +59,7 @@ namespace Selrodex.Core
 
         private static string ParseNamespace(string _assemblyQualifiedName, string _className)
         {
-            var indexOf = _assemblyQualifiedName.IndexOf(_className);
+            var indexOf = _assemblyQualifiedName.IndexOf(_className + ",");
 
             // Drops the dot before the type name. A name with no namespace is found at index 0,
             // and the length of -1 makes Substring throw.
@@ -70,7 +70,7 @@ namespace Selrodex.Core
         {
             // Skips past the type name and its comma, so the next run without a comma is the
             // assembly name, "Asm" in the example above.
-            var remainder = _assemblyQualifiedName.Substring(_assemblyQualifiedName.IndexOf(_typeName) + _typeName.Length + 1);
+            var remainder = _assemblyQualifiedName.Substring(_assemblyQualifiedName.IndexOf(_typeName + ",") + _typeName.Length + 1);
 
             return string.Concat(remainder.TakeWhile(m_NotComma)).Trim();
         }
@@ -78,7 +78,7 @@ namespace Selrodex.Core
 
         private static string ParseVersion(string _assemblyQualifiedName, string _typeName)
         {
-            var remainder = _assemblyQualifiedName.Substring(_assemblyQualifiedName.IndexOf(_typeName) + _typeName.Length + 1);
+            var remainder = _assemblyQualifiedName.Substring(_assemblyQualifiedName.IndexOf(_typeName + ",") + _typeName.Length + 1);
             const string VERSION_KEY = "Version=";
             var indexOf = remainder.IndexOf(VERSION_KEY);
             var searchForComma = remainder.Substring(indexOf + VERSION_KEY.Length);
@@ -88,7 +88,7 @@ namespace Selrodex.Core
 
         private static string ParseCulture(string _assemblyQualifiedName, string _typeName)
         {
-            var remainder = _assemblyQualifiedName.Substring(_assemblyQualifiedName.IndexOf(_typeName) + _typeName.Length + 1);
+            var remainder = _assemblyQualifiedName.Substring(_assemblyQualifiedName.IndexOf(_typeName + ",") + _typeName.Length + 1);
             const string CULTURE_KEY = "Culture=";
             var indexOf = remainder.IndexOf(CULTURE_KEY);
             var searchForComma = remainder.Substring(indexOf + CULTURE_KEY.Length);
@@ -98,7 +98,7 @@ namespace Selrodex.Core
 
         private static string ParsePublicKeyToken(string _assemblyQualifiedName, string _version)
         {
-            var remainder = _assemblyQualifiedName.Substring(_assemblyQualifiedName.IndexOf(_version) + _version.Length + 1);
+            var remainder = _assemblyQualifiedName.Substring(_assemblyQualifiedName.IndexOf(_version + ",") + _version.Length + 1);
 
             const string PUBLIC_KEY_TOKEN = "PublicKeyToken=";
             var indexOf = remainder.IndexOf(PUBLIC_KEY_TOKEN);

@@ -34,8 +34,7 @@ namespace Selrodex.Core
 
         public override string ToString()
         {
-            // Output opens with a brace but never closes it, e.g. { "Id": "x", "Message": "y"
-            return $"{{ \"{nameof(Id)}\": \"{Id}\", \"{nameof(Message)}\": \"{Message}\"";
+            return $"{{ \"{nameof(Id)}\": \"{Id}\", \"{nameof(Message)}\": \"{Message}\" }}";
         }
 
         /// <summary>
@@ -104,7 +103,7 @@ namespace Selrodex.Core
 
         public override string ToString()
         {
-            return $"{{ \"{nameof(Id)}\": \"{Id}\", \"{nameof(Message)}\": \"{Message}\"";
+            return $"{{ \"{nameof(Id)}\": \"{Id}\", \"{nameof(Message)}\": \"{Message}\" }}";
         }
 
         /// <summary>

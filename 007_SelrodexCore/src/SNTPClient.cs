@@ -457,7 +457,7 @@ namespace Selrodex.Core
             {
                 // Delay = (T4 - T1) - (T3 - T2); for example T1 0, T2 50, T3 52, T4 110 ms gives
                 // 110 - 2 = 108 ms.
-                return (int) ( (DestinationTimestamp - OriginateTimestamp) - (ReceiveTimestamp - TransmitTimestamp)).TotalMilliseconds;
+                return (int) ( (DestinationTimestamp - OriginateTimestamp) - (TransmitTimestamp - ReceiveTimestamp)).TotalMilliseconds;
             }
         }
 

@@ -144,12 +144,9 @@ namespace Selrodex.Core
             if (_codes.Length == 1)
                 return _codes[0];
 
-            // Calling GetHashCode on an Int32 returns the value itself. After the first code, the
-            // rest are folded in from the end backwards, so [a,b,c] gives Combine(a, c, b,
-            // a)-style ordering that includes _codes[0] twice.
-            int result = _codes[0].GetHashCode(); 
-            // The index stops at 0 rather than 1, so _codes[0] is combined a second time. Changing
-            // this changes every stored hash value.
+            // Calling GetHashCode on an Int32 returns the value itself. The last code seeds the
+            // result and the rest are folded in from the end backwards, each once.
+            int result = _codes[_codes.Length - 1].GetHashCode(); 
             for (int i = _codes.Length - 2; i >= 0;
                  /* i is decremented in the for loop body */)
             {
@@ -186,7 +183,7 @@ namespace Selrodex.Core
             if (_args.Length == 1)
                 return _args[0].GetHashCode();
 
-            int result = _args[0].GetHashCode(); 
+            int result = _args[_args.Length - 1].GetHashCode(); 
             for (int i = _args.Length - 2; i >= 0;
                  /* i is decremented in the for loop body */)
             {
