@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using System.Threading.Tasks;
 using Selrodex.Core;
 using Xunit;
 
@@ -26,13 +25,14 @@ namespace Tests.Core
             using (var heldB = new ManualResetEventSlim())
             using (var release = new ManualResetEventSlim())
             {
-                var holder = Task.Run(() => { lock (b) { heldB.Set(); release.Wait(); } });
+                var holder = new Thread(() => { lock (b) { heldB.Set(); release.Wait(); } });
+                holder.Start();
                 heldB.Wait();
                 var both = new MultipleLock(a, b, MultipleLockType.MonitorLock, false);
                 Assert.False(both.TryLock(100));
                 Assert.True(OnOtherThread(() => { var free = Monitor.TryEnter(a); if (free) Monitor.Exit(a); return free; }));
                 release.Set();
-                holder.Wait();
+                holder.Join();
 
                 both.Lock();
                 Assert.True(Monitor.IsEntered(a) && Monitor.IsEntered(b));

@@ -76,16 +76,16 @@ namespace Tests.Core
         }
 
         [Fact]
-        public void ThrottledDispatcherRunsOnlyTheLatestAction()
+        public async Task ThrottledDispatcherRunsOnlyTheLatestAction()
         {
             using (var dispatcher = new ThrottledDispatcher(TimeSpan.FromMilliseconds(100)))
             {
                 var ran = new List<int>();
-                Assert.True(dispatcher.Dispatch(() => ran.Add(1)).Result);
+                Assert.True(await dispatcher.Dispatch(() => ran.Add(1)));
                 var second = dispatcher.Dispatch(() => ran.Add(2));
                 var third = dispatcher.Dispatch(() => ran.Add(3));
-                Assert.True(third.Result);
-                Assert.False(second.Result);
+                Assert.True(await third);
+                Assert.False(await second);
                 Assert.Equal(new[] { 1, 3 }, ran);
             }
         }

@@ -48,6 +48,12 @@ namespace Tests.Core
             try
             {
                 RestartAndRecoveryManager.Connect();
+                if (!RestartAndRecoveryManager.IsAvailable)
+                {
+                    // OS major version 5 or older (under Mono: the kernel's): every call does nothing.
+                    Assert.Equal(-1, WerRunRecovery());
+                    return;
+                }
                 Assert.Equal(1, WerRunRecovery());
                 Assert.Equal(0, WerRunRecovery());
                 Assert.Equal(2, recovered);

@@ -31,7 +31,7 @@ namespace Tests.Core
         /// ahead that spends 400 ms between receiving and transmitting.
         /// </summary>
         [Fact]
-        public void SntpClientComputesDelayAndOffsetFromAServerReply()
+        public async Task SntpClientComputesDelayAndOffsetFromAServerReply()
         {
             using (var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 123)))
             {
@@ -55,7 +55,7 @@ namespace Tests.Core
                     var watch = Stopwatch.StartNew();
                     var response = client.RequestResponse();
                     var elapsed = watch.ElapsedMilliseconds;
-                    answer.Wait();
+                    await answer;
 
                     Assert.True(response.IsValid);
                     Assert.Equal(SNTPResponse.Stratum.PrimaryReference, response.CurrentStratum);
