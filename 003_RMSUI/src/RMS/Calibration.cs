@@ -1,13 +1,8 @@
-using IO.Ports;
 using System.IO.Ports;
 using System.Management;
 using System.Windows.Forms;
 using RMS_UI;
-using RMS_UI.CommonDevices;
-using RMS_UI.Method_Classes.Method_Devices;
-using static RMS_UI.CommonDevices.ArduinoCmd;
-using static RMS_UI.CommonDevices.RMSProcedures;
-using static RMS_UI.SettingsMenu.Settings;
+using static RMS_UI.CommonDevices;
 
 namespace RMS
 {

@@ -2,8 +2,7 @@ using System;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using System.Drawing;
-using CScan;
-using RMS_UI.CommonDevices;
+using static RMS_UI.CommonDevices;
 
 
 using static RMS.DirectXCommon;

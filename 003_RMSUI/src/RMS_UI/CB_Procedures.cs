@@ -1,5 +1,3 @@
-using Crawler;
-using QuickUsb;
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Selrodex.SIMS.Scanners_RMS;
 
 namespace RMS_UI
 {

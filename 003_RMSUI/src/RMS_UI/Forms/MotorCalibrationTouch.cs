@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using FTDI_USB.RMSbase;
+using static FTDI_USB.RMSbase;
 using RMS_UI.UI;
 
 namespace RMS_UI.Forms

@@ -1,12 +1,9 @@
-using Microsoft.DirectX.DirectInput;
 using RMS_UI.Properties;
 using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Transitions;
-using RMS_UI.Properties.Languages;
 
 namespace RMS_UI.Paint_Brush_Mantis_Gekko
 {

@@ -5,24 +5,11 @@ using System.Drawing;
 using System.Threading;
 using RMS;
 using RMS_UI.Paint_Brush_Mantis_Gekko;
-using RMS_UI.Paint_Brush_FlatScan;
-using ZENRITIX.AutoUpdateSystem;
-using MessagesAndErrorsLogging;
 using Milabex.Devices.DeviceMessages;
 using FTDI_USB;
 using System.Data.OleDb;
-using ZedGraph;
-using CScan;
-using ShowColourMap_DataFetch;
-using JoystickWASD;
-using RMS_UI.Paint_Brush_GekkoUI;
-using FloatingJoystickNamespace;
 using System.Runtime.CompilerServices;
 using Microsoft.Win32;
-using Selrodex.SIMS.Devices.Windows.USB;
-using Selrodex.SIMS.Devices.Common.USB;
-using Selrodex.SIMS.Devices.Common.UT;
-using Selrodex.SIMS.Devices.Common.Crawler;
 using Selrodex.SIMS.DeviceManager;
 namespace RMS_UI.Paint_Brush_Mantis_Gekko
 {

@@ -1,7 +1,6 @@
 using FTDI_USB;
-using FTDI_USB.RMSbase;
+using static FTDI_USB.RMSbase;
 using RMS_UI.Forms;
-using Speed_Arm;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,7 +8,7 @@ using System.IO.Ports;
 using System.Management;
 using System.Threading;
 using System.Windows.Forms;
-using static Common.Common;
+using static RMS_UI.Common;
 
 namespace RMS_UI.Paint_Brush_Mantis_Gekko
 {

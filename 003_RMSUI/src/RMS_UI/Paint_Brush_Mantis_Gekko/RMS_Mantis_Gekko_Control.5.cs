@@ -1,12 +1,8 @@
 namespace RMS_UI.Paint_Brush_Mantis_Gekko
 {
     using ZENRITIX;
-    using Selrodex.SIMS.Devices.Basic.Base;
-    using Selrodex.SIMS.Devices.Windows;
     using FTDI_USB;
-    using FTDI_USB.DACConnection;
-    using FTDI_USB.RMSbase;
-    using FTDI_USB.TGCbase;
+    using static FTDI_USB.RMSbase;
     using Microsoft.Win32;
     using RMS_UI.Forms;
     using RMS_UI.NumPad;

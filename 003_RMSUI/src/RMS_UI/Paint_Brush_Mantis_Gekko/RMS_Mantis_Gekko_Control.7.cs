@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using RMS_UI.Forms;
-using RMS_UI.Utilities;
 using static RMS_UI.Program;
 
 namespace RMS_UI.Paint_Brush_Mantis_Gekko

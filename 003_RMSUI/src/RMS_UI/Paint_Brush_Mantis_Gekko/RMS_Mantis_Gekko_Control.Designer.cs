@@ -1,5 +1,3 @@
-using RMS.joystickPanel;
-using RMS_BUGS;
 
 namespace RMS_UI.Paint_Brush_Mantis_Gekko
 {

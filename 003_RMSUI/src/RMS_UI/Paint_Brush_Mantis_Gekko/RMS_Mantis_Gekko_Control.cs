@@ -4,22 +4,14 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Drawing;
 using RMS;
-using ArmStatus = RMS.RMS_Main.ArmStatus;
-using ToolStatus = RMS.RMS_Main.ToolStatus;
 using System.Runtime.InteropServices;
-using ZENRITIX.LicenseServer.Data;
 using RMS_UI.UI;
-using RMS_UI.LogInformation;
 using Milabex.Devices;
-using DependencyInjection = Selrodex.SIMS.DependencyInjection.DependencyInjection;
 using RMS_UI.Scorpion;
-using RMS_UI.SessionInitiator;
 using Milabex.Devices.Common;
 using RMS_UI.Paint_Brush_Mantis_Gekko_M2M;
-using RMS.RMS;
 using RMS_UI.Paint_Brush_Mantis_Gekko;
 using System.Security.Policy;
-using RMS.UI;
 using System.IO.Compression;
 
 namespace RMS_UI.Paint_Brush_Mantis_Gekko

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using RMS_UI.Calibration;
 using RMS_UI.Forms;
 using Timer = System.Windows.Forms.Timer;
 

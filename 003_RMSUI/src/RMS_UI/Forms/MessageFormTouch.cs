@@ -1,0 +1,85 @@
+using System;
+using System.Windows.Forms;
+using RMS_UI.UI;
+
+namespace RMS_UI.Forms
+{
+    /// <summary>
+    /// Message box for the touch screen: a title, the message and one or two large buttons; as
+    /// MessageBox.Show, ShowDialog returns the button pressed.
+    /// </summary>
+    public partial class MessageFormTouch : Form
+    {
+        MessageBoxButtons DialogButtons = MessageBoxButtons.OK;
+        DialogResult SelectedOption = DialogResult.Cancel;
+        ThemeControls _theme = new ThemeControls();
+
+        public MessageFormTouch()
+        {
+            InitializeComponent();
+
+            //Set Colours
+            label_Title.BackColor = _theme.colour_Hatch1;
+            this.BackColor = _theme.colour_Grey_Dark;
+        }
+
+        /// <summary>Shows text under caption with the given buttons and returns the one pressed.</summary>
+        public DialogResult ShowDialog(string text, string caption, MessageBoxButtons buttons)
+        {
+            label_Title.Text = caption;
+            label_Message.Text = text;
+            DialogButtons = buttons;
+            SelectedOption = DialogResult.Cancel;
+
+            switch (DialogButtons)
+            {
+                case MessageBoxButtons.OKCancel:
+                    SetButtons("OK", "Cancel");
+                    break;
+                case MessageBoxButtons.YesNo:
+                case MessageBoxButtons.YesNoCancel:
+                    SetButtons("Yes", "No");
+                    break;
+                case MessageBoxButtons.RetryCancel:
+                    SetButtons("Retry", "Cancel");
+                    break;
+                default:
+                    SetButtons("OK", null);
+                    break;
+            }
+            base.ShowDialog();
+            return SelectedOption;
+        }
+
+        private void SetButtons(string first, string second)
+        {
+            button_1.Text = first;
+            button_2.Text = second ?? "";
+            button_2.Visible = second != null;
+        }
+
+        private void button_1_Click(object sender, EventArgs e)
+        {
+            switch (DialogButtons)
+            {
+                case MessageBoxButtons.YesNo:
+                case MessageBoxButtons.YesNoCancel:
+                    SelectedOption = DialogResult.Yes;
+                    break;
+                case MessageBoxButtons.RetryCancel:
+                    SelectedOption = DialogResult.Retry;
+                    break;
+                default:
+                    SelectedOption = DialogResult.OK;
+                    break;
+            }
+            Close();
+        }
+
+        private void button_2_Click(object sender, EventArgs e)
+        {
+            SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
+            Close();
+        }
+    }
+}

@@ -1,0 +1,222 @@
+namespace RMS_UI
+{
+    partial class MDIParent1
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.menuStrip = new System.Windows.Forms.MenuStrip();
+            this.fileMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.windowsMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.aScanToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.cScanSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.uTSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.colourToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.joystickToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStrip = new System.Windows.Forms.ToolStrip();
+            this.toolStripButton_aScan = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_cScanSettings = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_uTSettings = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_colour = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
+            this.statusStrip = new System.Windows.Forms.StatusStrip();
+            this.toolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
+            this.timerStatus = new System.Windows.Forms.Timer(this.components);
+            this.menuStrip.SuspendLayout();
+            this.toolStrip.SuspendLayout();
+            this.statusStrip.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuStrip
+            // 
+            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.fileMenu,
+            this.windowsMenu});
+            this.menuStrip.Location = new System.Drawing.Point(0, 0);
+            this.menuStrip.MdiWindowListItem = this.windowsMenu;
+            this.menuStrip.Name = "menuStrip";
+            this.menuStrip.Size = new System.Drawing.Size(1024, 24);
+            this.menuStrip.TabIndex = 0;
+            // 
+            // fileMenu
+            // 
+            this.fileMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.exitToolStripMenuItem});
+            this.fileMenu.Name = "fileMenu";
+            this.fileMenu.Text = "&File";
+            // 
+            // exitToolStripMenuItem
+            // 
+            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+            this.exitToolStripMenuItem.Text = "E&xit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // windowsMenu
+            // 
+            this.windowsMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.aScanToolStripMenuItem,
+            this.cScanSettingsToolStripMenuItem,
+            this.uTSettingsToolStripMenuItem,
+            this.colourToolStripMenuItem,
+            this.joystickToolStripMenuItem});
+            this.windowsMenu.Name = "windowsMenu";
+            this.windowsMenu.Text = "&Windows";
+            // 
+            // aScanToolStripMenuItem
+            // 
+            this.aScanToolStripMenuItem.Name = "aScanToolStripMenuItem";
+            this.aScanToolStripMenuItem.Text = "A-Scan";
+            this.aScanToolStripMenuItem.Click += new System.EventHandler(this.aScanToolStripMenuItem_Click);
+            // 
+            // cScanSettingsToolStripMenuItem
+            // 
+            this.cScanSettingsToolStripMenuItem.Name = "cScanSettingsToolStripMenuItem";
+            this.cScanSettingsToolStripMenuItem.Text = "C-Scan Settings";
+            this.cScanSettingsToolStripMenuItem.Click += new System.EventHandler(this.cScanSettingsToolStripMenuItem_Click);
+            // 
+            // uTSettingsToolStripMenuItem
+            // 
+            this.uTSettingsToolStripMenuItem.Name = "uTSettingsToolStripMenuItem";
+            this.uTSettingsToolStripMenuItem.Text = "UT Settings";
+            this.uTSettingsToolStripMenuItem.Click += new System.EventHandler(this.uTSettingsToolStripMenuItem_Click);
+            // 
+            // colourToolStripMenuItem
+            // 
+            this.colourToolStripMenuItem.Name = "colourToolStripMenuItem";
+            this.colourToolStripMenuItem.Text = "Colour Scale";
+            this.colourToolStripMenuItem.Click += new System.EventHandler(this.colourToolStripMenuItem_Click);
+            // 
+            // joystickToolStripMenuItem
+            // 
+            this.joystickToolStripMenuItem.Name = "joystickToolStripMenuItem";
+            this.joystickToolStripMenuItem.Text = "Joystick Control";
+            this.joystickToolStripMenuItem.Click += new System.EventHandler(this.joystickToolStripMenuItem_Click);
+            // 
+            // toolStrip
+            // 
+            this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripButton_aScan,
+            this.toolStripButton_cScanSettings,
+            this.toolStripButton_uTSettings,
+            this.toolStripButton_colour,
+            this.toolStripButton3});
+            this.toolStrip.Location = new System.Drawing.Point(0, 24);
+            this.toolStrip.Name = "toolStrip";
+            this.toolStrip.Size = new System.Drawing.Size(1024, 25);
+            this.toolStrip.TabIndex = 1;
+            // 
+            // toolStripButton_aScan
+            // 
+            this.toolStripButton_aScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton_aScan.Name = "toolStripButton_aScan";
+            this.toolStripButton_aScan.Text = "A-Scan";
+            this.toolStripButton_aScan.Click += new System.EventHandler(this.aScanToolStripMenuItem_Click);
+            // 
+            // toolStripButton_cScanSettings
+            // 
+            this.toolStripButton_cScanSettings.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton_cScanSettings.Name = "toolStripButton_cScanSettings";
+            this.toolStripButton_cScanSettings.Text = "C-Scan Settings";
+            this.toolStripButton_cScanSettings.Click += new System.EventHandler(this.cScanSettingsToolStripMenuItem_Click);
+            // 
+            // toolStripButton_uTSettings
+            // 
+            this.toolStripButton_uTSettings.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton_uTSettings.Name = "toolStripButton_uTSettings";
+            this.toolStripButton_uTSettings.Text = "UT Settings";
+            this.toolStripButton_uTSettings.Click += new System.EventHandler(this.uTSettingsToolStripMenuItem_Click);
+            // 
+            // toolStripButton_colour
+            // 
+            this.toolStripButton_colour.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton_colour.Name = "toolStripButton_colour";
+            this.toolStripButton_colour.Text = "Colour Scale";
+            this.toolStripButton_colour.Click += new System.EventHandler(this.colourToolStripMenuItem_Click);
+            // 
+            // toolStripButton3
+            // 
+            this.toolStripButton3.CheckOnClick = true;
+            this.toolStripButton3.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton3.Name = "toolStripButton3";
+            this.toolStripButton3.Text = "Enable Joystick";
+            this.toolStripButton3.Click += new System.EventHandler(this.toolStripButton3_Click);
+            // 
+            // statusStrip
+            // 
+            this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripStatusLabel});
+            this.statusStrip.Location = new System.Drawing.Point(0, 746);
+            this.statusStrip.Name = "statusStrip";
+            this.statusStrip.Size = new System.Drawing.Size(1024, 22);
+            this.statusStrip.TabIndex = 2;
+            // 
+            // toolStripStatusLabel
+            // 
+            this.toolStripStatusLabel.Name = "toolStripStatusLabel";
+            this.toolStripStatusLabel.Text = "Status";
+            // 
+            // timerStatus
+            // 
+            this.timerStatus.Enabled = true;
+            this.timerStatus.Interval = 500;
+            this.timerStatus.Tick += new System.EventHandler(this.timerStatus_Tick);
+            // 
+            // MDIParent1
+            // 
+            this.ClientSize = new System.Drawing.Size(1024, 768);
+            this.Controls.Add(this.statusStrip);
+            this.Controls.Add(this.toolStrip);
+            this.Controls.Add(this.menuStrip);
+            this.IsMdiContainer = true;
+            this.MainMenuStrip = this.menuStrip;
+            this.Name = "MDIParent1";
+            this.Text = "RMS";
+            this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MDIParent1_FormClosing);
+            this.Resize += new System.EventHandler(this.MDIParent1_Resize);
+            this.menuStrip.ResumeLayout(false);
+            this.menuStrip.PerformLayout();
+            this.toolStrip.ResumeLayout(false);
+            this.toolStrip.PerformLayout();
+            this.statusStrip.ResumeLayout(false);
+            this.statusStrip.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.MenuStrip menuStrip;
+        private System.Windows.Forms.ToolStripMenuItem fileMenu;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem windowsMenu;
+        private System.Windows.Forms.ToolStripMenuItem aScanToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem cScanSettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem uTSettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem colourToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem joystickToolStripMenuItem;
+        private System.Windows.Forms.ToolStrip toolStrip;
+        private System.Windows.Forms.ToolStripButton toolStripButton_aScan;
+        private System.Windows.Forms.ToolStripButton toolStripButton_cScanSettings;
+        private System.Windows.Forms.ToolStripButton toolStripButton_uTSettings;
+        private System.Windows.Forms.ToolStripButton toolStripButton_colour;
+        public System.Windows.Forms.ToolStripButton toolStripButton3;
+        private System.Windows.Forms.StatusStrip statusStrip;
+        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel;
+        private System.Windows.Forms.Timer timerStatus;
+    }
+}

@@ -1,0 +1,243 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace RMS_UI
+{
+    /// <summary>
+    /// The program's main window: an MDI container whose menu and tool strip open the child
+    /// windows described by CommonWindows, and whose status timer keeps the status bar and the
+    /// automatic save going.
+    /// </summary>
+    public partial class MDIParent1 : RMSParentForm
+    {
+        public delegate void ButtonRepeatDelegate();
+
+        /// <summary>The function that a held button repeats (ScrollControl, ButtonRepeat).</summary>
+        public ButtonRepeatDelegate ButtonRepeat;
+        /// <summary>Refreshes the status bar; the status timer invokes it.</summary>
+        public UpdateDelegate StatusDel;
+        /// <summary>Sets the title to the open scan's name: Invoke(ParentText1, name).</summary>
+        public SetTextDelegate ParentText1;
+
+        public AScanForm ChildForm_AScanForm;
+        public ChildForm_CscanSettings ChildForm_CScanSettings_Form;
+        public UTSettingsForm ChildForm_UTSettingsForm;
+        public ColourForm ChildForm_ColourForm;
+        public JoystickControlForm ChildForm_Joystick_Control_Form;
+
+        /// <summary>How often the status timer saves while a scan runs.</summary>
+        public TimeSpan AutomaticSaveInterval = TimeSpan.FromMinutes(5);
+        private DateTime m_LastAutomaticSave = DateTime.Now;
+
+        public MDIParent1()
+        {
+            InitializeComponent();
+            StatusDel = new UpdateDelegate(UpdateStatus);
+            ParentText1 = new SetTextDelegate(SetTitle);
+            SetupWindowAttributes();
+        }
+
+        #region Child windows
+
+        /// <summary>Names, types and default sizes of the child windows.</summary>
+        private static void SetupWindowAttributes()
+        {
+            SetAttributes(ref CommonWindows.AScan_Attributes, "AScan", 1, typeof(AScanForm), 0, 520, 320);
+            SetAttributes(ref CommonWindows.UTSettings_Attributes, "UTSettings", 3, typeof(UTSettingsForm), 30, 420, 520);
+            SetAttributes(ref CommonWindows.Joystick_Attributes, "Joystick", 4, typeof(JoystickControlForm), 60, 300, 300);
+            SetAttributes(ref CommonWindows.Colour_Attributes, "Colour", 6, typeof(ColourForm), 90, 200, 420);
+            SetAttributes(ref CommonWindows.CScanSettings_Attributes, "CScanSettings", 8, typeof(ChildForm_CscanSettings), 120, 420, 480);
+        }
+
+        private static void SetAttributes(ref CommonWindows.WindowAttributes Attrib, string Name, int ID, Type ThisType, float Offset, int Width, int Height)
+        {
+            Attrib.Name = Name;
+            Attrib.ID = ID;
+            Attrib.ThisType = ThisType;
+            Attrib.InitialWindowOffset = Offset;
+            Attrib.DefaultWidth = Width;
+            Attrib.DefaultHeight = Height;
+        }
+
+        /// <summary>
+        /// Opens the child window that Attrib describes, or finds it when it is open already, and
+        /// shows it when ShowForm is set. A new window takes its default place, from which its
+        /// ratios follow. Form is null when Attrib names no window type.
+        /// </summary>
+        public void OpenForm2(CommonWindows.WindowAttributes Attrib, bool ShowForm, out BaseChildForm Form)
+        {
+            Form = null;
+            if (Attrib.ThisType == null)
+                return;
+            foreach (Form child in MdiChildren)
+            {
+                if (child.GetType() == Attrib.ThisType)
+                    Form = (BaseChildForm)child;
+            }
+            if (Form == null)
+            {
+                Form = (BaseChildForm)Activator.CreateInstance(Attrib.ThisType);
+                Form.MdiParent = this;
+                Form.StartPosition = FormStartPosition.Manual;
+                Form.Bounds = new Rectangle((int)Attrib.InitialWindowOffset, (int)Attrib.InitialWindowOffset, Attrib.DefaultWidth, Attrib.DefaultHeight);
+                Form.ShowBorders();
+                switch (Form)
+                {
+                    case AScanForm f: ChildForm_AScanForm = f; break;
+                    case ChildForm_CscanSettings f: ChildForm_CScanSettings_Form = f; break;
+                    case UTSettingsForm f: ChildForm_UTSettingsForm = f; break;
+                    case ColourForm f: ChildForm_ColourForm = f; break;
+                    case JoystickControlForm f: ChildForm_Joystick_Control_Form = f; break;
+                }
+            }
+            if (ShowForm)
+            {
+                Form.Show();
+                Form.BringToFront();
+            }
+        }
+
+        private void OpenChildForm(CommonWindows.WindowAttributes Attrib)
+        {
+            BaseChildForm form;
+            OpenForm2(Attrib, true, out form);
+        }
+
+        private void aScanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(CommonWindows.AScan_Attributes);
+        }
+
+        private void cScanSettingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(CommonWindows.CScanSettings_Attributes);
+        }
+
+        private void uTSettingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(CommonWindows.UTSettings_Attributes);
+        }
+
+        private void colourToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(CommonWindows.Colour_Attributes);
+        }
+
+        private void joystickToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(CommonWindows.Joystick_Attributes);
+        }
+
+        /// <summary>The child windows keep their ratios of the client area as the main window changes size.</summary>
+        private void MDIParent1_Resize(object sender, EventArgs e)
+        {
+            if (WindowState == FormWindowState.Minimized)
+                return;
+            foreach (Form child in MdiChildren)
+            {
+                if (child is BaseChildForm)
+                    ((BaseChildForm)child).LoadWindowPositionByRatios();
+            }
+        }
+
+        #endregion
+
+        #region Status, cursor and title
+
+        /// <summary>Shows the state of the devices and of the scan in the status bar.</summary>
+        private void UpdateStatus()
+        {
+            toolStripStatusLabel.Text = "USB: " + (Common.USB_Available ? "connected" : "not connected")
+                + "   RMS: " + (Common.RMS_Available ? "connected" : "not connected")
+                + "   UT: " + (Common.UT_Clock_Available ? "connected" : "not connected")
+                + (Common.DoScan ? (Common.PauseScan ? "   Scan paused" : "   Scanning") : "")
+                + (Program.SavingInProgress ? "   Saving..." : "");
+        }
+
+        /// <summary>Invokes StatusDel, and saves automatically while a scan runs.</summary>
+        private void timerStatus_Tick(object sender, EventArgs e)
+        {
+            if (StatusDel != null)
+                StatusDel.Invoke();
+            if (Common.DoScan && DateTime.Now - m_LastAutomaticSave >= AutomaticSaveInterval)
+            {
+                AutomaticSave();
+            }
+        }
+
+        /// <summary>
+        /// Saves what the program keeps between sessions, unless Common.PauseAutomaticSave is
+        /// set; Program.SavingInProgress is set while it writes.
+        /// </summary>
+        public void AutomaticSave()
+        {
+            if (Common.PauseAutomaticSave || Program.SavingInProgress)
+                return;
+            Program.SavingInProgress = true;
+            try
+            {
+                new SaveDefaultSettings().SaveSettings();
+                m_LastAutomaticSave = DateTime.Now;
+                Program.LogDebugLine?.Invoke("Automatic save");
+            }
+            catch (Exception ex)
+            {
+                Program.LogDebugLine?.Invoke("Automatic save failed: " + ex.Message);
+            }
+            finally
+            {
+                Program.SavingInProgress = false;
+            }
+        }
+
+        /// <summary>Sets the main window's cursor; callable from any thread.</summary>
+        public void CursorDelegateParent(Cursor NewCursor)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<Cursor>(CursorDelegateParent), NewCursor);
+                return;
+            }
+            Cursor = NewCursor;
+        }
+
+        private void SetTitle(string Name)
+        {
+            Text = Common.ApplicationName + (string.IsNullOrEmpty(Name) ? "" : " - " + Name);
+        }
+
+        /// <summary>Applies one of the three scan rates of Common.RMSScanConfig to the motor speeds.</summary>
+        public void RMSScanConfiguration_Update(Common.RMSScanType ScanType, bool UpdateStatusBar)
+        {
+            Common.RMSCurrentScanConfigToUse = ScanType;
+            Common.Motor_High_speed_value = Common.RMSScanConfig[(int)ScanType].Motor_High_speed_value;
+            Common.Motor_Low_speed_value = Common.RMSScanConfig[(int)ScanType].Motor_Low_speed_value;
+            if (UpdateStatusBar && StatusDel != null)
+                StatusDel.Invoke();
+        }
+
+        #endregion
+
+        #region Menu and tool strip
+
+        /// <summary>Turns the external joystick on and off.</summary>
+        private void toolStripButton3_Click(object sender, EventArgs e)
+        {
+            Common.UseExternalJoystick = toolStripButton3.Checked;
+            toolStripButton3.Text = toolStripButton3.Checked ? "Disable Joystick" : "Enable Joystick";
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void MDIParent1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            timerStatus.Stop();
+        }
+
+        #endregion
+    }
+}
