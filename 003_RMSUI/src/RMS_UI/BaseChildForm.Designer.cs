@@ -23,6 +23,7 @@ namespace RMS_UI
             this.button_maximize = new System.Windows.Forms.Button();
             this.BorderBottomRight = new System.Windows.Forms.Panel();
             this.SuspendLayout();
+            this.ClientSize = new System.Drawing.Size(300, 200);
             // 
             // label_Title
             // 
@@ -56,6 +57,7 @@ namespace RMS_UI
             // Button_Close_Form
             // 
             this.Button_Close_Form.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.Button_Close_Form.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(83)))), ((int)(((byte)(87)))), ((int)(((byte)(88)))));
             this.Button_Close_Form.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.Button_Close_Form.ForeColor = System.Drawing.Color.White;
             this.Button_Close_Form.Location = new System.Drawing.Point(273, 5);
@@ -69,6 +71,7 @@ namespace RMS_UI
             // button_maximize
             // 
             this.button_maximize.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.button_maximize.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(83)))), ((int)(((byte)(87)))), ((int)(((byte)(88)))));
             this.button_maximize.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.button_maximize.ForeColor = System.Drawing.Color.White;
             this.button_maximize.Location = new System.Drawing.Point(248, 5);
@@ -91,7 +94,6 @@ namespace RMS_UI
             // 
             // BaseChildForm
             // 
-            this.ClientSize = new System.Drawing.Size(300, 200);
             this.Controls.Add(this.button_maximize);
             this.Controls.Add(this.Button_Close_Form);
             this.Controls.Add(this.BorderBottomRight);

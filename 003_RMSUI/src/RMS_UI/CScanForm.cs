@@ -1016,7 +1016,7 @@ namespace RMS_UI
             {
                 // The ARGB value is stored as uint and cast back to int for Color.FromArgb, so
                 // colours with alpha 255 round-trip through negative ints.
-                Common.BScan_SolidColour = (uint)MyDialog.Color.ToArgb();
+                Common.BScan_SolidColour = MyDialog.Color.ToArgb();
                 panel7.BackColor = Color.FromArgb((int)Common.BScan_SolidColour);
 
                 label8.BackColor = panel7.BackColor;

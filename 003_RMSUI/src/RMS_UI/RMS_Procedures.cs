@@ -444,7 +444,7 @@ namespace RMS_UI
                 Common.StopTractors = false;
                 // The motor ratio is applied here and again inside RMS_Drive_Tractor, so the
                 // requested distance is multiplied by the ratio twice.
-                float AmountToRun = moveToDifferenceFromCurrentPosition.Y*Common.MotorCalibration_MotorRatio;
+                float AmountToRun = (float)(moveToDifferenceFromCurrentPosition.Y*Common.MotorCalibration_MotorRatio);
                 CommonDevices.RMSProcedures.RMS_Drive_Tractor(AmountToRun, RMS_Direction, false);
                 Common.StopTractors = true;
                 // The timeout assumes about 50 mm/s with a factor of three margin. For example,
@@ -1212,7 +1212,7 @@ namespace RMS_UI
 
                     tempVar = "Number of pulses for 1 scan \t: " + Common.NumberOfPulses.ToString() + Common.CrLf;
 
-                    if (Common.MeasurmentDisplayType == Common.MainWindowMeasurementType.Metric)
+                    if (Common.MeasurmentDisplayType == Common.Measurment.Millimeters)
                         tempVar = tempVar + "Calculated length Of scan head \t: " + Common.LengthOfScanHeadTotal + " " + Common.MMString + Common.CrLf;
                     else
                         tempVar = tempVar + "Calculated length Of scan head \t: " + Utilities.DisplayMesurment(Common.LengthOfScanHeadTotal, true, false).ToString() + " " + Common.InchString + Common.CrLf;
