@@ -13,12 +13,13 @@ namespace Tests.RmsUi
     /// The desktop program's start, child windows, status timer and exit, each run through
     /// Program.Main on a thread of its own (run under xvfb-run).
     /// </summary>
+    [Collection("RMS_UI")]
     public class MainWindowTests
     {
         static readonly string LogFile = Path.Combine(Common.Path_of_Application_Executable, "LOG_BufferLoop.txt");
 
         /// <summary>Runs Program.Main, calls check on the main window's thread once it shows, and returns whether Main ended.</summary>
-        static bool RunProgram(Action<MDIParent1> check, bool closeAfter = true)
+        internal static bool RunProgram(Action<MDIParent1> check, bool closeAfter = true)
         {
             Program.ParentForm = null;
             Exception failure = null;
@@ -29,6 +30,9 @@ namespace Tests.RmsUi
                 Thread.Sleep(50);
             MDIParent1 parent = Program.ParentForm;
             Assert.NotNull(parent);
+            // The window layout is restored while the main window loads, pumping messages as it goes.
+            while ((bool)parent.Invoke(new Func<bool>(() => Common.LoadingWindowStates)))
+                Thread.Sleep(50);
             try
             {
                 parent.Invoke(new Action(() => check(parent)));
@@ -45,7 +49,7 @@ namespace Tests.RmsUi
             return ended;
         }
 
-        static void Pump(int milliseconds)
+        internal static void Pump(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)
@@ -135,7 +139,7 @@ namespace Tests.RmsUi
             Assert.True(RunProgram(parent =>
             {
                 ToolStripMenuItem file = (ToolStripMenuItem)parent.MainMenuStrip.Items[0];
-                parent.BeginInvoke(new Action(() => file.DropDownItems[0].PerformClick()));
+                parent.BeginInvoke(new Action(() => file.DropDownItems.Cast<ToolStripItem>().Last().PerformClick()));
             }, closeAfter: false));
             Assert.True(Program.ParentForm.IsDisposed);
         }

@@ -228,14 +228,72 @@ namespace RMS_UI
             toolStripButton3.Text = toolStripButton3.Checked ? "Disable Joystick" : "Enable Joystick";
         }
 
+        private void saveConfigurationToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new SaveMultiChannelOptions().Save_with_DialogSettings();
+        }
+
+        private void loadConfigurationToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new SaveMultiChannelOptions().Load_with_DialogSettings();
+        }
+
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
         }
 
+        private void MDIParent1_Load(object sender, EventArgs e)
+        {
+            LoadWindowLayout();
+        }
+
         private void MDIParent1_FormClosing(object sender, FormClosingEventArgs e)
         {
             timerStatus.Stop();
+            SaveWindowLayout();
+        }
+
+        #endregion
+
+        #region Window layout
+
+        /// <summary>The child windows whose place and visibility the window layout keeps.</summary>
+        private static CommonWindows.WindowAttributes[] LayoutWindows()
+        {
+            return new[] { CommonWindows.AScan_Attributes, CommonWindows.UTSettings_Attributes, CommonWindows.Joystick_Attributes,
+                CommonWindows.Colour_Attributes, CommonWindows.CScanSettings_Attributes };
+        }
+
+        /// <summary>
+        /// Opens the child windows as the window layout file (SavePreferences) left them; with no
+        /// file the program starts with no child window open.
+        /// </summary>
+        private void LoadWindowLayout()
+        {
+            SavePreferences preferences = new SavePreferences();
+            if (!preferences.LoadState())
+                return;
+            Common.LoadingWindowStates = true;
+            foreach (CommonWindows.WindowAttributes window in LayoutWindows())
+            {
+                CommonWindows.WindowAttributes attrib = window;
+                preferences.LoadWindowState(ref attrib, null, this, false);
+            }
+            Common.LoadingWindowStates = false;
+        }
+
+        /// <summary>Saves the place and visibility of every child window; a closed window is saved as hidden.</summary>
+        private void SaveWindowLayout()
+        {
+            SavePreferences preferences = new SavePreferences();
+            foreach (CommonWindows.WindowAttributes window in LayoutWindows())
+            {
+                CommonWindows.WindowAttributes attrib = window;
+                BaseChildForm form = (BaseChildForm)Array.Find(MdiChildren, child => child.GetType() == attrib.ThisType);
+                attrib.Visible = form != null && form.Visible;
+                preferences.SaveWindowState(form, attrib);
+            }
         }
 
         #endregion

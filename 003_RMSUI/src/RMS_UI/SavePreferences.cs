@@ -131,12 +131,10 @@ namespace RMS_UI
                 }
                 else
                 {
+                    // A closed window has no form: its row keeps the visibility only, and
+                    // LoadWindowState leaves the ratios of the form it opens.
                     WindowRow["Visible"] = Attrib.Visible;
                     WindowRow["WindowID"] = Attrib.Name;
-                    WindowRow["LeftPosition_Ratio"] = Form.WindowRatio.LeftRatio;
-                    WindowRow["TopPosition_Ratio"] = Form.WindowRatio.TopRatio;
-                    WindowRow["Width_Ratio"] = Form.WindowRatio.WidthRatio;
-                    WindowRow["Height_Ratio"] = Form.WindowRatio.HeightRatio;
 
                 }
                 // Removing the old rows before adding keeps at most one row per WindowID;
