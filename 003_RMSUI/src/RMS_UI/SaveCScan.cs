@@ -147,11 +147,11 @@ namespace RMS_UI
             StreamWriter w = new StreamWriter(new FileStream(FileName, FileMode.Create));
             w.Write("X inc:");
             w.Write(Deliminater);
-            w.Write((float)Utilities.DisplayMesurment((decimal)Common.CScan_SaveEveryPosition, true, false));
+            w.Write(((float)Utilities.DisplayMesurment((decimal)Common.CScan_SaveEveryPosition, true, false)).ToString(CultureInfo.InvariantCulture));
             w.Write(Common.CrLf);
             w.Write("Y inc:");
             w.Write(Deliminater);
-            w.Write((float)Utilities.DisplayMesurment((decimal)Common.CScan_VerticalIncrement, true, false));
+            w.Write(((float)Utilities.DisplayMesurment((decimal)Common.CScan_VerticalIncrement, true, false)).ToString(CultureInfo.InvariantCulture));
             w.Write(Common.CrLf);
             w.Write("Units:");
             w.Write(Deliminater);
@@ -220,23 +220,21 @@ namespace RMS_UI
                                     // directions can therefore differ in the values they print for
                                     // the same cell.
                                     ptrValue = (float)Utilities.DisplayMesurment((decimal)ptrValue, true, false);
-                                    // In this branch, the row label and the first value are
-                                    // written only when the first cell is non-zero. Counter still
-                                    // advances, so a zero first cell leaves the row with no Y
-                                    // label, and the next cell starts with a delimiter.
+                                    // In this branch, each row starts with its Y label; a zero
+                                    // first cell is left empty, like the other zero cells below.
                                     if (Counter == 0)
                                     {
+                                        w.Write(Utilities.DisplayMesurment((decimal)CSV_YLoop * (decimal)Common.CScan_VerticalIncrement, false, false).ToString(fStr, CultureInfo.InvariantCulture));
+                                        w.Write(Deliminater);
                                         if (ptrValue != 0)
                                         {
-                                            w.Write(Utilities.DisplayMesurment((decimal)CSV_YLoop * (decimal)Common.CScan_VerticalIncrement, false, false).ToString(fStr));
-                                            w.Write(Deliminater);
                                             // Values outside [LowerLimit, UpperLimit] are written
                                             // as 0, not left out, so the column count is kept. The
                                             // limits are compared against the value after unit
                                             // conversion.
                                             if (ptrValue >= LowerLimit && ptrValue <= UpperLimit)
                                             {
-                                                w.Write(ptrValue);
+                                                w.Write(ptrValue.ToString(CultureInfo.InvariantCulture));
                                             }
                                             else
                                             {
@@ -254,7 +252,7 @@ namespace RMS_UI
                                         {
                                             if (ptrValue >= LowerLimit && ptrValue <= UpperLimit)
                                             {
-                                                w.Write(ptrValue);
+                                                w.Write(ptrValue.ToString(CultureInfo.InvariantCulture));
                                             }
                                             else
                                             {
@@ -381,16 +379,10 @@ namespace RMS_UI
             // The area export reads the filtered buffer instead.
             foreach (float point in RMS.AnalyseData.cScanBuffer[Common.CurrentCScanLayer_2D])
             {
-                // The first value on each line uses the writer's default float formatting, and the
-                // rest use F3 with the invariant culture. Line starts can therefore carry more
-                // digits or a culture-specific decimal separator.
-                if (b == 0)
-                    w.Write(point);
-                else
-                {
+                // Every value is written as F3 in the invariant culture.
+                if (b != 0)
                     w.Write(Deliminater);
-                    w.Write(point.ToString(fStr, CultureInfo.InvariantCulture));
-                }
+                w.Write(point.ToString(fStr, CultureInfo.InvariantCulture));
                 b++;
                 // A line break is written once b reaches the number of points per scan row. For
                 // example, a width of 100 with a save step of 0.5 gives 200 values per CSV line.
@@ -484,7 +476,7 @@ namespace RMS_UI
                         System.Windows.Forms.Application.DoEvents();
                     }
                     
-                    DestinationFileName = Path.GetDirectoryName(tempFile) + "\\" + NewFileName;
+                    DestinationFileName = Path.Combine(Path.GetDirectoryName(tempFile), NewFileName);
                     ScanDetailsForm.progressBar1.Value = 20;
                     ScanDetailsForm.label1.Text = "Please wait.... Saving A-Scan: " + Path.GetFileNameWithoutExtension(FileName) + Common.Extension_AScan;
                     System.Windows.Forms.Application.DoEvents();
@@ -616,6 +608,7 @@ namespace RMS_UI
             {
                 if (FileName != "")
                 {
+                    this.FileName = FileName;
                     if (!IsDatasetInitialized) InitializeDataset();
                     // The dataset is written out before any rows are added. The rows are gathered
                     // through AddRowOnly and written by WriteRowOnly at the end.
@@ -928,6 +921,8 @@ namespace RMS_UI
                 if (File.Exists(newFilename) == false)
                 {
                     MessageBox.Show("C-Scan file is invalid or does not exist", Common.ApplicationName + ": ");
+                    Common.StopResetingDirectXDuringInitialisation = false;
+                    Common.StopResetingDirectXDuringInitialisation3D = false;
                     return;
                 }
                 tempFile = newFilename;
@@ -980,7 +975,7 @@ namespace RMS_UI
                     
                     NewFileName = Path.GetFileNameWithoutExtension(FileName);
                     
-                    string AScanFilename = Path.GetDirectoryName(tempFile) + "\\" + NewFileName + Common.Extension_AScan;
+                    string AScanFilename = Path.Combine(Path.GetDirectoryName(tempFile), NewFileName + Common.Extension_AScan);
                     // Starts from the original temp path, so a missing A-scan file does not leave
                     // the previous scan's file selected.
                     Common.SaveAScanData_TempFile = Common.SaveAScanData_TempFile_Original;
@@ -998,7 +993,7 @@ namespace RMS_UI
                         Common.SaveAScanData_TempFile = Path.GetDirectoryName(tempFile) + "/" + NewFileName + Common.Extension_AScan;
 
                     }
-                    AScanFilename = Path.GetDirectoryName(tempFile) + "\\" + NewFileName + Common.Extension_AScan_Processed;
+                    AScanFilename = Path.Combine(Path.GetDirectoryName(tempFile), NewFileName + Common.Extension_AScan_Processed);
                     if (System.IO.File.Exists(AScanFilename))
                     {
                         Common.SaveAScanReProcessedData_TempFile = AScanFilename;
@@ -1228,6 +1223,7 @@ namespace RMS_UI
             // globals keep their old values for anything that could not be read.
             try
             {
+                FileName = Filename;
                 if (!IsDatasetInitialized) InitializeDataset();
                 Data_Set.Clear();
                 Data_Set.ReadXml(FileName);
@@ -1283,9 +1279,8 @@ namespace RMS_UI
                             Common.CurrentCScanLayer_2D = ReadSettings.Get_Int32(Common.CurrentCScanLayer_2D, row["Selected_Layer_Number"]);
                             try
                             {
-                                // Version 2 and 3 files fall back to the current layer number when
-                                // the direction is missing. Version 4 and later fall back to 0.
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)Common.CurrentCScanLayer_2D, row["DirectionOfScan"]);
+                                // A missing direction falls back to 0 (Forwards), in every version.
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
                                 // Any value of 2 or more is treated as Backwards.
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
@@ -1320,7 +1315,7 @@ namespace RMS_UI
                             Common.CurrentCScanLayer_2D = ReadSettings.Get_Int32(Common.CurrentCScanLayer_2D, row["Selected_Layer_Number"]);
                             try
                             {
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)Common.CurrentCScanLayer_2D, row["DirectionOfScan"]);
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
                             catch (Exception ee)
@@ -1763,6 +1758,7 @@ namespace RMS_UI
         {
             try
             {
+                FileName = Filename;
                 ClearAreaSelections(); //Clear any selected ares from the file from being loaded
 
                 // Forcing a rebuild recreates the table columns, so a file with extra or missing
@@ -1811,6 +1807,7 @@ namespace RMS_UI
                                 // Copy the data from the source buffer to the Filtered buffer				// for concurrency    
                                 RMS.AnalyseData.cScanBufferFiltered = new float[RMS.AnalyseData.cScanBuffer.Length][];
                                 RMS.AnalyseData.cScanBufferFiltered[0] = (float[])tempArrayFloat.Clone();
+                                RMS.AnalyseData.cScanBufferFilteredTemp = new float[1][];
                                 RMS.AnalyseData.cScanBufferFilteredTemp[0] = (float[])tempArrayFloat.Clone();
                                 if (Program.ParentForm.ChildForm_CScanForm != null) Program.ParentForm.ChildForm_CScanForm.FillComboBoxLayerSelector(true);
                             }
