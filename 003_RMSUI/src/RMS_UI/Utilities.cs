@@ -103,13 +103,13 @@ namespace RMS_UI
             // The output height is the sum of all section heights.
             Bitmap FinalImage = new Bitmap(iOutputImageWidth, iOutputImageHeight);
 
-            int iCurrentHeight;
+            int iCurrentHeight = 0;
 
             for (int j = 0; j < ScanSections.Length; ++j)
             {
-                // The offset is the section height times its index, which lines sections up only
-                // when every section has the same height.
-                iCurrentHeight = ScanSections[j].Height * j;
+                // Each section starts below the one before: the offset is the sum of the heights
+                // of the sections above it.
+                if (j > 0) iCurrentHeight += ScanSections[j - 1].Height;
                 Bitmap bmp1 = new Bitmap(ScanSections[j]);
                 for (int xx = 0; xx < ScanSections[j].Width; ++xx)
                 {
