@@ -1,0 +1,266 @@
+// Stand-in for Managed DirectX 1.1, namespace Microsoft.DirectX.Direct3D (Microsoft.DirectX.Direct3D.dll):
+// the device, its state, the vertex types, enums and exceptions that the desktop program uses.
+// A plain renderer: Clear fills the render target's memory; primitives and Present draw nothing.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Microsoft.DirectX.Direct3D
+{
+    #region Enums
+    public enum DeviceType { Hardware = 1, Reference = 2, Software = 3 }
+
+    [Flags]
+    public enum CreateFlags { SoftwareVertexProcessing = 0x20, HardwareVertexProcessing = 0x40 }
+
+    public enum SwapEffect { Discard = 1, Flip = 2, Copy = 3 }
+
+    public enum Format { Unknown = 0, A8R8G8B8 = 21, X8R8G8B8 = 22, R32F = 114 }
+
+    public enum Pool { Default = 0, Managed = 1, SystemMemory = 2, Scratch = 3 }
+
+    [Flags]
+    public enum Usage { None = 0, RenderTarget = 1, Dynamic = 0x200 }
+
+    [Flags]
+    public enum LockFlags { None = 0, ReadOnly = 0x10, Discard = 0x2000 }
+
+    [Flags]
+    public enum ClearFlags { Target = 1, ZBuffer = 2, Stencil = 4 }
+
+    [Flags]
+    public enum VertexFormats { None = 0, Position = 0x2, Transformed = 0x4, Diffuse = 0x40, Texture1 = 0x100 }
+
+    public enum PrimitiveType { PointList = 1, LineList = 2, LineStrip = 3, TriangleList = 4, TriangleStrip = 5, TriangleFan = 6 }
+
+    public enum RenderStates { FillMode = 8, ZEnable = 7, CullMode = 22, Lighting = 137, AlphaBlendEnable = 27 }
+
+    public enum FillMode { Point = 1, WireFrame = 2, Solid = 3 }
+
+    public enum Cull { None = 1, Clockwise = 2, CounterClockwise = 3 }
+
+    public enum TextureFilter { None = 0, Point = 1, Linear = 2, Anisotropic = 3 }
+
+    public enum DepthFormat { Unknown = 0, D16 = 80 }
+
+    public enum Filter { None = 1, Point = 2, Linear = 3 }
+    #endregion
+
+    #region Exceptions
+    /// <summary>Base of the graphics exceptions.</summary>
+    public class GraphicsException : Exception
+    {
+        public GraphicsException() { }
+        public GraphicsException(string message) : base(message) { }
+    }
+
+    public class DeviceLostException : GraphicsException { }
+
+    public class DeviceNotResetException : GraphicsException { }
+
+    /// <summary>Thrown by the Direct3DX helpers (effects) when they fail.</summary>
+    public class Direct3DXException : GraphicsException
+    {
+        public Direct3DXException(string message) : base(message) { }
+    }
+    #endregion
+
+    /// <summary>How the device presents: size of the back buffer and the swap behaviour.</summary>
+    public class PresentParameters
+    {
+        public bool Windowed;
+        public SwapEffect SwapEffect;
+        public bool EnableAutoDepthStencil;
+        public DepthFormat AutoDepthStencilFormat;
+        public int BackBufferWidth;
+        public int BackBufferHeight;
+    }
+
+    /// <summary>Filtering that the device supports; this renderer filters nothing anisotropically.</summary>
+    public struct FilterCaps
+    {
+        public bool SupportsMinifyAnisotropic { get { return false; } }
+        public bool SupportsMagnifyAnisotropic { get { return false; } }
+    }
+
+    public struct Caps
+    {
+        public FilterCaps TextureFilterCaps { get { return new FilterCaps(); } }
+    }
+
+    public class Transforms
+    {
+        public Matrix Projection;
+        public Matrix View;
+        public Matrix World;
+    }
+
+    public class SamplerStateManager
+    {
+        public TextureFilter MinFilter;
+        public TextureFilter MagFilter;
+    }
+
+    public class SamplerStateManagerCollection
+    {
+        private readonly SamplerStateManager[] m_Samplers = { new SamplerStateManager(), new SamplerStateManager(), new SamplerStateManager(), new SamplerStateManager() };
+
+        public SamplerStateManager this[int index]
+        {
+            get { return m_Samplers[index]; }
+        }
+    }
+
+    public class RenderStateManager
+    {
+        public bool ZBufferEnable;
+        public bool Lighting;
+        public bool AlphaBlendEnable;
+        public FillMode FillMode = FillMode.Solid;
+        public Cull CullMode = Cull.CounterClockwise;
+    }
+
+    /// <summary>
+    /// The rendering device of a window. Its back buffer follows the window's client size; a resize
+    /// raises DeviceResizing and, unless cancelled, DeviceLost and DeviceReset around the new buffer.
+    /// </summary>
+    public class Device : IDisposable
+    {
+        private readonly Control m_Window;
+        private Surface m_BackBuffer;
+        private Surface m_RenderTarget;
+
+        public event EventHandler DeviceLost;
+        public event EventHandler DeviceReset;
+        public event CancelEventHandler DeviceResizing;
+
+        public Device(int adapter, DeviceType deviceType, Control renderWindow, CreateFlags behaviorFlags, params PresentParameters[] presentationParameters)
+        {
+            m_Window = renderWindow;
+            PresentationParameters = presentationParameters.Length > 0 ? presentationParameters[0] : new PresentParameters();
+            CreateBackBuffer();
+            m_Window.Resize += Window_Resize;
+        }
+
+        public PresentParameters PresentationParameters { get; private set; }
+        public Caps DeviceCaps { get { return new Caps(); } }
+        public Transforms Transform { get; } = new Transforms();
+        public SamplerStateManagerCollection SamplerState { get; } = new SamplerStateManagerCollection();
+        public RenderStateManager RenderState { get; } = new RenderStateManager();
+        public VertexFormats VertexFormat { get; set; }
+        public bool Disposed { get; private set; }
+
+        /// <summary>The surface that drawing goes to: the back buffer, or a RenderToSurface target.</summary>
+        internal Surface CurrentRenderTarget
+        {
+            get { return m_RenderTarget; }
+            set { m_RenderTarget = value ?? m_BackBuffer; }
+        }
+
+        private void CreateBackBuffer()
+        {
+            Size size = m_Window.ClientSize;
+            PresentationParameters.BackBufferWidth = Math.Max(1, size.Width);
+            PresentationParameters.BackBufferHeight = Math.Max(1, size.Height);
+            if (m_BackBuffer != null) { m_BackBuffer.Dispose(); }
+            m_BackBuffer = new Surface(PresentationParameters.BackBufferWidth, PresentationParameters.BackBufferHeight, Format.A8R8G8B8);
+            m_RenderTarget = m_BackBuffer;
+        }
+
+        private void Window_Resize(object sender, EventArgs e)
+        {
+            if (Disposed) { return; }
+            CancelEventArgs resizing = new CancelEventArgs();
+            DeviceResizing?.Invoke(this, resizing);
+            if (resizing.Cancel) { return; }
+            DeviceLost?.Invoke(this, EventArgs.Empty);
+            CreateBackBuffer();
+            DeviceReset?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>True while the device can be drawn on.</summary>
+        public bool CheckCooperativeLevel()
+        {
+            return !Disposed;
+        }
+
+        public void EvictManagedResources() { }
+
+        public void SetRenderState(RenderStates state, int value)
+        {
+            if (state == RenderStates.CullMode) { RenderState.CullMode = (Cull)value; }
+            if (state == RenderStates.FillMode) { RenderState.FillMode = (FillMode)value; }
+        }
+
+        /// <summary>Fills the current render target with the colour.</summary>
+        public void Clear(ClearFlags flags, Color color, float zdepth, int stencil)
+        {
+            if ((flags & ClearFlags.Target) != 0) { m_RenderTarget.Fill(color.ToArgb()); }
+        }
+
+        public void BeginScene() { }
+
+        public void EndScene() { }
+
+        public void Present() { }
+
+        public void SetStreamSource(int streamNumber, VertexBuffer streamData, int offsetInBytes) { }
+
+        public void SetTexture(int stage, BaseTexture texture) { }
+
+        public void DrawPrimitives(PrimitiveType primitiveType, int startVertex, int primitiveCount) { }
+
+        public void DrawUserPrimitives(PrimitiveType primitiveType, int primitiveCount, object vertexStreamZeroData) { }
+
+        public Surface GetRenderTarget(int renderTargetIndex)
+        {
+            return m_RenderTarget;
+        }
+
+        public Surface CreateOffscreenPlainSurface(int width, int height, Format format, Pool pool)
+        {
+            return new Surface(width, height, format);
+        }
+
+        public void Dispose()
+        {
+            if (Disposed) { return; }
+            Disposed = true;
+            m_Window.Resize -= Window_Resize;
+            m_BackBuffer.Dispose();
+        }
+    }
+
+    /// <summary>The vertex layouts of the fixed function pipeline.</summary>
+    public struct CustomVertex
+    {
+        public struct TransformedTextured
+        {
+            public const VertexFormats Format = VertexFormats.Transformed | VertexFormats.Texture1;
+            public float X, Y, Z, Rhw, Tu, Tv;
+        }
+
+        public struct TransformedColored
+        {
+            public const VertexFormats Format = VertexFormats.Transformed | VertexFormats.Diffuse;
+            public float X, Y, Z, Rhw;
+            public int Color;
+        }
+
+        public struct PositionColored
+        {
+            public const VertexFormats Format = VertexFormats.Position | VertexFormats.Diffuse;
+            public float X, Y, Z;
+            public int Color;
+
+            public PositionColored(float x, float y, float z, int color)
+            {
+                X = x;
+                Y = y;
+                Z = z;
+                Color = color;
+            }
+        }
+    }
+}

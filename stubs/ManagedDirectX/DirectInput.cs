@@ -1,0 +1,201 @@
+// Stand-in for Managed DirectX 1.1 DirectInput (Microsoft.DirectX.DirectInput.dll): the game controller
+// calls of the desktop program's joystick panel. It lists the joysticks of the Linux joystick interface
+// (/dev/input/js*, named in /sys/class/input/js*/device/name) and reads their axes and buttons from it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+
+namespace Microsoft.DirectX.DirectInput
+{
+    public enum DeviceClass { All = 0, GameControl = 4 }
+
+    public enum EnumDevicesFlags { AllDevices = 0, AttachedOnly = 1 }
+
+    public enum DeviceDataFormat { Keyboard = 0, Mouse = 1, Joystick = 2 }
+
+    [Flags]
+    public enum DeviceObjectTypeFlags { AbsoluteAxis = 2, Axis = 3, Button = 12 }
+
+    public enum ParameterHow { Device = 0, ById = 1, ByOffset = 2 }
+
+    [Flags]
+    public enum CooperativeLevelFlags { Exclusive = 1, NonExclusive = 2, Foreground = 4, Background = 8 }
+
+    public class DeviceInstance
+    {
+        public Guid InstanceGuid { get; internal set; }
+        public string ProductName { get; internal set; }
+        internal string NodePath;
+    }
+
+    public class DeviceObjectInstance
+    {
+        public int ObjectId { get; internal set; }
+    }
+
+    public struct InputRange
+    {
+        public int Min;
+        public int Max;
+
+        public InputRange(int min, int max)
+        {
+            Min = min;
+            Max = max;
+        }
+    }
+
+    public class DeviceProperties
+    {
+        internal InputRange m_Range = new InputRange(0, 65535);
+
+        public bool AxisModeAbsolute { get; set; }
+
+        public void SetRange(ParameterHow how, int objectId, InputRange range)
+        {
+            m_Range = range;
+        }
+    }
+
+    public struct DeviceCaps
+    {
+        public int NumberAxes { get; internal set; }
+    }
+
+    /// <summary>The axes (in the range set on the device) and the buttons (128 pressed, 0 released).</summary>
+    public struct JoystickState
+    {
+        internal int[] m_Axes;
+        internal byte[] m_Buttons;
+
+        public int X { get { return m_Axes[0]; } }
+        public int Y { get { return m_Axes[1]; } }
+        public int Z { get { return m_Axes[2]; } }
+        public int Rx { get { return m_Axes[3]; } }
+        public int Ry { get { return m_Axes[4]; } }
+        public int Rz { get { return m_Axes[5]; } }
+
+        public byte[] GetButtons()
+        {
+            return (byte[])m_Buttons.Clone();
+        }
+    }
+
+    public static class Manager
+    {
+        /// <summary>The joysticks that the kernel offers now.</summary>
+        public static IEnumerable GetDevices(DeviceClass deviceClass, EnumDevicesFlags flags)
+        {
+            List<DeviceInstance> devices = new List<DeviceInstance>();
+            if (!Directory.Exists("/dev/input")) { return devices; }
+            foreach (string node in Directory.GetFiles("/dev/input", "js*"))
+            {
+                string name = Path.GetFileName(node);
+                string nameFile = "/sys/class/input/" + name + "/device/name";
+                int index = int.Parse(name.Substring(2));
+                devices.Add(new DeviceInstance
+                {
+                    InstanceGuid = new Guid(index, 0, 0, new byte[8]),
+                    ProductName = File.Exists(nameFile) ? File.ReadAllText(nameFile).Trim() : name,
+                    NodePath = node
+                });
+            }
+            return devices;
+        }
+    }
+
+    /// <summary>A joystick read from its js node by a background thread (8-byte js_event records).</summary>
+    public class Device : IDisposable
+    {
+        private const int AxisCount = 6;
+        private readonly FileStream m_Node;
+        private readonly int[] m_RawAxes = new int[AxisCount];
+        private readonly byte[] m_Buttons = new byte[32];
+        private readonly HashSet<int> m_AxesSeen = new HashSet<int>();
+        private readonly object m_Lock = new object();
+        private WaitHandle m_Notify;
+
+        public Device(Guid instanceGuid)
+        {
+            foreach (DeviceInstance di in Manager.GetDevices(DeviceClass.GameControl, EnumDevicesFlags.AttachedOnly))
+            {
+                if (di.InstanceGuid == instanceGuid) { m_Node = new FileStream(di.NodePath, FileMode.Open, FileAccess.Read); }
+            }
+            if (m_Node == null) { throw new ArgumentException("No such device", "instanceGuid"); }
+            new Thread(ReadEvents) { IsBackground = true }.Start();
+        }
+
+        public DeviceProperties Properties { get; } = new DeviceProperties();
+
+        public IEnumerable Objects
+        {
+            get
+            {
+                List<DeviceObjectInstance> objects = new List<DeviceObjectInstance>();
+                for (int i = 0; i < AxisCount; i++) { objects.Add(new DeviceObjectInstance { ObjectId = (i << 8) | (int)DeviceObjectTypeFlags.AbsoluteAxis }); }
+                return objects;
+            }
+        }
+
+        public DeviceCaps Caps
+        {
+            get { lock (m_Lock) { return new DeviceCaps { NumberAxes = m_AxesSeen.Count }; } }
+        }
+
+        public JoystickState CurrentJoystickState
+        {
+            get
+            {
+                InputRange r = Properties.m_Range;
+                JoystickState state = new JoystickState { m_Axes = new int[AxisCount] };
+                lock (m_Lock)
+                {
+                    for (int i = 0; i < AxisCount; i++)
+                    {
+                        state.m_Axes[i] = r.Min + (int)((long)(m_RawAxes[i] + 32767) * (r.Max - r.Min) / 65534);
+                    }
+                    state.m_Buttons = (byte[])m_Buttons.Clone();
+                }
+                return state;
+            }
+        }
+
+        public void SetDataFormat(DeviceDataFormat format) { }
+
+        public void SetEventNotification(WaitHandle deviceEvent)
+        {
+            m_Notify = deviceEvent;
+        }
+
+        public void SetCooperativeLevel(IntPtr parent, CooperativeLevelFlags flags) { }
+
+        public void Acquire() { }
+
+        private void ReadEvents()
+        {
+            byte[] e = new byte[8];
+            try
+            {
+                while (m_Node.Read(e, 0, 8) == 8)
+                {
+                    short value = BitConverter.ToInt16(e, 4);
+                    int type = e[6] & 0x7f, number = e[7];
+                    lock (m_Lock)
+                    {
+                        if (type == 2 && number < AxisCount) { m_RawAxes[number] = value; m_AxesSeen.Add(number); }
+                        if (type == 1 && number < m_Buttons.Length) { m_Buttons[number] = (byte)(value != 0 ? 128 : 0); }
+                    }
+                    (m_Notify as EventWaitHandle)?.Set();
+                }
+            }
+            catch (Exception) { }
+        }
+
+        public void Dispose()
+        {
+            m_Node.Dispose();
+        }
+    }
+}
