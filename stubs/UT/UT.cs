@@ -8,21 +8,22 @@ using System;
 namespace UT
 {
 	/// <summary>
-	/// A-scan smoothing; the settings panel lists the names in this order.
+	/// A-scan smoothing. The UT settings panel lists the names in this order and selects index 4 by
+	/// default; the types other than None and the envelopes use a window.
 	/// </summary>
 	public enum SmoothingType
 	{
-		Moving_Average,
-		Median,
+		None,
 		Envelope,
 		Envelope_With_Smoothing,
-		None
+		Moving_Average,
+		Moving_Average_Weighted
 	}
 
 	public enum EnvelopeType
 	{
-		EnvelopeOn,
-		EnvelopeOff
+		EnvelopeOff,
+		EnvelopeOn
 	}
 
 	public class UT

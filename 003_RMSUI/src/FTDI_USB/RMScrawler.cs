@@ -64,7 +64,7 @@ namespace FTDI_USB
         }
         public bool ScanBridgeMove1mm()
         {
-            return VerifySingleCommand(CMDScanBridgeMove);
+            return VerifySingleCommand(CMDScanBridgeMove1mm);
         }
 
 

@@ -39,25 +39,6 @@ namespace RMS_UI
         Tank
     }
 
-    /// <summary>
-    /// A-scan smoothing of the UT board. The UT settings list shows the names in this order and
-    /// selects index 4 by default; the types other than None and the envelopes use a window.
-    /// </summary>
-    public enum SmoothingType
-    {
-        None,
-        Envelope,
-        Envelope_With_Smoothing,
-        Moving_Average,
-        Moving_Average_Weighted
-    }
-
-    public enum EnvelopeType
-    {
-        EnvelopeOff,
-        EnvelopeOn
-    }
-
     /// <summary>Edition the program starts as (SoftwareMode.RMS_StartupMode).</summary>
     public enum RMS_Mode
     {

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using FTDI_USB;
-using Maths = Selrodex.SIMS.Core.Maths;
 
 namespace RMS_UI
 {
@@ -442,9 +441,8 @@ namespace RMS_UI
 			{
                 
                 Common.StopTractors = false;
-                // The motor ratio is applied here and again inside RMS_Drive_Tractor, so the
-                // requested distance is multiplied by the ratio twice.
-                float AmountToRun = (float)(moveToDifferenceFromCurrentPosition.Y*Common.MotorCalibration_MotorRatio);
+                // RMS_Drive_Tractor applies the motor ratio to the distance.
+                float AmountToRun = moveToDifferenceFromCurrentPosition.Y;
                 CommonDevices.RMSProcedures.RMS_Drive_Tractor(AmountToRun, RMS_Direction, false);
                 Common.StopTractors = true;
                 // The timeout assumes about 50 mm/s with a factor of three margin. For example,
