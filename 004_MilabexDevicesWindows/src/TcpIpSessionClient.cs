@@ -21,6 +21,7 @@ namespace Milabex.Devices.Windows
         private ProtobufSerializer m_serializer;
         private TcpClient m_tcpClient;
         private bool m_isActive;
+        private System.Threading.Timer m_connectTimer;
 
         public TcpIpSessionClient()
         {
@@ -49,10 +50,18 @@ namespace Milabex.Devices.Windows
                 Console.WriteLine($"Attempting to connect to controller [{retries}].");
                 retries--;
 
-                var timer = new System.Threading.Timer(_state =>
+                m_connectTimer = new System.Threading.Timer(_state =>
                 {
-                    // Try to connect
-                    m_tcpClient.BeginConnect(addressParts[0], int.Parse(addressParts[1]), ConnectCallback, null);
+                    // Try to connect, on a new socket: a closed or refused one cannot connect again
+                    m_tcpClient = new TcpClient();
+                    m_tcpClient.BeginConnect(addressParts[0], int.Parse(addressParts[1]), _ar =>
+                    {
+                        ConnectCallback(_ar);
+
+                        // A failed attempt is retried while retries are left; no retry count retries for ever
+                        if (m_isActive && !m_tcpClient.Connected && (retries > 0 || _numberOfRetries == 0))
+                            Connect(_address, _numberOfRetries == 0 ? 0 : retries, _retryDelay);
+                    }, null);
                 }, null, (int) _retryDelay.TotalMilliseconds, System.Threading.Timeout.Infinite);
             }
         }
@@ -85,13 +94,31 @@ namespace Milabex.Devices.Windows
         public void Stop()
         {
             m_isActive = false;
+            m_connectTimer?.Dispose();
+            m_tcpClient.Close();
         }
 
         private void ConnectCallback(IAsyncResult _ar)
         {
-            if (m_tcpClient.Connected)
+            try
             {
-                StartListening();
+                m_tcpClient.EndConnect(_ar);
+            }
+            catch (Exception)
+            {
+                // Refused, or closed by Stop
+            }
+
+            if (m_isActive && m_tcpClient.Connected)
+            {
+                // End of stream (no header) or a broken connection ends the session, unless Stop ended it
+                StartListening().ContinueWith(_listening =>
+                {
+                    Console.WriteLine($"Session lost: {_listening.Exception.InnerException.Message}");
+                    m_tcpClient.Close();
+                    if (m_isActive)
+                        RaiseSessionDisconnectedEvent();
+                }, TaskContinuationOptions.OnlyOnFaulted);
 
                 RaiseSessionConnectedEvent();
             }
@@ -115,7 +142,7 @@ namespace Milabex.Devices.Windows
                 CommandReceived(this, new DeviceCommandReceivedEventArgs(SessionId, _command));
         }
 
-        private async void StartListening()
+        private async Task StartListening()
         {
             Stream inputStream = m_tcpClient.GetStream();
 

@@ -109,6 +109,7 @@ namespace Milabex.Devices.Windows
         {
             Console.WriteLine("Closing session [{0}]", SessionId);
             m_running = false;
+            m_tcpClient.Close();
             m_listenerThread.Join();
         }
 

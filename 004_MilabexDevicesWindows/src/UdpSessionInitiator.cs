@@ -64,6 +64,7 @@ namespace Milabex.Devices.Windows
 
                 m_running = true;
                 StartTcpIpListener(ipEndPoint);
+                StartUdpListener(ipEndPoint);
             }
             else
             {
@@ -82,6 +83,7 @@ namespace Milabex.Devices.Windows
             {
                 m_running = true;
                 StartTcpIpListener(localIPAddress);
+                StartUdpListener(localIPAddress);
             }
             else
             {

@@ -43,6 +43,12 @@ namespace Milabex.Devices
         GetDeviceCalibration = 600,
 
         GetDeviceInformation = 700,
-        UpdateFirmware = 800
+        UpdateFirmware = 800,
+
+        // Names used by the robot's device
+        Initialise = InitialiseDevice,
+        Shutdown = ShutdownDevice,
+        SetJoystickDrive = SetJoystickPosition,
+        ResetDevicePosition = ResetEncoders
     }
 }

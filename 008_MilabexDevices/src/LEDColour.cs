@@ -13,6 +13,7 @@ namespace Milabex.Devices
         Red = 4,
         Magenta = 5,
         Yellow = 6,
-        White = 7
+        White = 7,
+        Amber = Yellow
     }
 }

@@ -9,6 +9,8 @@ namespace Milabex.Devices
         BlinkFast = 1,
         BlinkSlow = 2,
         FlashFast = 3,
-        FlashSlow = 4
+        FlashSlow = 4,
+        Panic = 5,
+        Strobe = 6
     }
 }

@@ -6,6 +6,10 @@ namespace Milabex.Devices
     public enum ProbePosition
     {
         Up,
-        Down
+        Down,
+        Raised = Up,
+        Start = Up,
+        Lowered = Down,
+        End = Down
     }
 }

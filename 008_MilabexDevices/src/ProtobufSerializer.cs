@@ -174,6 +174,9 @@ namespace Milabex.Devices
                 case DeviceCommandType.SetDeviceParameter:
                     Serializer.SerializeWithLengthPrefix<SetDeviceParameterCommand>(_destinationStream, (SetDeviceParameterCommand)_command, PrefixStyle.Base128);
                     break;
+                case DeviceCommandType.SetDeviceParameters:
+                    Serializer.SerializeWithLengthPrefix<SetDeviceParametersCommand>(_destinationStream, (SetDeviceParametersCommand)_command, PrefixStyle.Base128);
+                    break;
                 case DeviceCommandType.SetDeviceCalibration:
                     Serializer.SerializeWithLengthPrefix<SetDeviceCalibrationCommand>(_destinationStream, (SetDeviceCalibrationCommand)_command, PrefixStyle.Base128);
                     break;

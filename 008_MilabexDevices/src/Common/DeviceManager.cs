@@ -208,7 +208,8 @@ namespace Milabex.Devices.Common
           sessionHandler.SendCommand(new UpdateFirmwareCommand()
           {
             FirmwarePayload = firmwarePackage,
-            FirmwarePackageSHA1Hash = hashCode
+            FirmwarePackageSHA1Hash = hashCode,
+            FirmwareVersions = Firmware.FirmwareVersionHelper.ReadFirmwareVersionsFromZipFile(_firmwarePackagePath).ToList()
           });
         }
       }

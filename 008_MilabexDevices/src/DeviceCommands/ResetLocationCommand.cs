@@ -18,10 +18,10 @@ namespace Milabex.Devices.DeviceCommands
         /// Protobuf skips values that equal the field default, so a false here must still reach the
         /// receiver as false.
         /// </summary>
-        [ProtoMember(3)]
+        [ProtoMember(3, IsRequired = true)]
         public bool ResetOrientation { get; set; } = true;
 
-        [ProtoMember(2)]
+        [ProtoMember(2, IsRequired = true)]
         public bool ResetPosition { get; set; } = true;
     }
 }

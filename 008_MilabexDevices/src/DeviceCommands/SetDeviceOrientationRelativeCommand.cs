@@ -7,6 +7,7 @@ namespace Milabex.Devices.DeviceCommands
     /// <summary>
     /// Orientation change applied relative to the current orientation.
     /// </summary>
+    [ProtoContract]
     public class SetDeviceOrientationRelativeCommand : IDeviceCommand
     {
         [ProtoMember(1)]

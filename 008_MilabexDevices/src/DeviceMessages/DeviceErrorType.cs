@@ -11,6 +11,11 @@ namespace Milabex.Devices.DeviceMessages
         TransportFailure,
         InvalidCommandParameter,
         InvalidDeviceParameter,
-        Unknown
+        Unknown,
+
+        // Names used by the session handler and the device host service
+        InternalError = TransportFailure,
+        INTERNAL_DEVICE_ERROR = CommandCancelled,
+        COMMAND_RESPONSE_TIMEOUT = CommandResponseTimeout
     }    
 }

@@ -16,10 +16,10 @@ namespace Milabex.Devices.DeviceMessages
         [ProtoMember(1)]
         public Guid CommandId { get; set; }
 
-        [ProtoMember(3)]
+        [ProtoMember(4)]
         public int[] Encoders { get; set; }
 
-        [ProtoMember(3)]
+        [ProtoMember(5)]
         public DeviceOrientation Orientation { get; set; }
 
         /// <summary>

@@ -15,6 +15,7 @@ namespace Milabex.Devices.DeviceMessages
         DeviceIntroduction = 100,
         DeviceError = 101,
         DeviceCommandResponse = 200,
+        DEVICE_COMMAND_RESPONSE = DeviceCommandResponse,
         DeviceConnected = 300,
         DeviceDisconnected = 301,
         DeviceDetached = 302,
@@ -22,6 +23,7 @@ namespace Milabex.Devices.DeviceMessages
         DeviceStateChanged = 401,
         DeviceControlGroupState = 402,
         DeviceInformation = 403,
+        IgnorePowerPressChanged = 404,
 
         ImageAcquired = 500,
         AScanAcquired = 501,
@@ -31,6 +33,7 @@ namespace Milabex.Devices.DeviceMessages
         AScanAcquisitionFailed = 550,
 
         RobotsConnected = 600,
+        RobotConnected = RobotsConnected,
 
         //Battery Status Message
         BatteryStatus = 700,

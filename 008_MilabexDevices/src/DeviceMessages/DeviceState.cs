@@ -14,6 +14,8 @@ namespace Milabex.Devices.DeviceMessages
         Waiting,
         AquiringData,        
         Calibrating,
-        Position
+        Position,
+        Initialised = Ready,
+        Errored = Error
     }
 }

@@ -40,7 +40,7 @@ namespace Milabex.Devices.Common.Firmware
       using (var sw = new StreamWriter(string.Format("{0}.sha1", firmwarePackagePath)))
       {
         var fileHash = BitConverter.ToString(_hashCode).Replace("-", string.Empty);
-        sw.Write(string.Format("{0} *fimware.zip.sha1", fileHash));
+        sw.Write(string.Format("{0} *firmware.zip", fileHash));
       }
     }
   }

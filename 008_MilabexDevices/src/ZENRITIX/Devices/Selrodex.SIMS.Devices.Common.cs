@@ -30,7 +30,7 @@ namespace ZENRITIX.Devices
       Type type = _deviceType.GetType ();
       string enumName = Enum.GetName (typeof (DeviceType), _deviceType);
       Array enumValues = Enum.GetValues (typeof (DeviceType));
-      MemberInfo [] members = type.GetMember (enumName);
+      MemberInfo [] members = type.GetMember (enumName ?? string.Empty);
       if (members.Length == 1)
       {
         object [] attributes = members [0].GetCustomAttributes (typeof (DescriptionAttribute), false);
