@@ -31,7 +31,6 @@ void *FindWindow(const void *className, const void *windowName) { return NULL; }
 void *FindWindowW(const void *className, const void *windowName) { return NULL; }
 int32_t SetForegroundWindow(void *hWnd) { return 0; }
 int32_t SetWindowPos(void *hWnd, void *hWndInsertAfter, int32_t x, int32_t y, int32_t cx, int32_t cy, uint32_t flags) { return 0; }
-intptr_t SendMessage(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
 intptr_t SendMessageA(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
 intptr_t SendMessageW(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam) { return 0; }
 
