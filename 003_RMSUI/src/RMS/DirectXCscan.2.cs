@@ -680,7 +680,7 @@ namespace RMS
                     // Past the end of the data, the row gets a line pixel and background fill.
                     if (BScanPtrPositionY >= AnalyseData.cScanBuffer[Common.CurrentCScanLayer_2D].Length) 
                     {
-                        ptrData[tex_loop_x] = colorLine_uint;
+                        ptrData[0] = colorLine_uint;
                         for (tex_loop_x = 1; tex_loop_x < s.Width; tex_loop_x++)	
                         {
                             ptrData[s.Width - tex_loop_x] = colorBackground_uint;
@@ -694,7 +694,7 @@ namespace RMS
                         if (double.IsNaN(colour)) { colour = 0; }
                         BScan_Y_Colour = CommonDevices.ColourClass.getColourValue(colour);
 
-                        ptrData[tex_loop_x] = colorLine_uint;
+                        ptrData[0] = colorLine_uint;
                         for (tex_loop_x = 1; tex_loop_x < s.Width; tex_loop_x++)	// this for loop is for drawing the verticle lines
                         {
                            

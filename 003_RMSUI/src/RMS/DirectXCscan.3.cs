@@ -131,7 +131,7 @@ namespace RMS
                 decimal scanDirection_OffsetForText = 0;
                 decimal doubleValue = 0;
 
-                if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.Direction.LeftToRight && Horizontal == false)
+                if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.ScanTravelDirection.Forwards && Horizontal == false)
                 {
                     // Left to right on the vertical scale, the ticks are shifted by the part of an
                     // increment left over after the earlier rectangles' widths, so that the tick
@@ -182,7 +182,7 @@ namespace RMS
                                 // it does not print over the label of the next rectangle.
                                 if (FinalRecangle == false || x_loop != 0)
                                 {
-                                    if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.Direction.LeftToRight)
+                                    if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.ScanTravelDirection.Forwards)
                                     {
                                         // Left to right counts down from the far end, and then
                                         // takes off the leftover width of each rectangle still to
@@ -244,7 +244,7 @@ namespace RMS
                         }
                         else //vertical
                         {
-                            if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.Direction.LeftToRight)
+                            if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.ScanTravelDirection.Forwards)
                             {
                                 gap = ((x_loop * (gapIncrement))) + HalfOfOneScaleIncrement_vertical;
                                 lineVectors[0].X = (float)(OutlineRectangle.Width * 0.5) + OutlineRectangle.X;
@@ -329,7 +329,7 @@ namespace RMS
                                     {
                                         gap = gap - (decimal)(CommonDirectX.MeasureString((RMS_UI.Common.CScanWidth.ToString() + "A").ToString(), fontToUseScale).Width) - 2;
                                     }
-                                    if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.Direction.LeftToRight)
+                                    if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.ScanTravelDirection.Forwards)
                                     {
                                         if (Metric == RMS_UI.Common.Measurment.Inches)
                                         {
@@ -426,7 +426,7 @@ namespace RMS
                     //top axis line
 
                     gap = 0;
-                    if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.Direction.LeftToRight)
+                    if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.ScanTravelDirection.Forwards)
                     {
                         lineVectors[0].X = (float)(OutlineRectangle.Width * 0.5) + OutlineRectangle.X;
                         // Left to right, the end of the vertical scale is at the top, so the end
@@ -481,7 +481,7 @@ namespace RMS
                 if (Metric != RMS_UI.Common.Measurment.Inches)// do we have small steps?
                 {
                     #region left to right, millimetres, precision increments
-                    if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.Direction.LeftToRight)
+                    if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.ScanTravelDirection.Forwards)
                     {
                         // This runs up to ten times the number of large steps; the break checks
                         // against gapTop end it early when the width is not a whole number of
@@ -649,7 +649,7 @@ namespace RMS
 
                             if (FinalRecangle == false || x_loop != 0)
                             {
-                                if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.Direction.LeftToRight)
+                                if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.ScanTravelDirection.Forwards)
                                 {
                                     VerticalLabel = (int)(StartLabelValue + (loopLimit - x_loop) * increment);
                                     VerticalLabel = VerticalLabel - (int)DifferenceFromDoubleForText * (numberOfRectangles - (RectangleNumber + 1));
@@ -742,7 +742,7 @@ namespace RMS
                     }
                     if (StartLabelValue != 0)
                     {
-                        if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.Direction.LeftToRight)
+                        if (RMS_UI.Common.DirectionOfTravelCScan_DuringScan == RMS_UI.Common.ScanTravelDirection.Forwards)
                         {
                             CommonDirectX.Text2D((int)OutlineRectangle.X, (int)gap + (int)OutlineRectangle.Y, Convert.ToString(StartLabelValue + CScanDisplayWidth), RMS_UI.Common.ColourText, localFont_scale, currentControl, false);
                         }

@@ -73,7 +73,7 @@ namespace RMS
                 GridRect.Y = 0;
 
                 yGridOffsetScrollTemp = yGridOffsetScroll;
-                if (Common.DirectionOfTravelCScan_DuringScan == CScanSettings.DirectionOfTravelCScan.Normal)
+                if (Common.DirectionOfTravelCScan_DuringScan == Common.ScanTravelDirection.Forwards)
                 {
                     yGridOffsetScroll = -OffsetOfRectangle;
                 }
@@ -219,7 +219,7 @@ namespace RMS
                     GridRect.Y = 0;
 
                     yGridOffsetScrollTemp = yGridOffsetScroll;
-                    if (Common.DirectionOfTravelCScan_DuringScan == CScanSettings.DirectionOfTravelCScan.Normal)
+                    if (Common.DirectionOfTravelCScan_DuringScan == Common.ScanTravelDirection.Forwards)
                     {
                         yGridOffsetScroll = -OffsetOfRectangle;
                     }
@@ -228,7 +228,7 @@ namespace RMS
                         yGridOffsetScroll = 0;
                     }
 
-                    if (Common.DirectionOfTravelCScan_DuringScan == CScanSettings.DirectionOfTravelCScan.Normal)
+                    if (Common.DirectionOfTravelCScan_DuringScan == Common.ScanTravelDirection.Forwards)
                     {
                         if (Remainder > 0)
                         {
@@ -448,7 +448,7 @@ namespace RMS
                 }
                 try
                 {
-                    if (Common.DirectionOfTravelCScan_DuringScan == CScanSettings.DirectionOfTravelCScan.Normal)
+                    if (Common.DirectionOfTravelCScan_DuringScan == Common.ScanTravelDirection.Forwards)
                     {
                         // For Normal travel, textures are plotted in reverse: rectangle i uses
                         // texture count-1-i, so the display runs opposite to the array order.

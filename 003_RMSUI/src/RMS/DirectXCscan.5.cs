@@ -835,7 +835,7 @@ namespace RMS
 
                     // The measured size is not used below. The banner uses a fixed height of six
                     // lines of fontToUse.
-                    PointF messageSizeNow = CommonDirectX.MeasureString(("AA" + messageToUse), fontToUseLarge);
+                    SizeF messageSizeNow = CommonDirectX.MeasureString(("AA" + messageToUse), fontToUseLarge);
 
                     tempRectFloat.X = 0;
                     tempRectFloat.Y = 0;

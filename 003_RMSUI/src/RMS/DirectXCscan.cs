@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using System.Threading;
 using System.ComponentModel;
@@ -15,6 +16,7 @@ using RMS_UI;
 using System.IO.MemoryMappedFiles;
 using System.Runtime.CompilerServices;
 using System.Resources;
+using Font = System.Drawing.Font;
 
 namespace RMS
 {

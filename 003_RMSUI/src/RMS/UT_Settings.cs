@@ -956,8 +956,8 @@ namespace RMS
         }
 
         /// <summary>
-        /// The typed number is only checked for being an integer. The applied offset comes from the
-        /// track bar, not from the text.
+        /// The typed offset moves the track bar, from which ScrollDCOffset applies it; a number
+        /// outside the track bar's range is refused.
         /// </summary>
         private void scrollContro_DCOffset_OnTextBoxKeyUp(object sender, KeyEventArgs e)
         {
@@ -966,6 +966,7 @@ namespace RMS
                 try
                 {
                     int num = Convert.ToInt32(scrollContro_DCOffset.textBoxApply1.Text);
+                    scrollContro_DCOffset.trackBar1.Value = num;
                     ScrollDCOffset();
                 }
                 catch (Exception)
@@ -1114,8 +1115,7 @@ namespace RMS
                 try
                 {
                     int num = Convert.ToInt32(scrollControl_PRF.textBoxApply1.Text);
-                    scrollControl_PRF.trackBar1.Value =
-                        global::RMS_UI.CommonDevices.UTDevice.calcPulseVoltageToIndex(num);
+                    scrollControl_PRF.trackBar1.Value = num;
                     global::RMS_UI.CommonDevices.UTDevice.setPulseRepetitiveFrequency = num;
                     global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
                     UpdateAScan();

@@ -6,7 +6,15 @@ namespace RMS_UI
 
         private void InitializeComponent()
         {
+            this.colourPanel1 = new RMS_UI.ColourPanel();
             this.SuspendLayout();
+            // 
+            // colourPanel1
+            // 
+            this.colourPanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.colourPanel1.Location = new System.Drawing.Point(0, 30);
+            this.colourPanel1.Name = "colourPanel1";
+            this.colourPanel1.Size = new System.Drawing.Size(200, 390);
             // 
             // label_Title
             // 
@@ -19,6 +27,7 @@ namespace RMS_UI
             // 
             // ColourForm
             // 
+            this.Controls.Add(this.colourPanel1);
             this.ClientSize = new System.Drawing.Size(200, 420);
             this.Name = "ColourForm";
             this.ShowCloseButton = true;
@@ -28,5 +37,7 @@ namespace RMS_UI
         }
 
         #endregion
+
+        public RMS_UI.ColourPanel colourPanel1;
     }
 }

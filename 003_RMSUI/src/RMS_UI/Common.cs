@@ -149,6 +149,7 @@ namespace RMS_UI
         {
             public float X;
             public float Y;
+            public float Value;
         }
 
         /// <summary>Axes and buttons of the external joystick, raised by joystickPanel's move event.</summary>
@@ -335,7 +336,7 @@ namespace RMS_UI
 
         #region Gates, UT and analysis
 
-        public static CommonEnums.Gate[] GateList;
+        public static CommonEnums.Gate[] GateList = { new CommonEnums.Gate { Name = "Interface", GateType = GateType.Interface }, new CommonEnums.Gate { Name = "Thickness", GateType = GateType.Thickness } };
         public static bool AddGate;
         public static int FilterData;
         public static bool GrassFilteringEnabled;
@@ -343,7 +344,7 @@ namespace RMS_UI
         public static int UT_DynamicPeakSelection;
         public static bool ShowDynamicPeakSelectionOnAScan;
         public static GridType gridType = GridType.Distance;
-        public static int AScanOrdinatePosition;
+        public static double AScanOrdinatePosition;
         public static bool LockOnThisAScan;
         public static bool resetAScanFont;
 

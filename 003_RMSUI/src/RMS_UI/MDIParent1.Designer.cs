@@ -22,12 +22,14 @@ namespace RMS_UI
             this.fileMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.windowsMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.cScanToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aScanToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cScanSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uTSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.colourToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.joystickToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip = new System.Windows.Forms.ToolStrip();
+            this.toolStripButton_cScan = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton_aScan = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton_cScanSettings = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton_uTSettings = new System.Windows.Forms.ToolStripButton();
@@ -68,6 +70,7 @@ namespace RMS_UI
             // windowsMenu
             // 
             this.windowsMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.cScanToolStripMenuItem,
             this.aScanToolStripMenuItem,
             this.cScanSettingsToolStripMenuItem,
             this.uTSettingsToolStripMenuItem,
@@ -75,6 +78,12 @@ namespace RMS_UI
             this.joystickToolStripMenuItem});
             this.windowsMenu.Name = "windowsMenu";
             this.windowsMenu.Text = "&Windows";
+            // 
+            // cScanToolStripMenuItem
+            // 
+            this.cScanToolStripMenuItem.Name = "cScanToolStripMenuItem";
+            this.cScanToolStripMenuItem.Text = "C-Scan";
+            this.cScanToolStripMenuItem.Click += new System.EventHandler(this.cScanToolStripMenuItem_Click);
             // 
             // aScanToolStripMenuItem
             // 
@@ -109,6 +118,7 @@ namespace RMS_UI
             // toolStrip
             // 
             this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripButton_cScan,
             this.toolStripButton_aScan,
             this.toolStripButton_cScanSettings,
             this.toolStripButton_uTSettings,
@@ -118,6 +128,13 @@ namespace RMS_UI
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.Size = new System.Drawing.Size(1024, 25);
             this.toolStrip.TabIndex = 1;
+            // 
+            // toolStripButton_cScan
+            // 
+            this.toolStripButton_cScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton_cScan.Name = "toolStripButton_cScan";
+            this.toolStripButton_cScan.Text = "C-Scan";
+            this.toolStripButton_cScan.Click += new System.EventHandler(this.cScanToolStripMenuItem_Click);
             // 
             // toolStripButton_aScan
             // 
@@ -204,12 +221,14 @@ namespace RMS_UI
         private System.Windows.Forms.ToolStripMenuItem fileMenu;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem windowsMenu;
+        private System.Windows.Forms.ToolStripMenuItem cScanToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aScanToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cScanSettingsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uTSettingsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem colourToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem joystickToolStripMenuItem;
         private System.Windows.Forms.ToolStrip toolStrip;
+        private System.Windows.Forms.ToolStripButton toolStripButton_cScan;
         private System.Windows.Forms.ToolStripButton toolStripButton_aScan;
         private System.Windows.Forms.ToolStripButton toolStripButton_cScanSettings;
         private System.Windows.Forms.ToolStripButton toolStripButton_uTSettings;

@@ -20,6 +20,7 @@ namespace RMS_UI
         /// <summary>Sets the title to the open scan's name: Invoke(ParentText1, name).</summary>
         public SetTextDelegate ParentText1;
 
+        public CScanForm ChildForm_CScanForm;
         public AScanForm ChildForm_AScanForm;
         public ChildForm_CscanSettings ChildForm_CScanSettings_Form;
         public UTSettingsForm ChildForm_UTSettingsForm;
@@ -43,8 +44,9 @@ namespace RMS_UI
         /// <summary>Names, types and default sizes of the child windows.</summary>
         private static void SetupWindowAttributes()
         {
+            SetAttributes(ref CommonWindows.CScan_Attributes, "CScan", 2, typeof(CScanForm), 0, 1000, 700);
             SetAttributes(ref CommonWindows.AScan_Attributes, "AScan", 1, typeof(AScanForm), 0, 520, 320);
-            SetAttributes(ref CommonWindows.UTSettings_Attributes, "UTSettings", 3, typeof(UTSettingsForm), 30, 420, 520);
+            SetAttributes(ref CommonWindows.UTSettings_Attributes, "UTSettings", 3, typeof(UTSettingsForm), 30, 901, 566);
             SetAttributes(ref CommonWindows.Joystick_Attributes, "Joystick", 4, typeof(JoystickControlForm), 60, 300, 300);
             SetAttributes(ref CommonWindows.Colour_Attributes, "Colour", 6, typeof(ColourForm), 90, 200, 420);
             SetAttributes(ref CommonWindows.CScanSettings_Attributes, "CScanSettings", 8, typeof(ChildForm_CscanSettings), 120, 420, 480);
@@ -84,6 +86,7 @@ namespace RMS_UI
                 Form.ShowBorders();
                 switch (Form)
                 {
+                    case CScanForm f: ChildForm_CScanForm = f; break;
                     case AScanForm f: ChildForm_AScanForm = f; break;
                     case ChildForm_CscanSettings f: ChildForm_CScanSettings_Form = f; break;
                     case UTSettingsForm f: ChildForm_UTSettingsForm = f; break;
@@ -102,6 +105,11 @@ namespace RMS_UI
         {
             BaseChildForm form;
             OpenForm2(Attrib, true, out form);
+        }
+
+        private void cScanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(CommonWindows.CScan_Attributes);
         }
 
         private void aScanToolStripMenuItem_Click(object sender, EventArgs e)

@@ -380,7 +380,7 @@ namespace RMS_UI
                     {
                         this.labelMinimum.Text = Math.Round(Convert.ToDecimal(this.labelMinimum.Text), 1) + " %";
                         this.textBoxMinimum.Text = this.labelMinimum.Text;
-                        Common.AreaStatistics.MinimumLimit = (float)Math.Round(Convert.ToDecimal(this.labelMinimum.Text), 1);
+                        Common.AreaStatistics.MinimumLimit = (float)Math.Round(Convert.ToDecimal(RemoveAlphaCharacters(this.labelMinimum.Text)), 1);
                     }
                 }
 
@@ -524,7 +524,7 @@ namespace RMS_UI
                     {
                         this.labelMaximum.Text = Math.Round(Convert.ToDecimal(this.labelMaximum.Text), 1) + " %";
                         this.textBoxMaximum.Text = Math.Round(Convert.ToDecimal(this.textBoxMaximum.Text), 1) + " %";
-                        Common.AreaStatistics.MaximumLimit = (float)Math.Round(Convert.ToDecimal(this.textBoxMaximum.Text), 1);
+                        Common.AreaStatistics.MaximumLimit = (float)Math.Round(Convert.ToDecimal(RemoveAlphaCharacters(this.textBoxMaximum.Text)), 1);
                     }
                     
                 }

@@ -103,13 +103,11 @@ namespace RMS_UI
             // The output height is the sum of all section heights.
             Bitmap FinalImage = new Bitmap(iOutputImageWidth, iOutputImageHeight);
 
-            int iCurrentHeight;
+            int iCurrentHeight = 0;
 
             for (int j = 0; j < ScanSections.Length; ++j)
             {
-                // The offset is the section height times its index, which lines sections up only
-                // when every section has the same height.
-                iCurrentHeight = ScanSections[j].Height * j;
+                // Each section starts where the sections above it end.
                 Bitmap bmp1 = new Bitmap(ScanSections[j]);
                 for (int xx = 0; xx < ScanSections[j].Width; ++xx)
                 {
@@ -118,6 +116,7 @@ namespace RMS_UI
                         FinalImage.SetPixel(xx, iCurrentHeight + yy, bmp1.GetPixel(xx, yy));
                     }
                 }
+                iCurrentHeight += ScanSections[j].Height;
             }
             return FinalImage;
         }
