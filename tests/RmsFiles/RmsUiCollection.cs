@@ -5,29 +5,25 @@ using Xunit;
 namespace Tests.RmsFiles
 {
     /// <summary>
-    /// The RMS_UI tests share the program's static state (Common, Program.ParentForm), so they run
-    /// one after another, in a working folder of their own: the window layout file
-    /// (ApplicationState.config) goes to the working folder.
+    /// The RMS_UI tests that start the program one test at a time share its static state (Common,
+    /// Program.ParentForm), so they run one after another. RMS_UI keeps its window layout in
+    /// ApplicationState.config in the working folder (the test folder): the collection starts
+    /// and ends without one, so that no run or later test restores the windows of another.
     /// </summary>
     [CollectionDefinition("RMS_UI")]
-    public class RmsUiCollection : ICollectionFixture<WorkingFolder>
+    public class RmsUiCollection : ICollectionFixture<RmsUiCollection.NoWindowLayout>
     {
-    }
-
-    public class WorkingFolder : IDisposable
-    {
-        readonly string m_Previous = Environment.CurrentDirectory;
-        public readonly string Path = Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RmsUiTests_" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public WorkingFolder()
+        public class NoWindowLayout : IDisposable
         {
-            Environment.CurrentDirectory = Path;
-        }
+            public NoWindowLayout()
+            {
+                File.Delete("ApplicationState.config");
+            }
 
-        public void Dispose()
-        {
-            Environment.CurrentDirectory = m_Previous;
-            Directory.Delete(Path, true);
+            public void Dispose()
+            {
+                File.Delete("ApplicationState.config");
+            }
         }
     }
 }
