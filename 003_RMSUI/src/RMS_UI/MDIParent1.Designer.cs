@@ -20,6 +20,14 @@ namespace RMS_UI
             this.components = new System.ComponentModel.Container();
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fileMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.openScanToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveScanToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exportAreaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exportLayerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparatorScan = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparatorExport = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton_openScan = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_saveScan = new System.Windows.Forms.ToolStripButton();
             this.saveConfigurationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.loadConfigurationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparatorExit = new System.Windows.Forms.ToolStripSeparator();
@@ -60,12 +68,50 @@ namespace RMS_UI
             // fileMenu
             // 
             this.fileMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.openScanToolStripMenuItem,
+            this.saveScanToolStripMenuItem,
+            this.toolStripSeparatorScan,
+            this.exportAreaToolStripMenuItem,
+            this.exportLayerToolStripMenuItem,
+            this.toolStripSeparatorExport,
             this.saveConfigurationToolStripMenuItem,
             this.loadConfigurationToolStripMenuItem,
             this.toolStripSeparatorExit,
             this.exitToolStripMenuItem});
             this.fileMenu.Name = "fileMenu";
             this.fileMenu.Text = "&File";
+            // 
+            // openScanToolStripMenuItem
+            // 
+            this.openScanToolStripMenuItem.Name = "openScanToolStripMenuItem";
+            this.openScanToolStripMenuItem.Text = "&Open Scan...";
+            this.openScanToolStripMenuItem.Click += new System.EventHandler(this.openScanToolStripMenuItem_Click);
+            // 
+            // saveScanToolStripMenuItem
+            // 
+            this.saveScanToolStripMenuItem.Name = "saveScanToolStripMenuItem";
+            this.saveScanToolStripMenuItem.Text = "&Save Scan...";
+            this.saveScanToolStripMenuItem.Click += new System.EventHandler(this.saveScanToolStripMenuItem_Click);
+            // 
+            // exportAreaToolStripMenuItem
+            // 
+            this.exportAreaToolStripMenuItem.Name = "exportAreaToolStripMenuItem";
+            this.exportAreaToolStripMenuItem.Text = "Export &Area to CSV...";
+            this.exportAreaToolStripMenuItem.Click += new System.EventHandler(this.exportAreaToolStripMenuItem_Click);
+            // 
+            // exportLayerToolStripMenuItem
+            // 
+            this.exportLayerToolStripMenuItem.Name = "exportLayerToolStripMenuItem";
+            this.exportLayerToolStripMenuItem.Text = "Export La&yer to CSV...";
+            this.exportLayerToolStripMenuItem.Click += new System.EventHandler(this.exportLayerToolStripMenuItem_Click);
+            // 
+            // toolStripSeparatorScan
+            // 
+            this.toolStripSeparatorScan.Name = "toolStripSeparatorScan";
+            // 
+            // toolStripSeparatorExport
+            // 
+            this.toolStripSeparatorExport.Name = "toolStripSeparatorExport";
             // 
             // saveConfigurationToolStripMenuItem
             // 
@@ -140,6 +186,8 @@ namespace RMS_UI
             // toolStrip
             // 
             this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripButton_openScan,
+            this.toolStripButton_saveScan,
             this.toolStripButton_cScan,
             this.toolStripButton_aScan,
             this.toolStripButton_cScanSettings,
@@ -150,6 +198,20 @@ namespace RMS_UI
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.Size = new System.Drawing.Size(1024, 25);
             this.toolStrip.TabIndex = 1;
+            // 
+            // toolStripButton_openScan
+            // 
+            this.toolStripButton_openScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton_openScan.Name = "toolStripButton_openScan";
+            this.toolStripButton_openScan.Text = "Open";
+            this.toolStripButton_openScan.Click += new System.EventHandler(this.openScanToolStripMenuItem_Click);
+            // 
+            // toolStripButton_saveScan
+            // 
+            this.toolStripButton_saveScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButton_saveScan.Name = "toolStripButton_saveScan";
+            this.toolStripButton_saveScan.Text = "Save";
+            this.toolStripButton_saveScan.Click += new System.EventHandler(this.saveScanToolStripMenuItem_Click);
             // 
             // toolStripButton_cScan
             // 
@@ -242,6 +304,14 @@ namespace RMS_UI
 
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem fileMenu;
+        private System.Windows.Forms.ToolStripMenuItem openScanToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem saveScanToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem exportAreaToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem exportLayerToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorScan;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparatorExport;
+        private System.Windows.Forms.ToolStripButton toolStripButton_openScan;
+        private System.Windows.Forms.ToolStripButton toolStripButton_saveScan;
         private System.Windows.Forms.ToolStripMenuItem saveConfigurationToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem loadConfigurationToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparatorExit;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace RMS_UI
@@ -175,7 +176,8 @@ namespace RMS_UI
         }
 
         /// <summary>
-        /// Saves what the program keeps between sessions, unless Common.PauseAutomaticSave is
+        /// Saves what the program keeps between sessions, and the scan with its gates to
+        /// AutoSave.scan in Common.DefaultDirectory_AutoSave, unless Common.PauseAutomaticSave is
         /// set; Program.SavingInProgress is set while it writes.
         /// </summary>
         public void AutomaticSave()
@@ -186,6 +188,10 @@ namespace RMS_UI
             try
             {
                 new SaveDefaultSettings().SaveSettings();
+                Utilities.CreateAndCheckDirctory(Common.DefaultDirectory_AutoSave);
+                string autoSave = Path.Combine(Common.DefaultDirectory_AutoSave, "AutoSave");
+                new SaveCScan().SaveCScanSettingsOnly(autoSave + Common.Extension_CScan, true);
+                new SaveGateSettings().SerializeGateSettings(autoSave + Common.Extension_gates);
                 m_LastAutomaticSave = DateTime.Now;
                 Program.LogDebugLine?.Invoke("Automatic save");
             }
@@ -234,6 +240,29 @@ namespace RMS_UI
         {
             Common.UseExternalJoystick = toolStripButton3.Checked;
             toolStripButton3.Text = toolStripButton3.Checked ? "Disable Joystick" : "Enable Joystick";
+        }
+
+        private void openScanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new SaveCScan().LoadCScanState();
+        }
+
+        private void saveScanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new SaveCScan().SaveCScanState(Path.GetFileNameWithoutExtension(Common.CScanProjectName));
+        }
+
+        /// <summary>Exports the area selected on the C-scan (Common.AreaRectangle_Start to _End) within the statistics' limits.</summary>
+        private void exportAreaToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Rectangle area = Rectangle.FromLTRB(Math.Min(Common.AreaRectangle_Start.X, Common.AreaRectangle_End.X), Math.Min(Common.AreaRectangle_Start.Y, Common.AreaRectangle_End.Y),
+                Math.Max(Common.AreaRectangle_Start.X, Common.AreaRectangle_End.X), Math.Max(Common.AreaRectangle_Start.Y, Common.AreaRectangle_End.Y));
+            new SaveCScan().SaveAreaToCSV(area, Common.DirectionOfTravelCScan_DuringScan, Common.AreaStatistics.MinimumLimit, Common.AreaStatistics.MaximumLimit);
+        }
+
+        private void exportLayerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new SaveCScan().SaveToCSV();
         }
 
         private void saveConfigurationToolStripMenuItem_Click(object sender, EventArgs e)

@@ -33,8 +33,9 @@ namespace RMS_UI
         }
 
         /// <summary>
-        /// Replaces the colour zones with the file's; with RefreshColourScale the colour window
-        /// redraws its scale. A missing or unreadable file leaves the present colours.
+        /// Replaces the colour zones with the file's; with RefreshColourScale the colour scale is
+        /// made again and the colour window redraws it. A missing or unreadable file leaves the
+        /// present colours.
         /// </summary>
         public void Load(string FileName, bool RefreshColourScale)
         {
@@ -62,7 +63,12 @@ namespace RMS_UI
                 CommonDevices.ColourClass.ColourZones = new ArrayList(zones);
             }
             Common.RefreshCScan = true;
-            if (RefreshColourScale && Program.ParentForm != null && Program.ParentForm.ChildForm_ColourForm != null)
+            if (!RefreshColourScale)
+                return;
+            // The scale bitmaps that the views draw with are made again from the loaded zones.
+            Common.ColourScale = null;
+            ColourPanel.SetDefaultColourScale();
+            if (Program.ParentForm != null && Program.ParentForm.ChildForm_ColourForm != null)
                 Program.ParentForm.ChildForm_ColourForm.colourPanel1.ColourScaleBitmapRefresh(true);
         }
     }
