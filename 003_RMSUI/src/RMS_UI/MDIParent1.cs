@@ -280,8 +280,11 @@ namespace RMS_UI
             Close();
         }
 
+        /// <summary>Makes the default folders of the scan files, where their dialogs open, and restores the window layout.</summary>
         private void MDIParent1_Load(object sender, EventArgs e)
         {
+            Utilities.CreateAndCheckDirctory(Common.DefaultDirectory_ScanResults);
+            Utilities.CreateAndCheckDirctory(Common.DefaultDirectory_AutoSave);
             LoadWindowLayout();
         }
 
