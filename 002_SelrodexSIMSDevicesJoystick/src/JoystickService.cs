@@ -128,10 +128,11 @@ namespace Selrodex.SIMS.Devices.Joystick
         /// </summary>
         public override void Unload()
         {
-            // Stops the timer and detaches the handler before the base unload so no device check
-            // runs once the service is unloaded.
+            // Stops the timer, detaches the handler and ends the reading loop before the base unload
+            // so no device check or input event runs once the service is unloaded.
             m_PollTimer.Enabled = false;
             m_PollTimer.Elapsed -= CheckJoystickConnectionStatus;
+            m_JoystickCancellationTokenSource.Cancel();
             base.Unload();
         }
 

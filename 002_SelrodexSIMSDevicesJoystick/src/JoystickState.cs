@@ -64,9 +64,8 @@ namespace Selrodex.SIMS.Devices.Joystick
         {
             get
             {
-                // Only X and Y are centred; the other axes stay at zero, the type is None and the
-                // name is null.
-                return new JoystickState { X = CENTER, Y = CENTER};
+                // Every axis is centred; the type is None and the name is null.
+                return new JoystickState { X = CENTER, Y = CENTER, Z = CENTER, RotationX = CENTER, RotationY = CENTER, RotationZ = CENTER };
             }
         }
 

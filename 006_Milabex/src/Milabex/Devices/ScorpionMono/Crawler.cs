@@ -136,7 +136,7 @@ namespace Milabex.Devices.ScorpionMono
 			{
 				CommandId = -1,
 				CommandType = 1,
-				Data1 = (int)Math.Abs(_position.X),
+				Data1 = Math.Abs(_position.X),
 				Data2 = 0,
 				Data3 = 0,
 				Flag1 = 1,

@@ -12,7 +12,7 @@ namespace Milabex.Devices.ScorpionMono.RSA
     }
 
     /// <summary>
-    /// Field order sets the memory layout: two shorts, three ints, six shorts.
+    /// Field order sets the memory layout: two shorts, three doubles, six shorts.
     /// </summary>
     public struct RSACommand
     {
@@ -21,7 +21,7 @@ namespace Milabex.Devices.ScorpionMono.RSA
         /// Holds an RSACommandType value stored as short.
         /// </summary>
         public short CommandType;
-        public int Data1, Data2, Data3;
+        public double Data1, Data2, Data3;
         public short Flag1, Flag2, Flag3, Flag4, Flag5, Flag6;
     }
 }

@@ -83,8 +83,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 			if (!this.m_serialReadActive)
 			{
 				this.m_readThread = new Thread(new ThreadStart(this.ReadFunction));
-				this.m_readThread.Start();
 				this.m_serialReadActive = true;
+				this.m_readThread.Start();
 			}
 
 			if (!this.m_serialWriteActive)
@@ -360,9 +360,9 @@ namespace Milabex.Devices.ScorpionMono.RSA
 			short[] _data = new short[ 42 ];
 			_data[ 0 ] = 0x0006;
 			_data[ 1 ] = (short)( _command.CommandType );
-			this.WriteData( _data, _command.Data1 * 100, 2 );
-			this.WriteData( _data, _command.Data2 * 100, 4 );
-			this.WriteData( _data, _command.Data3 * 100, 6 );
+			this.WriteData( _data, (int)Math.Round( _command.Data1 * 100 ), 2 );
+			this.WriteData( _data, (int)Math.Round( _command.Data2 * 100 ), 4 );
+			this.WriteData( _data, (int)Math.Round( _command.Data3 * 100 ), 6 );
 			_data[ 8 ] = (short)( _command.Flag1 );
 			_data[ 9 ] = (short)( _command.Flag2 );
 			_data[ 10 ] = (short)( _command.Flag3 );
