@@ -22,16 +22,15 @@ namespace RJCP.IO.Ports
         None = 0
     }
 
-    public class SerialPortStream : IDisposable
+    public class SerialPortStream
     {
+        private readonly string m_port;
         private FileStream m_stream;
 
         public SerialPortStream(string _port)
         {
-            PortName = _port;
+            m_port = _port;
         }
-
-        public string PortName { get; private set; }
 
         public int BaudRate { get; set; }
 
@@ -54,18 +53,13 @@ namespace RJCP.IO.Ports
             {
                 throw new InvalidOperationException("Port already open");
             }
-            m_stream = new FileStream(PortName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            m_stream = new FileStream(m_port, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
         }
 
         public void Close()
         {
             m_stream?.Dispose();
             m_stream = null;
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
 
         /// <summary>

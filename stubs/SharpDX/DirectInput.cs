@@ -24,7 +24,7 @@ namespace SharpDX.DirectInput
 
         public string InstanceName { get; internal set; }
 
-        public DeviceType Type { get; internal set; }
+        internal DeviceType Type { get; set; }
     }
 
     public class DirectInput
