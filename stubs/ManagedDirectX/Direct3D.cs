@@ -9,42 +9,40 @@ using System.Windows.Forms;
 namespace Microsoft.DirectX.Direct3D
 {
     #region Enums
-    public enum DeviceType { Hardware = 1, Reference = 2, Software = 3 }
+    public enum DeviceType { Hardware = 1 }
 
     [Flags]
-    public enum CreateFlags { SoftwareVertexProcessing = 0x20, HardwareVertexProcessing = 0x40 }
+    public enum CreateFlags { SoftwareVertexProcessing = 0x20 }
 
-    public enum SwapEffect { Discard = 1, Flip = 2, Copy = 3 }
+    public enum SwapEffect { Discard = 1 }
 
-    public enum Format { Unknown = 0, A8R8G8B8 = 21, X8R8G8B8 = 22, R32F = 114 }
+    public enum Format { A8R8G8B8 = 21, R32F = 114 }
 
-    public enum Pool { Default = 0, Managed = 1, SystemMemory = 2, Scratch = 3 }
-
-    [Flags]
-    public enum Usage { None = 0, RenderTarget = 1, Dynamic = 0x200 }
+    public enum Pool { Default = 0, Managed = 1, Scratch = 3 }
 
     [Flags]
-    public enum LockFlags { None = 0, ReadOnly = 0x10, Discard = 0x2000 }
+    public enum Usage { None = 0 }
 
     [Flags]
-    public enum ClearFlags { Target = 1, ZBuffer = 2, Stencil = 4 }
+    public enum LockFlags { None = 0 }
 
     [Flags]
-    public enum VertexFormats { None = 0, Position = 0x2, Transformed = 0x4, Diffuse = 0x40, Texture1 = 0x100 }
+    public enum ClearFlags { Target = 1 }
 
-    public enum PrimitiveType { PointList = 1, LineList = 2, LineStrip = 3, TriangleList = 4, TriangleStrip = 5, TriangleFan = 6 }
+    [Flags]
+    public enum VertexFormats { Position = 0x2, Transformed = 0x4, Diffuse = 0x40, Texture1 = 0x100 }
 
-    public enum RenderStates { FillMode = 8, ZEnable = 7, CullMode = 22, Lighting = 137, AlphaBlendEnable = 27 }
+    public enum PrimitiveType { LineList = 2, TriangleList = 4, TriangleStrip = 5, TriangleFan = 6 }
+
+    public enum RenderStates { CullMode = 22 }
 
     public enum FillMode { Point = 1, WireFrame = 2, Solid = 3 }
 
-    public enum Cull { None = 1, Clockwise = 2, CounterClockwise = 3 }
-
-    public enum TextureFilter { None = 0, Point = 1, Linear = 2, Anisotropic = 3 }
+    public enum TextureFilter { Anisotropic = 3 }
 
     public enum DepthFormat { Unknown = 0, D16 = 80 }
 
-    public enum Filter { None = 1, Point = 2, Linear = 3 }
+    public enum Filter { None = 1 }
     #endregion
 
     #region Exceptions
@@ -93,7 +91,6 @@ namespace Microsoft.DirectX.Direct3D
     {
         public Matrix Projection;
         public Matrix View;
-        public Matrix World;
     }
 
     public class SamplerStateManager
@@ -118,7 +115,6 @@ namespace Microsoft.DirectX.Direct3D
         public bool Lighting;
         public bool AlphaBlendEnable;
         public FillMode FillMode = FillMode.Solid;
-        public Cull CullMode = Cull.CounterClockwise;
     }
 
     /// <summary>
@@ -187,11 +183,7 @@ namespace Microsoft.DirectX.Direct3D
 
         public void EvictManagedResources() { }
 
-        public void SetRenderState(RenderStates state, int value)
-        {
-            if (state == RenderStates.CullMode) { RenderState.CullMode = (Cull)value; }
-            if (state == RenderStates.FillMode) { RenderState.FillMode = (FillMode)value; }
-        }
+        public void SetRenderState(RenderStates state, int value) { }
 
         /// <summary>Fills the current render target with the colour.</summary>
         public void Clear(ClearFlags flags, Color color, float zdepth, int stencil)

@@ -10,10 +10,10 @@ using System.Text.RegularExpressions;
 namespace Microsoft.DirectX.Direct3D
 {
     [Flags]
-    public enum ShaderFlags { None = 0, Debug = 1 }
+    public enum ShaderFlags { None = 0 }
 
     [Flags]
-    public enum DrawTextFormat { Top = 0, Left = 0, Center = 1, Right = 2, VerticalCenter = 4, Bottom = 8, WordBreak = 16, SingleLine = 32, NoClip = 256 }
+    public enum DrawTextFormat { Left = 0, Center = 1, NoClip = 256 }
 
     /// <summary>Names a technique or parameter of an effect.</summary>
     public class EffectHandle

@@ -9,19 +9,19 @@ using System.Threading;
 
 namespace Microsoft.DirectX.DirectInput
 {
-    public enum DeviceClass { All = 0, GameControl = 4 }
+    public enum DeviceClass { GameControl = 4 }
 
-    public enum EnumDevicesFlags { AllDevices = 0, AttachedOnly = 1 }
+    public enum EnumDevicesFlags { AttachedOnly = 1 }
 
-    public enum DeviceDataFormat { Keyboard = 0, Mouse = 1, Joystick = 2 }
-
-    [Flags]
-    public enum DeviceObjectTypeFlags { AbsoluteAxis = 2, Axis = 3, Button = 12 }
-
-    public enum ParameterHow { Device = 0, ById = 1, ByOffset = 2 }
+    public enum DeviceDataFormat { Joystick = 2 }
 
     [Flags]
-    public enum CooperativeLevelFlags { Exclusive = 1, NonExclusive = 2, Foreground = 4, Background = 8 }
+    public enum DeviceObjectTypeFlags { AbsoluteAxis = 2, Axis = 3 }
+
+    public enum ParameterHow { ById = 1 }
+
+    [Flags]
+    public enum CooperativeLevelFlags { NonExclusive = 2, Background = 8 }
 
     public class DeviceInstance
     {
