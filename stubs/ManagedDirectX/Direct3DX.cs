@@ -66,8 +66,10 @@ namespace Microsoft.DirectX.Direct3D
             if (m_Techniques.Count == 0) { throw new Direct3DXException("The effect has no technique."); }
         }
 
+        /// <summary>Reads the effect from a file; the path is a Windows one (.\Shaders\DemoShader.fx), as Direct3DX takes.</summary>
         public static Effect FromFile(Device device, string sourceDataFile, object preprocessorDefines, object includeFile, ShaderFlags flags, object pool)
         {
+            sourceDataFile = sourceDataFile.Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(sourceDataFile)) { throw new Direct3DXException("Effect file not found: " + sourceDataFile); }
             return new Effect(File.ReadAllText(sourceDataFile));
         }

@@ -28,6 +28,7 @@ namespace Tests.RmsCscan
                 Thread.Sleep(50);
             Parent = Program.ParentForm;
             Run(() => MenuItem("C-Scan").PerformClick());
+            Assert.True(Field<bool>(CScan.drawCscan1, "m_Initialised"), "The C-scan view's renderer did not start.");
         }
 
         public CScanForm CScan { get { return Parent.ChildForm_CScanForm; } }
