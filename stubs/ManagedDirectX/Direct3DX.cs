@@ -10,10 +10,10 @@ using System.Text.RegularExpressions;
 namespace Microsoft.DirectX.Direct3D
 {
     [Flags]
-    public enum ShaderFlags { None = 0, Debug = 1 }
+    public enum ShaderFlags { None = 0 }
 
     [Flags]
-    public enum DrawTextFormat { Top = 0, Left = 0, Center = 1, Right = 2, VerticalCenter = 4, Bottom = 8, WordBreak = 16, SingleLine = 32, NoClip = 256 }
+    public enum DrawTextFormat { Left = 0, Center = 1, NoClip = 256 }
 
     /// <summary>Names a technique or parameter of an effect.</summary>
     public class EffectHandle
@@ -66,8 +66,10 @@ namespace Microsoft.DirectX.Direct3D
             if (m_Techniques.Count == 0) { throw new Direct3DXException("The effect has no technique."); }
         }
 
+        /// <summary>Reads the effect from a file; the path is a Windows one (.\Shaders\DemoShader.fx), as Direct3DX takes.</summary>
         public static Effect FromFile(Device device, string sourceDataFile, object preprocessorDefines, object includeFile, ShaderFlags flags, object pool)
         {
+            sourceDataFile = sourceDataFile.Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(sourceDataFile)) { throw new Direct3DXException("Effect file not found: " + sourceDataFile); }
             return new Effect(File.ReadAllText(sourceDataFile));
         }
