@@ -1,7 +1,8 @@
 // Stand-in for RJCP.IO.Ports.SerialPortStream: opens the device path it is given (a UART or a
-// pseudo-terminal) as a file and reads and writes it unbuffered. The line settings are kept but not
-// applied: the device at the path is expected to be in raw mode already (the MCU stand-in sets its
-// pseudo-terminal so). Mono's System.IO.Ports.SerialPort cannot open a pseudo-terminal.
+// pseudo-terminal) as a file, once for reading and once for writing, as the real class lets one
+// thread read while another writes. The line settings are kept but not applied: the device at the
+// path is expected to be in raw mode already (the MCU stand-in sets its pseudo-terminal so). Mono's
+// System.IO.Ports.SerialPort cannot open a pseudo-terminal.
 using System;
 using System.IO;
 
@@ -25,7 +26,7 @@ namespace RJCP.IO.Ports
     public class SerialPortStream
     {
         private readonly string m_port;
-        private FileStream m_stream;
+        private FileStream m_input, m_output;
 
         public SerialPortStream(string _port)
         {
@@ -44,22 +45,27 @@ namespace RJCP.IO.Ports
 
         public bool IsOpen
         {
-            get { return m_stream != null; }
+            get { return m_input != null; }
         }
 
         public void Open()
         {
-            if (m_stream != null)
+            if (m_input != null)
             {
                 throw new InvalidOperationException("Port already open");
             }
-            m_stream = new FileStream(m_port, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            // A FileStream reads ahead (8 bytes at least, whatever buffer size it is given) and
+            // drops what it read ahead on each write, so one shared by the robot's read and write
+            // threads loses bytes from the middle of incoming frames.
+            m_input = new FileStream(m_port, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+            m_output = new FileStream(m_port, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
         }
 
         public void Close()
         {
-            m_stream?.Dispose();
-            m_stream = null;
+            m_input?.Dispose();
+            m_output?.Dispose();
+            m_input = m_output = null;
         }
 
         /// <summary>
@@ -67,7 +73,7 @@ namespace RJCP.IO.Ports
         /// </summary>
         public int ReadByte()
         {
-            return Port.ReadByte();
+            return Opened(m_input).ReadByte();
         }
 
         /// <summary>
@@ -75,25 +81,22 @@ namespace RJCP.IO.Ports
         /// </summary>
         public int Read(byte[] _buffer, int _offset, int _count)
         {
-            return Port.Read(_buffer, _offset, _count);
+            return Opened(m_input).Read(_buffer, _offset, _count);
         }
 
         public void Write(byte[] _buffer, int _offset, int _count)
         {
-            Port.Write(_buffer, _offset, _count);
-            Port.Flush();
+            Opened(m_output).Write(_buffer, _offset, _count);
+            m_output.Flush();
         }
 
-        private FileStream Port
+        private static FileStream Opened(FileStream _stream)
         {
-            get
+            if (_stream == null)
             {
-                if (m_stream == null)
-                {
-                    throw new InvalidOperationException("Port not open");
-                }
-                return m_stream;
+                throw new InvalidOperationException("Port not open");
             }
+            return _stream;
         }
     }
 }

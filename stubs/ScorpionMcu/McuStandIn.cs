@@ -73,12 +73,12 @@ namespace ScorpionMcu
             while (m_running)
             {
                 // A robot that has not written for a second has its port closed or is waiting for
-                // the first frame: it gets the newest frame only, not a backlog.
-                if (DateTime.Now - m_lastHostFrame > TimeSpan.FromSeconds(1))
+                // the first frame: it gets no new frame before it has read the last one, so no
+                // backlog builds up. (Dropping unread bytes instead cut frames it was reading.)
+                if (DateTime.Now - m_lastHostFrame <= TimeSpan.FromSeconds(1) || m_line.Unread == 0)
                 {
-                    m_line.DropUnread();
+                    m_line.Write(Frame(0x02, SensorWords()));
                 }
-                m_line.Write(Frame(0x02, SensorWords()));
                 Thread.Sleep(_period);
             }
         }

@@ -15,7 +15,7 @@ namespace ScorpionMcu
     public sealed class PseudoTerminal : IDisposable
     {
         private const int O_RDWR = 2, O_CREAT = 0x40, O_NOCTTY = 0x100, O_NONBLOCK = 0x800;
-        private const int LOCK_EX = 2, LOCK_NB = 4, TCIFLUSH = 0, POLLIN = 1, EAGAIN = 11;
+        private const int LOCK_EX = 2, LOCK_NB = 4, FIONREAD = 0x541B, POLLIN = 1, EAGAIN = 11;
 
         [DllImport("libc", SetLastError = true)] private static extern int open(string _path, int _flags, int _mode);
         [DllImport("libc", SetLastError = true)] private static extern int close(int _fd);
@@ -25,7 +25,7 @@ namespace ScorpionMcu
         [DllImport("libc", SetLastError = true)] private static extern int tcgetattr(int _fd, byte[] _termios);
         [DllImport("libc", SetLastError = true)] private static extern int tcsetattr(int _fd, int _actions, byte[] _termios);
         [DllImport("libc", SetLastError = true)] private static extern void cfmakeraw(byte[] _termios);
-        [DllImport("libc", SetLastError = true)] private static extern int tcflush(int _fd, int _queue);
+        [DllImport("libc", SetLastError = true)] private static extern int ioctl(int _fd, ulong _request, out int _count);
         [DllImport("libc", SetLastError = true)] private static extern int flock(int _fd, int _operation);
         [DllImport("libc", SetLastError = true)] private static extern int poll(long[] _fds, uint _count, int _timeout);
         [DllImport("libc", SetLastError = true)] private static extern IntPtr read(int _fd, byte[] _buffer, IntPtr _count);
@@ -115,11 +115,15 @@ namespace ScorpionMcu
         }
 
         /// <summary>
-        /// Drops what the robot has not read yet.
+        /// The number of bytes written to the robot that it has not read yet.
         /// </summary>
-        public void DropUnread()
+        public int Unread
         {
-            tcflush(m_slave, TCIFLUSH);
+            get
+            {
+                int count;
+                return ioctl(m_slave, FIONREAD, out count) < 0 ? 0 : count;
+            }
         }
 
         public void Dispose()
