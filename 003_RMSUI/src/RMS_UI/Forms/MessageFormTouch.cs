@@ -51,9 +51,36 @@ namespace RMS_UI.Forms
             return SelectedOption;
         }
 
+        /// <summary>The message shown; it can be changed while the box is open.</summary>
+        public string Message
+        {
+            get { return label_Message.Text; }
+            set
+            {
+                label_Message.Text = value;
+                label_Message.Refresh();
+            }
+        }
+
+        /// <summary>
+        /// Shows text under caption without waiting, as a progress note; without buttons unless
+        /// ShowButtons is set. Hide takes it away.
+        /// </summary>
+        public void Show(string text, string caption, bool ShowButtons)
+        {
+            label_Title.Text = caption;
+            label_Message.Text = text;
+            DialogButtons = MessageBoxButtons.OK;
+            SetButtons("OK", null);
+            button_1.Visible = ShowButtons;
+            base.Show();
+            Refresh();
+        }
+
         private void SetButtons(string first, string second)
         {
             button_1.Text = first;
+            button_1.Visible = true;
             button_2.Text = second ?? "";
             button_2.Visible = second != null;
         }

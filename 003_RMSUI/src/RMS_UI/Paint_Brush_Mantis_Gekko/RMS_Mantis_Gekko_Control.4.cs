@@ -797,7 +797,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                     // Paintbrush scans save every position, whatever the horizontal resolution
                     // setting is.
                     Common.CScan_SaveEveryPosition = 1; //This value is set to one for paintbrushes
-                    SetArmSpeed(ArmSpeed.Medium, Common.LengthOfScanHeadScanable);
+                    SetArmSpeed(Speed_Arm.ArmSpeed.Medium, Common.LengthOfScanHeadScanable);
                     SetTravelSpeed(TractorSpeed_mm_per_sec);
 
                     RMSScanCalculations RMSCalcs = new RMSScanCalculations();

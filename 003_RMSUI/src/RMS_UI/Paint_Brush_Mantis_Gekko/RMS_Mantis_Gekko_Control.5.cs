@@ -1,6 +1,5 @@
 namespace RMS_UI.Paint_Brush_Mantis_Gekko
 {
-    using ZENRITIX;
     using FTDI_USB;
     using static FTDI_USB.RMSbase;
     using Microsoft.Win32;
@@ -67,7 +66,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             // Save settings before the window is sent back. The close button does the same before
             // exiting.
             this.AutoSave();
-            this.SendWpfWindowBack();
+            SendWpfWindowBack();
         }
 
         private void panel_Main_Paint(object sender, PaintEventArgs e)

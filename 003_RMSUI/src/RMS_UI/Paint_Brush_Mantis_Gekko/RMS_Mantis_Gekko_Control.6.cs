@@ -49,7 +49,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 System.Windows.Forms.Application.DoEvents();
                 TouchMB.Show("Please Wait." + System.Environment.NewLine + "Checking latest available file on USB." + System.Environment.NewLine + System.Environment.NewLine + Fi.Name.ToString(), "Update Check", false);
                 System.Windows.Forms.Application.DoEvents();
-                string FileToSearch = Fi.Directory.FullName + Fi.Name;
+                string FileToSearch = Fi.FullName;
 
                 string updatesFolderName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rms");
 
@@ -82,7 +82,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                     // Loop through each file in the zip file
                     foreach (ZipArchiveEntry entry in archive.Entries)
                     {
-                        if (entry.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+                        if (xmlDoc == null && entry.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                         {
                             if (GetXMLDocument(entry, out xmlDoc))
                             {
@@ -92,7 +92,6 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                                 XmlElement checksum = (XmlElement)xmlDoc.GetElementsByTagName("checksum")[0];
                                 XML_Checksum = checksum.InnerText;
                                 XML_Checksum_Algorithm = checksum.GetAttribute("algorithm");
-                                break;
                             }
                         }
 
@@ -229,6 +228,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             readDocument = null;
             return false;
         }
+
+        /// <summary>
+        /// The RSA public key (as XML) of the key that signs update packages. The program carries
+        /// none, so every package is refused until the maker's key is put here.
+        /// </summary>
+        private static string publicKey = null;
 
         private bool ValidateXml(XmlDocument xmlDoc)
         {
@@ -533,7 +538,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             }
             try
             {
-                numPad.OnCloseNumpadEvent -= new RMS_UI.NumPad.NumPad.closeNumpadEvent(MCT_OnCloseNumpadEvent);
+                MCT.OnCloseNumpadEvent -= new MotorCalibrationTouch.closeNumpadEvent(MCT_OnCloseNumpadEvent);
             }
             catch (Exception ex) { }
         }

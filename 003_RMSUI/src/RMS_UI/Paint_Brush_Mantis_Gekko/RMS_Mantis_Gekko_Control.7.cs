@@ -30,12 +30,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             }
             // The fixed scan length is 300 mm, converted to the current display unit only for the
             // message text; in inches mode the text shows the converted value, not 300.
-            float scanLength = (float)Utilities.Utilities.DisplayMesurment(300);
+            float scanLength = (float)Utilities.DisplayMesurment(300, true, false);
             string title = "Exhibition Mode";
             string messageText = "This is a repeating scan for exhibtion demonstrations with a fixed length scan of " + scanLength.ToString() + " " + unitString + ".  This scan will repeat once the area is covered or until the Stop button is pressed on the Scanning or Positioning tab." + Environment.NewLine + Environment.NewLine + "Manually Position the scanner to start on the the BOTTOM-LEFT of the sample plate as shown on the image above." + Environment.NewLine + Environment.NewLine + "Scanning will commence immedietly when OK is pressed and KEEP CLEAR from RMS head";
             // The default travel offered in the dialog is 100 mm, converted to the display unit
             // and cast to int before being passed in.
-            double travelSize = (float)Utilities.Utilities.DisplayMesurment(100);
+            double travelSize = (float)Utilities.DisplayMesurment(100, true, false);
             DialogResult result = WinExhibition.ShowDialog(new Bitmap(100,100),title, messageText, System.Windows.Forms.MessageBoxButtons.OKCancel,true,(int)travelSize,unitString);
 
             // Restore main UI
@@ -525,7 +525,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                                         // Before each probe step, the direction is forced to
                                         // left-to-right and the save spacing is set to the
                                         // horizontal resolution.
-                                        Common.CScan_SaveEveryPosition = HorizontalAxisScanResolution;
+                                        Common.CScan_SaveEveryPosition = Common.HorizontalAxisScanResolution;
 
                                         // Move Probe Track
                                         CommonDevices.RMScrawler.WaitReady();
@@ -710,14 +710,6 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         }
         #region Return To Home
-
-        /// <summary>
-        /// Makes the Return To Home button toggle: a second press while homing stops the movement.
-        /// </summary>
-        bool button_ResetToHome_inUse = false;
-
-        // Back up Button Value
-        String Originalbutton_ReturnToHome;
 
         /// <summary>
         /// Drives the tractors back by the recorded vertical offset. It does nothing without USB,
@@ -1291,7 +1283,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                     float Value = Convert.ToSingle(((TextBox)sender).Text);
                     // The typed value is in display units and is converted to mm/s before it is
                     // applied.
-                    TractorSpeed_mm_per_sec = (float)Utilities.Utilities.ConvertMesurmentToMM(Value);
+                    TractorSpeed_mm_per_sec = (float)Utilities.ConvertMesurmentToMM(Value, false);
                     Speed_RMS2.SetTravelSpeed_Custom(TractorSpeed_mm_per_sec);
                     CustomSpeedChange = false;//release next value
                     // A custom speed clears every preset radio button.
@@ -1328,7 +1320,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 if (CustomSpeedChange == true)
                 {
                     float Value = Convert.ToSingle(((TextBox)sender).Text);
-                    TractorSpeed_mm_per_sec = (float)Utilities.Utilities.ConvertMesurmentToMM(Value);
+                    TractorSpeed_mm_per_sec = (float)Utilities.ConvertMesurmentToMM(Value, false);
                     Speed_RMS2.SetTravelSpeed_Custom(TractorSpeed_mm_per_sec);
                     CustomSpeedChange = false;//release next value
                     UncheckAllTractorSpeedOptions();

@@ -101,6 +101,8 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         /// Win32 SetWindowPos flag values. They combine with bitwise OR, so they must stay distinct
         /// single bits.
         /// </summary>
+        static readonly IntPtr HWND_TOP = new IntPtr(0);
+        static readonly IntPtr HWND_BOTTOM = new IntPtr(1);
         const uint SWP_NOSIZE = 1;
         const uint SWP_NOMOVE = 2;
 
@@ -208,10 +210,10 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         private bool button_X_Move_Probe_inUse = false;
         private bool CustomSpeedChange = false;
         /// <summary>
-        /// Starts in the first-click mode. Each press of the mode switch moves it to the next
-        /// joystick mode.
+        /// Starts in single-axis mode, the panel's own default. Each press of the mode switch moves
+        /// it to the next joystick mode.
         /// </summary>
-        private RMS.joystickPanel.JoystickModeType Toggle_JoystickMode = RMS.joystickPanel.JoystickModeType.Mode_FirstClick;
+        private RMS.joystickPanel.JoystickModeType Toggle_JoystickMode = RMS.joystickPanel.JoystickModeType.SingleAxis;
         private string Originalbutton_ReturnToHome = "";
         private bool button_ResetToHome_inUse;
         private bool RepeatLastScanAlreadyRunningFlag = false;

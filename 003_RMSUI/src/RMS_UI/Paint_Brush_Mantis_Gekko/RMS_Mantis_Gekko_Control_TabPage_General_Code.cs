@@ -219,7 +219,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         private void TractorSpeed_UpdatedSpeedEvent(object sender, EventArgs e)
         {
             TractorSpeed_mm_per_sec = Speed_RMS2.GetravelSpeedMMPerSec();
-            string tractorSpeed = Utilities.DisplayMesurment(Convert.ToDecimal(TractorSpeed_mm_per_sec)).ToString();
+            string tractorSpeed = Utilities.DisplayMesurment(Convert.ToDecimal(TractorSpeed_mm_per_sec), true, false).ToString();
             Common.MultiChannelConfig_Current_Settings.RMS_ManualSpeed_in_mm = TractorSpeed_mm_per_sec;
             // Clears the custom-speed flag because this speed came from a preset and not from
             // typed text.
@@ -231,7 +231,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         private void Speed_SC2_UpdatedSpeedSC2Event(object sender, EventArgs e)
         {
             SC2_Speed_mm_per_sec = Speed_SC2.GetravelSpeedMMPerSec();
-            string SC2_Speed_String = Utilities.DisplayMesurment(Convert.ToDecimal(SC2_Speed_mm_per_sec)).ToString();
+            string SC2_Speed_String = Utilities.DisplayMesurment(Convert.ToDecimal(SC2_Speed_mm_per_sec), true, false).ToString();
             Common.MultiChannelConfig_Current_Settings.ManualSpeed_in_mm_SC2 = SC2_Speed_mm_per_sec;
             CustomSpeedChange = false;
             this.textBox_SC2_Speed.Text = SC2_Speed_String;
@@ -278,18 +278,18 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             isScannerAvailable();
             ChangeRMSPicture(Common.LengthOfScanHeadScanable);
             radioButton_ScanPatternHorizontal.BackgroundImage =
-                Graphics.EmbeddedResources.LoadImage("RMS_UI.Graphics.Scan_Raster_UpDown.png");
+                EmbeddedResources.LoadImage("RMS_UI.Graphics.Scan_Raster_UpDown.png");
 
             radioButton_ScanPatternVertical.BackgroundImage =
-                Graphics.EmbeddedResources.LoadImage("RMS_UI.Graphics.Scan_Raster_LeftRight.png");
+                EmbeddedResources.LoadImage("RMS_UI.Graphics.Scan_Raster_LeftRight.png");
             radioButton_CombLeftToRight.BackgroundImage =
-                Graphics.EmbeddedResources.LoadImage("RMS_UI.Graphics.CombScan_LeftRight_Grey_Back.png");
+                EmbeddedResources.LoadImage("RMS_UI.Graphics.CombScan_LeftRight_Grey_Back.png");
             radioButton_CombRightToLeft.BackgroundImage =
-                Graphics.EmbeddedResources.LoadImage("RMS_UI.Graphics.CombScan_RightLeft_Grey_Back.png");
+                EmbeddedResources.LoadImage("RMS_UI.Graphics.CombScan_RightLeft_Grey_Back.png");
             this.radioButton_SetSpeedMedium.Checked = true;
 
             ACTION_RMS_SetForwards_Z();
-            RMSStaus = this.noRMSConnectedString;
+            RMSStaus = noRMSConnectedString;
 
             ToggleMetric();
             RMS_Direction_To_Move = Common.ScanTravelDirection.Forwards;
@@ -514,22 +514,21 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             {
                 // Input is read in the current display unit and converted to millimetres, then
                 // truncated toward zero to an int. Any fractional millimetre is dropped.
-                result = (int)Utilities.ConvertMesurmentToMM(Convert.ToSingle(Entry));
+                result = (int)Utilities.ConvertMesurmentToMM(Convert.ToSingle(Entry), false);
             }
             catch (Exception ex)
             {
                 try
                 {
-                    // If the text does not parse, the stored setting is converted instead. That
-                    // stored value is already in millimetres, yet it goes through the same unit
-                    // conversion as typed input.
-                    result = (int)Utilities.ConvertMesurmentToMM(Convert.ToSingle(DefaultEntry));
+                    // If the text does not parse, the stored setting is used instead. It is
+                    // already in millimetres.
+                    result = (int)DefaultEntry;
                 }
                 catch (Exception e)
                 {
                     // This is the last fallback, so the method never throws and a bad entry
                     // becomes a conversion of 0.
-                    result = (int)Utilities.ConvertMesurmentToMM(0);
+                    result = (int)Utilities.ConvertMesurmentToMM(0, false);
                 }
             
             }
