@@ -6,7 +6,18 @@ namespace RMS_UI
 
         private void InitializeComponent()
         {
+            this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.SuspendLayout();
+            // 
+            // checkBox1
+            // 
+            this.checkBox1.Font = new System.Drawing.Font("Arial", 12F);
+            this.checkBox1.Location = new System.Drawing.Point(16, 48);
+            this.checkBox1.Name = "checkBox1";
+            this.checkBox1.Size = new System.Drawing.Size(260, 30);
+            this.checkBox1.TabIndex = 2;
+            this.checkBox1.Text = "Use the external joystick";
+            this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
             // 
             // label_Title
             // 
@@ -20,6 +31,7 @@ namespace RMS_UI
             // JoystickControlForm
             // 
             this.ClientSize = new System.Drawing.Size(300, 300);
+            this.Controls.Add(this.checkBox1);
             this.Name = "JoystickControlForm";
             this.ShowCloseButton = true;
             this.ShowMaximizeButton = true;
@@ -28,5 +40,7 @@ namespace RMS_UI
         }
 
         #endregion
+
+        public System.Windows.Forms.CheckBox checkBox1;
     }
 }

@@ -8,7 +8,7 @@ namespace RMS_UI
     /// Start of the desktop program: sets up the debug log, the start-up mode and the saved
     /// settings, then runs the MDI main window.
     /// </summary>
-    public static class Program
+    public static partial class Program
     {
         /// <summary>The main window; null until Main creates it.</summary>
         public static MDIParent1 ParentForm;
