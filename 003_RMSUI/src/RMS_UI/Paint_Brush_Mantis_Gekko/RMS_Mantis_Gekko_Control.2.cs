@@ -831,7 +831,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
                     if (!Common.UT_Clock_Available || !Common.RMS_Available)
                     {
-                        FloatingJoystick.CloseFloatingPanel();
+                        FloatingJoystick?.CloseFloatingPanel();
                         button3D_Floating_Control_Panel.Enabled = false;
                     }
                     else

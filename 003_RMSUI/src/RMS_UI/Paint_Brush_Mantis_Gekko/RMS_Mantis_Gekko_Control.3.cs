@@ -823,11 +823,17 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         /// <summary>
         /// Stretches the Y value on either side of centre so that the first 30 units of stick
         /// travel become a dead band. The remaining 70 units are scaled by 100 / 70 to reach the
-        /// full range. Inside the band the result crosses back past 100.
+        /// full range. Inside the band the result is the centre, 100.
         /// </summary>
         public void ReScaleNewPosition()
         {
             int DeadZone = 30;
+
+            if (Math.Abs(newPosition.Y - 100) <= DeadZone)
+            {
+                newPosition.Y = 100;
+                return;
+            }
 
             // Above centre: Y = 170 gives tempUpper 40, and 100 + 1.428 * 40 = 157.
             if (newPosition.Y > 100)

@@ -403,7 +403,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                             return;
                         }
 
-                        if ((Common.LengthOfScanHeadScanable != ScanHeadModel.ScanHead_NOTFOUND) || Common.DisengageSensors)
+                        if ((Common.LengthOfScanHeadScanable != ScanHeadModel.ScanHead_NOTFOUND) || DisengageSensors_temp)
                         {
                             if (!Program.ParentForm.ChildForm_CScanForm.CreateNewScan(false))
                             {

@@ -1092,8 +1092,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             // Set Running Flag
             RepeatLastScanAlreadyRunningFlag = true;
 
-            // The busy flag is set before InvokeUI and cleared on every path that ends the work,
-            // except when USB is lost during the raster branch, where the flag stays set.
+            // The busy flag is set before InvokeUI and cleared on every path that ends the work.
             InvokeUI(() =>
             {
                 // Is Ready?
@@ -1144,6 +1143,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                     // Condition - Wait Rms Ready
                     if (WaitForRMS() == FTDI_USB.RMSbase.RMSConnection.USBLost)
                     {
+                        RepeatLastScanAlreadyRunningFlag = false;
                         return;
                     }
 

@@ -386,8 +386,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             // and RotatingAroundCentre is set for the caller.
             if ((Math.Abs(panelCoordinates.X) > Deadzone) && (Math.Abs(panelCoordinates.Y) < Deadzone))
             {
+                float X = CurrentPosition.X;
                 CurrentPosition.X = CurrentPosition.Y * -1;
-                CurrentPosition.Y = CurrentPosition.X * -1;
+                CurrentPosition.Y = X * -1;
                 CurrentPosition.RotatingAroundCentre = true;
                 return CurrentPosition;
             }
@@ -408,14 +409,14 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             // before they are returned.
             if (panelCoordinates.Y < -Deadzone && panelCoordinates.X < -Deadzone)
             {
-                PointMove buffer = CurrentPosition;
+                PointMove buffer = new PointMove { X = CurrentPosition.X, Y = CurrentPosition.Y };
                 CurrentPosition.X = buffer.Y;
                 CurrentPosition.Y = buffer.X;
                 return CurrentPosition;
             }
             if (panelCoordinates.Y < -Deadzone && panelCoordinates.X > Deadzone)
             {
-                PointMove buffer = CurrentPosition;
+                PointMove buffer = new PointMove { X = CurrentPosition.X, Y = CurrentPosition.Y };
                 CurrentPosition.X = buffer.Y;
                 CurrentPosition.Y = buffer.X;
                 return CurrentPosition;

@@ -66,8 +66,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         #region CPU Timeout stuctures
         /// <summary>
-        /// Holds the value from QueryPerformanceFrequency. It stays zero until that call is made,
-        /// so dividing by it before then is not valid.
+        /// Holds the value from QueryPerformanceFrequency, read once by the constructor.
         /// </summary>
         long CPU_Frequency = 0;
         /// <summary>

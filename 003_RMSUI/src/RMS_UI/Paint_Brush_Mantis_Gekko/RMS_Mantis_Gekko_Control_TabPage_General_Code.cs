@@ -172,6 +172,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             // Setup runs before InitializeComponent, so it must not touch any designer-created
             // control.
             RMSScanConfiguration_Setup();
+            QueryPerformanceFrequency(ref CPU_Frequency);
             InitializeComponent();
             this.Controls.Add(pb);
 

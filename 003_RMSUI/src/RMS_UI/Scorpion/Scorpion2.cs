@@ -299,22 +299,21 @@ namespace RMS_UI.Scorpion
         /// </summary>
         public void DoJoystickMove(double MotorLeft, double MotorRight, bool RaiseProbe = false)
         {
-            // Clamping starts only beyond ±256, so values from 255 to 256 (and −255 to −256) are
-            // sent unchanged. Larger magnitudes become ±255.
-            if (MotorLeft > 256)
+            // Magnitudes beyond 255 are sent as ±255.
+            if (MotorLeft > 255)
             {
                 MotorLeft = 255;
             }
-            if (MotorRight > 256)
+            if (MotorRight > 255)
             {
                 MotorRight = 255;
             }
 
-            if (MotorLeft < -256)
+            if (MotorLeft < -255)
             {
                 MotorLeft = -255;
             }
-            if (MotorRight < -256)
+            if (MotorRight < -255)
             {
                 MotorRight = -255;
             }
