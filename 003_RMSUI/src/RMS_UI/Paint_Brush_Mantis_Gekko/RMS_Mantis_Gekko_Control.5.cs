@@ -862,7 +862,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                     {
                         testUpdate = true;
                     }
-                    string updateHost = "https://updates.example";
+                    string updateHost = System.Configuration.ConfigurationManager.AppSettings["RMS_UI.UpdateHost"] ?? "https://updates.example";
                     if (testUpdate)
                     {
                         this.AUC.StartUpdate(updateHost + "/rms/Test/UpdateCheck.xml", true, false);

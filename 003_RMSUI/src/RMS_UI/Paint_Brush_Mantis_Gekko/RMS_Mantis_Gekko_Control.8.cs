@@ -211,8 +211,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 // Create a device manager service to automatically detect and install supported devices.
                 deviceManagerService = new DeviceManagerService(sessionInitiator);
 
-                // The device service requires a local IP address that can communicate with the scorpion2 to make IP adresse unique
-                ((IApplicationServiceManualIP)deviceManagerService).Load("192.168.9.2");
+                // The device service requires a local IP address that can communicate with the scorpion2 to make IP adresse unique;
+                // the setting RMS_UI.Scorpion2ControllerAddress names it
+                ((IApplicationServiceManualIP)deviceManagerService).Load(System.Configuration.ConfigurationManager.AppSettings["RMS_UI.Scorpion2ControllerAddress"] ?? "192.168.9.2");
 
                 // Create the Scorpion2 helper class
                 scorpion2 = new Scorpion.Scorpion2(deviceManagerService);
