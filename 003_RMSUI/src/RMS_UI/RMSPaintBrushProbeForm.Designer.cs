@@ -2,33 +2,32 @@ namespace RMS_UI
 {
     partial class RMSPaintBrushProbeForm
     {
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         #region Windows Form Designer generated code
 
         private void InitializeComponent()
         {
-            this.components = new System.ComponentModel.Container();
             this.rms_Mantis_Gekko_Control = new RMS_UI.Paint_Brush_Mantis_Gekko.RMS_Mantis_Gekko_Control();
-            this.timerStatus = new System.Windows.Forms.Timer(this.components);
+            this.timerStatus = new System.Windows.Forms.Timer();
             this.SuspendLayout();
+            // 
+            // label_Title
+            // 
+            this.label_Title.Size = new System.Drawing.Size(1024, 30);
+            this.label_Title.Text = "Paint-Brush Probe";
+            // 
+            // panel1
+            // 
+            this.panel1.Size = new System.Drawing.Size(1018, 26);
             // 
             // rms_Mantis_Gekko_Control
             // 
-            this.rms_Mantis_Gekko_Control.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.rms_Mantis_Gekko_Control.Location = new System.Drawing.Point(0, 0);
+            this.rms_Mantis_Gekko_Control.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.rms_Mantis_Gekko_Control.Location = new System.Drawing.Point(0, 30);
             this.rms_Mantis_Gekko_Control.Name = "rms_Mantis_Gekko_Control";
             this.rms_Mantis_Gekko_Control.Size = new System.Drawing.Size(1024, 800);
-            this.rms_Mantis_Gekko_Control.TabIndex = 0;
+            this.rms_Mantis_Gekko_Control.TabIndex = 2;
             // 
             // timerStatus
             // 
@@ -37,11 +36,11 @@ namespace RMS_UI
             // 
             // RMSPaintBrushProbeForm
             // 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.ClientSize = new System.Drawing.Size(1024, 800);
+            this.ClientSize = new System.Drawing.Size(1024, 830);
             this.Controls.Add(this.rms_Mantis_Gekko_Control);
             this.Name = "RMSPaintBrushProbeForm";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.ShowCloseButton = true;
+            this.ShowMaximizeButton = true;
             this.Text = "Paint-Brush Probe";
             this.Shown += new System.EventHandler(this.RMSPaintBrushProbeForm_Shown);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.RMSPaintBrushProbeForm_FormClosed);

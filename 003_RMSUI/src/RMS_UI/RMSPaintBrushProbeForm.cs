@@ -5,22 +5,24 @@ using RMS_UI.Paint_Brush_Mantis_Gekko;
 namespace RMS_UI
 {
     /// <summary>
-    /// The window of the paint-brush probe control, opened from the main window for the device
-    /// that is attached. It sets the control up for that device and runs the control's status
-    /// check once a second.
+    /// Child window of the main window that hosts the paint-brush probe control, opened for the
+    /// device that RMS_Attached_Device names. It sets the control up for that device and runs the
+    /// control's status check once a second.
     /// </summary>
-    public partial class RMSPaintBrushProbeForm : Form
+    public partial class RMSPaintBrushProbeForm : BaseChildForm
     {
         /// <summary>The device this window was opened for.</summary>
         public RMS_Attached_Device.RMSHead AttachedDevice { get; private set; }
 
-        public RMSPaintBrushProbeForm(RMS_Attached_Device.RMSHead Device)
+        public RMSPaintBrushProbeForm()
         {
-            AttachedDevice = Device;
-            RMS_Attached_Device.Instance.ConnectedModelType = Device;
+            AttachedDevice = RMS_Attached_Device.Instance.ConnectedModelType;
             InitializeComponent();
             Program.RMSPaintBrushProbeMantisGekkoM2M = this;
             Program.RMSPaintBrushProbeMantisGekkoPELNOTOR = this;
+            // The control shows the external joystick's state on the joystick control window.
+            BaseChildForm joystickWindow;
+            Program.ParentForm?.OpenForm2(CommonWindows.Joystick_Attributes, false, out joystickWindow);
         }
 
         private void RMSPaintBrushProbeForm_Shown(object sender, EventArgs e)
