@@ -1,6 +1,7 @@
 // Stand-in for Managed DirectX 1.1 DirectInput (Microsoft.DirectX.DirectInput.dll): the game controller
 // calls of the desktop program's joystick panel. It lists the joysticks of the Linux joystick interface
-// (/dev/input/js*, named in /sys/class/input/js*/device/name) and reads their axes and buttons from it.
+// (/dev/input/js*, named in /sys/class/input/js*/device/name) and reads their axes and buttons from it;
+// a run or a test plugs in a joystick by making /dev/input/jsN a FIFO and writing js_event records to it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -106,25 +107,47 @@ namespace Microsoft.DirectX.DirectInput
         }
     }
 
-    /// <summary>A joystick read from its js node by a background thread (8-byte js_event records).</summary>
+    /// <summary>
+    /// A joystick read from its js node by a background thread (8-byte js_event records). Every
+    /// Device opened on one node shares that node's reader, so each of them sees every event, as
+    /// each open of a kernel js node does (and as a FIFO that a run or a test writes to cannot).
+    /// </summary>
     public class Device : IDisposable
     {
         private const int AxisCount = 6;
-        private readonly FileStream m_Node;
-        private readonly int[] m_RawAxes = new int[AxisCount];
-        private readonly byte[] m_Buttons = new byte[32];
-        private readonly HashSet<int> m_AxesSeen = new HashSet<int>();
-        private readonly object m_Lock = new object();
+        private static readonly Dictionary<string, Node> s_Nodes = new Dictionary<string, Node>();
+        private readonly Node m_Node;
         private WaitHandle m_Notify;
+
+        /// <summary>One open js node: its axes and buttons and the devices that read them.</summary>
+        private class Node
+        {
+            public FileStream Stream;
+            public string Path;
+            public readonly int[] RawAxes = new int[AxisCount];
+            public readonly byte[] Buttons = new byte[32];
+            public readonly HashSet<int> AxesSeen = new HashSet<int>();
+            public readonly List<Device> Devices = new List<Device>();
+        }
 
         public Device(Guid instanceGuid)
         {
             foreach (DeviceInstance di in Manager.GetDevices(DeviceClass.GameControl, EnumDevicesFlags.AttachedOnly))
             {
-                if (di.InstanceGuid == instanceGuid) { m_Node = new FileStream(di.NodePath, FileMode.Open, FileAccess.Read); }
+                if (di.InstanceGuid != instanceGuid) { continue; }
+                lock (s_Nodes)
+                {
+                    if (!s_Nodes.TryGetValue(di.NodePath, out m_Node))
+                    {
+                        m_Node = new Node { Stream = new FileStream(di.NodePath, FileMode.Open, FileAccess.Read), Path = di.NodePath };
+                        s_Nodes[di.NodePath] = m_Node;
+                        Node node = m_Node;
+                        new Thread(() => ReadEvents(node)) { IsBackground = true }.Start();
+                    }
+                    m_Node.Devices.Add(this);
+                }
             }
             if (m_Node == null) { throw new ArgumentException("No such device", "instanceGuid"); }
-            new Thread(ReadEvents) { IsBackground = true }.Start();
         }
 
         public DeviceProperties Properties { get; } = new DeviceProperties();
@@ -141,7 +164,7 @@ namespace Microsoft.DirectX.DirectInput
 
         public DeviceCaps Caps
         {
-            get { lock (m_Lock) { return new DeviceCaps { NumberAxes = m_AxesSeen.Count }; } }
+            get { lock (m_Node) { return new DeviceCaps { NumberAxes = m_Node.AxesSeen.Count }; } }
         }
 
         public JoystickState CurrentJoystickState
@@ -150,13 +173,13 @@ namespace Microsoft.DirectX.DirectInput
             {
                 InputRange r = Properties.m_Range;
                 JoystickState state = new JoystickState { m_Axes = new int[AxisCount] };
-                lock (m_Lock)
+                lock (m_Node)
                 {
                     for (int i = 0; i < AxisCount; i++)
                     {
-                        state.m_Axes[i] = r.Min + (int)((long)(m_RawAxes[i] + 32767) * (r.Max - r.Min) / 65534);
+                        state.m_Axes[i] = r.Min + (int)((long)(m_Node.RawAxes[i] + 32767) * (r.Max - r.Min) / 65534);
                     }
-                    state.m_Buttons = (byte[])m_Buttons.Clone();
+                    state.m_Buttons = (byte[])m_Node.Buttons.Clone();
                 }
                 return state;
             }
@@ -173,29 +196,44 @@ namespace Microsoft.DirectX.DirectInput
 
         public void Acquire() { }
 
-        private void ReadEvents()
+        private static void ReadEvents(Node node)
         {
             byte[] e = new byte[8];
             try
             {
-                while (m_Node.Read(e, 0, 8) == 8)
+                while (node.Stream.Read(e, 0, 8) == 8)
                 {
                     short value = BitConverter.ToInt16(e, 4);
                     int type = e[6] & 0x7f, number = e[7];
-                    lock (m_Lock)
+                    Device[] devices;
+                    lock (node)
                     {
-                        if (type == 2 && number < AxisCount) { m_RawAxes[number] = value; m_AxesSeen.Add(number); }
-                        if (type == 1 && number < m_Buttons.Length) { m_Buttons[number] = (byte)(value != 0 ? 128 : 0); }
+                        if (type == 2 && number < AxisCount) { node.RawAxes[number] = value; node.AxesSeen.Add(number); }
+                        if (type == 1 && number < node.Buttons.Length) { node.Buttons[number] = (byte)(value != 0 ? 128 : 0); }
+                        devices = node.Devices.ToArray();
                     }
-                    (m_Notify as EventWaitHandle)?.Set();
+                    foreach (Device device in devices) { (device.m_Notify as EventWaitHandle)?.Set(); }
                 }
             }
             catch (Exception) { }
+            lock (s_Nodes)
+            {
+                if (s_Nodes.TryGetValue(node.Path, out Node open) && open == node) { s_Nodes.Remove(node.Path); }
+            }
         }
 
+        /// <summary>Lets the node go; the last device on it closes it.</summary>
         public void Dispose()
         {
-            m_Node.Dispose();
+            lock (s_Nodes)
+            {
+                m_Node.Devices.Remove(this);
+                if (m_Node.Devices.Count == 0)
+                {
+                    if (s_Nodes.TryGetValue(m_Node.Path, out Node open) && open == m_Node) { s_Nodes.Remove(m_Node.Path); }
+                    m_Node.Stream.Dispose();
+                }
+            }
         }
     }
 }
