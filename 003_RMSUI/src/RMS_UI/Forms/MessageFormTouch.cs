@@ -100,12 +100,15 @@ namespace RMS_UI.Forms
                     SelectedOption = DialogResult.OK;
                     break;
             }
+            // The pressed button is also the form's DialogResult, which callers may read.
+            DialogResult = SelectedOption;
             Close();
         }
 
         private void button_2_Click(object sender, EventArgs e)
         {
             SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
+            DialogResult = SelectedOption;
             Close();
         }
     }

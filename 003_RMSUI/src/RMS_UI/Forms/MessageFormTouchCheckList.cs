@@ -90,12 +90,14 @@ namespace RMS_UI.Forms
         private void button_1_Click(object sender, EventArgs e)
         {
             SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
+            DialogResult = SelectedOption;
             Close();
         }
 
         private void button_2_Click(object sender, EventArgs e)
         {
             SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
+            DialogResult = SelectedOption;
             Close();
         }
     }

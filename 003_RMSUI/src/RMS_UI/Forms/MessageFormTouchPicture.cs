@@ -62,12 +62,14 @@ namespace RMS_UI.Forms
             double travel;
             if (double.TryParse(textBox_Travel.Text, out travel) && travel > 0)
                 travelDistance = travel;
+            DialogResult = SelectedOption;
             Close();
         }
 
         private void button_2_Click(object sender, EventArgs e)
         {
             SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
+            DialogResult = SelectedOption;
             Close();
         }
     }

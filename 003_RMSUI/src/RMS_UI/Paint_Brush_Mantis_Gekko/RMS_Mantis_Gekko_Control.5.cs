@@ -566,11 +566,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         /// <summary>
         /// Read the text boxes before the unit changes so the entered values are taken in the unit
-        /// they were typed in.
+        /// they were typed in, and keep them in the settings that the boxes are refilled from.
         /// </summary>
         private void radioButton_Metric_Click(object sender, EventArgs e)
         {
             this.GetTextBoxValues();
+            this.ReadyConfigForSaving();
             Common.MeasurmentDisplayType = Common.Measurment.Millimeters;
             Common.MeasurmentCurrentString = Common.MMString;
             this.ToggleMetric();
@@ -578,11 +579,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         /// <summary>
         /// Read the text boxes before the unit changes so the entered values are taken in the unit
-        /// they were typed in.
+        /// they were typed in, and keep them in the settings that the boxes are refilled from.
         /// </summary>
         private void radioButton_Imperial_Click(object sender, EventArgs e)
         {
             this.GetTextBoxValues();
+            this.ReadyConfigForSaving();
             Common.MeasurmentDisplayType = Common.Measurment.Inches;
             Common.MeasurmentCurrentString = Common.InchString;
             this.ToggleMetric();

@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using RMS_UI;
+using RMS_UI.Forms;
+using RMS_UI.Paint_Brush_Mantis_Gekko;
+using Xunit;
+using static Tests.RmsProbe.Probe;
+
+namespace Tests.RmsProbe
+{
+    /// <summary>The probe control driving the stand-in scanner: identify, moves, joysticks, alignment, units.</summary>
+    [Collection("RMS_UI")]
+    public class ProbeMotionTests
+    {
+        static void Mouse(Control Panel, string Event, int X, int Y)
+        {
+            typeof(Control).GetMethod("On" + Event, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, X, Y, 0) });
+        }
+
+        [Fact]
+        public void IdentifyScanner_ByHand_AndAutomatically()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Common.LengthOfScanHeadScanable = Common.ScanHeadModel.ScanHead_NOTFOUND;
+                Click(control, "button3D_Calibrate");
+                Click(Get<object>(control, "rmsManualHeadSelection1"), "button_RMS_450");
+                Assert.Equal(Common.ScanHeadModel.RMS_450, Common.LengthOfScanHeadScanable);
+                Until(() => !Get<Panel>(control, "panel_Identify_Scanner").Visible, "the identify panel to go");
+
+                Scanner.HeadLength = 300;
+                using (DialogAnswers answers = new DialogAnswers(true))
+                {
+                    Click(control, "button3D_Calibrate");
+                    Click(Get<object>(control, "rmsManualHeadSelection1"), "button_Auto");
+                    Until(() => Common.LengthOfScanHeadScanable == Common.ScanHeadModel.RMS_300, "the sweep to measure the 300 mm head", 30000);
+                    Assert.Contains(answers.Shown, m => m.Contains("sweep"));
+                }
+            });
+        }
+
+        [Fact]
+        public void OnScreenJoystick_DrivesTheTractors_AndStopsOnRelease()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                RMS.joystickPanel panel = Get<RMS.joystickPanel>(control, "joystickPanel1");
+                Mouse(panel, "MouseDown", panel.Width / 2, 2);
+                Until(() => Scanner.LeftWheel > 0 && Scanner.RightWheel > 0, "the crawler to drive forwards");
+                Mouse(panel, "MouseUp", panel.Width / 2, 2);
+                Until(() => Scanner.LeftWheel == 0 && Scanner.RightWheel == 0, "the crawler to stop");
+            });
+        }
+
+        [Fact]
+        public void ManualDrive_ByDistance_MovesTheTractors_AndStop()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                int start = Scanner.TractorPosition;
+                Get<TextBox>(control, "textBox_Drive_Distance").Text = "20";
+                Click(control, "button3D_Drive_Y");
+                Until(() => Scanner.TractorPosition != start, "the tractors to move");
+                Until(() => !Scanner.Busy, "the move to end", 20000);
+                int moved = Math.Abs(Scanner.TractorPosition - start);
+                Assert.InRange(moved, (int)(20 * Common.MotorPulsesPerMM * 0.8), (int)(20 * Common.MotorPulsesPerMM * 1.2));
+            });
+        }
+
+        [Fact]
+        public void ResetToZero_ThenMoveProbe_ToPosition()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Common.LengthOfScanHeadScanable = Common.ScanHeadModel.RMS_600;
+                Click(control, "button3D_ResetToZero");
+                Until(() => Scanner.HeadPosition < 1 && !Scanner.Busy, "the head to go to zero", 20000);
+                Get<TextBox>(control, "textbox_Move_To_Position").Text = "40";
+                Click(control, "button3D_X_Move_Probe");
+                Until(() => Math.Abs(Scanner.HeadPosition - 40) < 2 && !Scanner.Busy, "the head to reach 40 mm", 20000);
+            });
+        }
+
+        [Fact]
+        public void Alignment_StepsAndDefault_GoToTheControlBox()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Click(control, "button3D4");
+                Assert.Equal(4, Scanner.Alignment);
+                Click(control, "button3D3");
+                Assert.Equal(5, Scanner.Alignment);
+                Assert.Equal("5", Get<Label>(control, "label55").Text);
+            });
+        }
+
+        [Fact]
+        public void Units_SwitchToInches_AndBack()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                TextBox width = Get<TextBox>(control, "textBox_X_Scan_Width");
+                width.Text = "254";
+                Click(control, "radioButton_Imperial");
+                Assert.Equal(Common.Measurment.Inches, Common.MeasurmentDisplayType);
+                Assert.Equal(10.0, double.Parse(width.Text), 1);
+                Click(control, "radioButton_Metric");
+                Assert.Equal(254.0, double.Parse(width.Text), 0);
+            });
+        }
+    }
+}
