@@ -41,7 +41,7 @@ namespace Tests.RmsProbe
                 BaseChildForm form;
                 parent.OpenForm2(CommonWindows.PaintBrushProbeScanning_Attributes, true, out form);
                 RMS_Mantis_Gekko_Control control = ((RMSPaintBrushProbeForm)form).rms_Mantis_Gekko_Control;
-                Until(() => control.StatusDel != null && Common.RMS_Available, "the probe control to load and see the scanner");
+                Until(() => control.StatusDel != null && (Device == RMS_Attached_Device.RMSHead.Scorpion2 || Common.RMS_Available), "the probe control to load and see the scanner");
                 try
                 {
                     Check(control);
@@ -115,6 +115,8 @@ namespace Tests.RmsProbe
         {
             public readonly List<string> Shown = new List<string>();
             readonly System.Windows.Forms.Timer m_Timer = new System.Windows.Forms.Timer { Interval = 50 };
+            /// <summary>Dialogs answered that have not closed yet (a dialog can be shown again).</summary>
+            readonly HashSet<Form> m_Answered = new HashSet<Form>();
 
             public DialogAnswers(bool First)
             {
@@ -122,12 +124,14 @@ namespace Tests.RmsProbe
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                     {
-                        if (!form.Visible || !form.Modal || !(form is MessageFormTouch || form is MessageFormTouchCheckList || form is MessageFormTouchPicture))
+                        if (!form.Visible || !form.Modal || m_Answered.Contains(form) || !(form is MessageFormTouch || form is MessageFormTouchCheckList || form is MessageFormTouchPicture))
                             continue;
+                        if (m_Answered.Add(form))
+                            form.VisibleChanged += (o, a) => m_Answered.Remove(form);
                         Label message = Get<Label>(form, form is MessageFormTouchCheckList ? "label_Question" : "label_Message");
                         Shown.Add(message.Text);
-                        Button second = Get<Button>(form, "button_2");
-                        (First || !second.Visible ? Get<Button>(form, "button_1") : second).PerformClick();
+                        bool second = !First && Get<Button>(form, "button_2").Visible;
+                        Call(form, second ? "button_2_Click" : "button_1_Click", form, EventArgs.Empty);
                     }
                 };
                 m_Timer.Start();

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
-using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using RMS_UI.UI;
@@ -65,7 +64,7 @@ namespace RMS_UI
             {
                 XmlDocument feed = new XmlDocument();
                 feed.XmlResolver = null;
-                feed.LoadXml(Encoding.UTF8.GetString(Download(url)).TrimStart('\uFEFF'));
+                feed.Load(new MemoryStream(Download(url)));
                 m_Version = new Version(Element(feed, "version").InnerText.Trim());
                 m_InstallerUrl = Element(feed, "url").InnerText.Trim();
                 XmlElement checksum = feed.GetElementsByTagName("checksum")[0] as XmlElement;

@@ -973,6 +973,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         protected override void Dispose(bool disposing)
         {
+            // The Scorpion2's device service holds the controller's ports until it is unloaded.
+            if (disposing)
+                DisconnectScorpion();
             if (disposing && components != null)
             {
                 // The designer's component container is released only on an explicit dispose.
