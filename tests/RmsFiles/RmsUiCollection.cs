@@ -1,33 +1,47 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Xunit;
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>Marks a method that runs when the assembly loads (a C# module initializer; net48 has no such type).</summary>
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
 
 namespace Tests.RmsFiles
 {
     /// <summary>
-    /// The RMS_UI tests share the program's static state (Common, Program.ParentForm), so they run
-    /// one after another, in a working folder of their own: the window layout file
-    /// (ApplicationState.config) goes to the working folder.
+    /// The RMS_UI tests that start the program one test at a time share its static state (Common,
+    /// Program.ParentForm), so they run one after another, and apart from the other tests, whose
+    /// timing the windows would disturb. RMS_UI keeps its window layout in
+    /// ApplicationState.config in the working folder (the test folder): a test run, and this
+    /// collection, start and end without one, so that no run or later test restores the windows
+    /// of another (the main window restores them while it loads, pumping messages).
     /// </summary>
-    [CollectionDefinition("RMS_UI")]
-    public class RmsUiCollection : ICollectionFixture<WorkingFolder>
+    [CollectionDefinition("RMS_UI", DisableParallelization = true)]
+    public class RmsUiCollection : ICollectionFixture<RmsUiCollection.NoWindowLayout>
     {
-    }
-
-    public class WorkingFolder : IDisposable
-    {
-        readonly string m_Previous = Environment.CurrentDirectory;
-        public readonly string Path = Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RmsUiTests_" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public WorkingFolder()
+        [ModuleInitializer]
+        internal static void StartWithoutWindowLayout()
         {
-            Environment.CurrentDirectory = Path;
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ApplicationState.config"));
         }
 
-        public void Dispose()
+        public class NoWindowLayout : IDisposable
         {
-            Environment.CurrentDirectory = m_Previous;
-            Directory.Delete(Path, true);
+            public NoWindowLayout()
+            {
+                File.Delete("ApplicationState.config");
+            }
+
+            public void Dispose()
+            {
+                File.Delete("ApplicationState.config");
+            }
         }
     }
 }

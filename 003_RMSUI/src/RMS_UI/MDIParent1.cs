@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace RMS_UI
@@ -20,6 +21,7 @@ namespace RMS_UI
         /// <summary>Sets the title to the open scan's name: Invoke(ParentText1, name).</summary>
         public SetTextDelegate ParentText1;
 
+        public CScanForm ChildForm_CScanForm;
         public AScanForm ChildForm_AScanForm;
         public ChildForm_CscanSettings ChildForm_CScanSettings_Form;
         public UTSettingsForm ChildForm_UTSettingsForm;
@@ -43,8 +45,9 @@ namespace RMS_UI
         /// <summary>Names, types and default sizes of the child windows.</summary>
         private static void SetupWindowAttributes()
         {
+            SetAttributes(ref CommonWindows.CScan_Attributes, "CScan", 2, typeof(CScanForm), 0, 1000, 700);
             SetAttributes(ref CommonWindows.AScan_Attributes, "AScan", 1, typeof(AScanForm), 0, 520, 320);
-            SetAttributes(ref CommonWindows.UTSettings_Attributes, "UTSettings", 3, typeof(UTSettingsForm), 30, 420, 520);
+            SetAttributes(ref CommonWindows.UTSettings_Attributes, "UTSettings", 3, typeof(UTSettingsForm), 30, 901, 566);
             SetAttributes(ref CommonWindows.Joystick_Attributes, "Joystick", 4, typeof(JoystickControlForm), 60, 300, 300);
             SetAttributes(ref CommonWindows.Colour_Attributes, "Colour", 6, typeof(ColourForm), 90, 200, 420);
             SetAttributes(ref CommonWindows.CScanSettings_Attributes, "CScanSettings", 8, typeof(ChildForm_CscanSettings), 120, 420, 480);
@@ -84,6 +87,7 @@ namespace RMS_UI
                 Form.ShowBorders();
                 switch (Form)
                 {
+                    case CScanForm f: ChildForm_CScanForm = f; break;
                     case AScanForm f: ChildForm_AScanForm = f; break;
                     case ChildForm_CscanSettings f: ChildForm_CScanSettings_Form = f; break;
                     case UTSettingsForm f: ChildForm_UTSettingsForm = f; break;
@@ -102,6 +106,11 @@ namespace RMS_UI
         {
             BaseChildForm form;
             OpenForm2(Attrib, true, out form);
+        }
+
+        private void cScanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(CommonWindows.CScan_Attributes);
         }
 
         private void aScanToolStripMenuItem_Click(object sender, EventArgs e)
@@ -167,7 +176,8 @@ namespace RMS_UI
         }
 
         /// <summary>
-        /// Saves what the program keeps between sessions, unless Common.PauseAutomaticSave is
+        /// Saves what the program keeps between sessions, and the scan with its gates to
+        /// AutoSave.scan in Common.DefaultDirectory_AutoSave, unless Common.PauseAutomaticSave is
         /// set; Program.SavingInProgress is set while it writes.
         /// </summary>
         public void AutomaticSave()
@@ -178,6 +188,10 @@ namespace RMS_UI
             try
             {
                 new SaveDefaultSettings().SaveSettings();
+                Utilities.CreateAndCheckDirctory(Common.DefaultDirectory_AutoSave);
+                string autoSave = Path.Combine(Common.DefaultDirectory_AutoSave, "AutoSave");
+                new SaveCScan().SaveCScanSettingsOnly(autoSave + Common.Extension_CScan, true);
+                new SaveGateSettings().SerializeGateSettings(autoSave + Common.Extension_gates);
                 m_LastAutomaticSave = DateTime.Now;
                 Program.LogDebugLine?.Invoke("Automatic save");
             }
@@ -228,6 +242,29 @@ namespace RMS_UI
             toolStripButton3.Text = toolStripButton3.Checked ? "Disable Joystick" : "Enable Joystick";
         }
 
+        private void openScanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new SaveCScan().LoadCScanState();
+        }
+
+        private void saveScanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new SaveCScan().SaveCScanState(Path.GetFileNameWithoutExtension(Common.CScanProjectName));
+        }
+
+        /// <summary>Exports the area selected on the C-scan (Common.AreaRectangle_Start to _End) within the statistics' limits.</summary>
+        private void exportAreaToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Rectangle area = Rectangle.FromLTRB(Math.Min(Common.AreaRectangle_Start.X, Common.AreaRectangle_End.X), Math.Min(Common.AreaRectangle_Start.Y, Common.AreaRectangle_End.Y),
+                Math.Max(Common.AreaRectangle_Start.X, Common.AreaRectangle_End.X), Math.Max(Common.AreaRectangle_Start.Y, Common.AreaRectangle_End.Y));
+            new SaveCScan().SaveAreaToCSV(area, Common.DirectionOfTravelCScan_DuringScan, Common.AreaStatistics.MinimumLimit, Common.AreaStatistics.MaximumLimit);
+        }
+
+        private void exportLayerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new SaveCScan().SaveToCSV();
+        }
+
         private void saveConfigurationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             new SaveMultiChannelOptions().Save_with_DialogSettings();
@@ -243,8 +280,11 @@ namespace RMS_UI
             Close();
         }
 
+        /// <summary>Makes the default folders of the scan files, where their dialogs open, and restores the window layout.</summary>
         private void MDIParent1_Load(object sender, EventArgs e)
         {
+            Utilities.CreateAndCheckDirctory(Common.DefaultDirectory_ScanResults);
+            Utilities.CreateAndCheckDirctory(Common.DefaultDirectory_AutoSave);
             LoadWindowLayout();
         }
 
@@ -261,7 +301,7 @@ namespace RMS_UI
         /// <summary>The child windows whose place and visibility the window layout keeps.</summary>
         private static CommonWindows.WindowAttributes[] LayoutWindows()
         {
-            return new[] { CommonWindows.AScan_Attributes, CommonWindows.UTSettings_Attributes, CommonWindows.Joystick_Attributes,
+            return new[] { CommonWindows.CScan_Attributes, CommonWindows.AScan_Attributes, CommonWindows.UTSettings_Attributes, CommonWindows.Joystick_Attributes,
                 CommonWindows.Colour_Attributes, CommonWindows.CScanSettings_Attributes };
         }
 

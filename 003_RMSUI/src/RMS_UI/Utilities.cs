@@ -107,9 +107,7 @@ namespace RMS_UI
 
             for (int j = 0; j < ScanSections.Length; ++j)
             {
-                // Each section starts below the one before: the offset is the sum of the heights
-                // of the sections above it.
-                if (j > 0) iCurrentHeight += ScanSections[j - 1].Height;
+                // Each section starts where the sections above it end.
                 Bitmap bmp1 = new Bitmap(ScanSections[j]);
                 for (int xx = 0; xx < ScanSections[j].Width; ++xx)
                 {
@@ -118,6 +116,7 @@ namespace RMS_UI
                         FinalImage.SetPixel(xx, iCurrentHeight + yy, bmp1.GetPixel(xx, yy));
                     }
                 }
+                iCurrentHeight += ScanSections[j].Height;
             }
             return FinalImage;
         }
