@@ -1,6 +1,5 @@
 namespace RMS_UI.Paint_Brush_Mantis_Gekko
 {
-    using ZENRITIX;
     using FTDI_USB;
     using static FTDI_USB.RMSbase;
     using Microsoft.Win32;
@@ -67,7 +66,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             // Save settings before the window is sent back. The close button does the same before
             // exiting.
             this.AutoSave();
-            this.SendWpfWindowBack();
+            SendWpfWindowBack();
         }
 
         private void panel_Main_Paint(object sender, PaintEventArgs e)
@@ -567,11 +566,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         /// <summary>
         /// Read the text boxes before the unit changes so the entered values are taken in the unit
-        /// they were typed in.
+        /// they were typed in, and keep them in the settings that the boxes are refilled from.
         /// </summary>
         private void radioButton_Metric_Click(object sender, EventArgs e)
         {
             this.GetTextBoxValues();
+            this.ReadyConfigForSaving();
             Common.MeasurmentDisplayType = Common.Measurment.Millimeters;
             Common.MeasurmentCurrentString = Common.MMString;
             this.ToggleMetric();
@@ -579,11 +579,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         /// <summary>
         /// Read the text boxes before the unit changes so the entered values are taken in the unit
-        /// they were typed in.
+        /// they were typed in, and keep them in the settings that the boxes are refilled from.
         /// </summary>
         private void radioButton_Imperial_Click(object sender, EventArgs e)
         {
             this.GetTextBoxValues();
+            this.ReadyConfigForSaving();
             Common.MeasurmentDisplayType = Common.Measurment.Inches;
             Common.MeasurmentCurrentString = Common.InchString;
             this.ToggleMetric();
@@ -863,7 +864,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                     {
                         testUpdate = true;
                     }
-                    string updateHost = "https://updates.example";
+                    string updateHost = System.Configuration.ConfigurationManager.AppSettings["RMS_UI.UpdateHost"] ?? "https://updates.example";
                     if (testUpdate)
                     {
                         this.AUC.StartUpdate(updateHost + "/rms/Test/UpdateCheck.xml", true, false);

@@ -211,8 +211,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 // Create a device manager service to automatically detect and install supported devices.
                 deviceManagerService = new DeviceManagerService(sessionInitiator);
 
-                // The device service requires a local IP address that can communicate with the scorpion2 to make IP adresse unique
-                ((IApplicationServiceManualIP)deviceManagerService).Load("192.168.9.2");
+                // The device service requires a local IP address that can communicate with the scorpion2 to make IP adresse unique;
+                // the setting RMS_UI.Scorpion2ControllerAddress names it
+                ((IApplicationServiceManualIP)deviceManagerService).Load(System.Configuration.ConfigurationManager.AppSettings["RMS_UI.Scorpion2ControllerAddress"] ?? "192.168.9.2");
 
                 // Create the Scorpion2 helper class
                 scorpion2 = new Scorpion.Scorpion2(deviceManagerService);
@@ -386,8 +387,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             // and RotatingAroundCentre is set for the caller.
             if ((Math.Abs(panelCoordinates.X) > Deadzone) && (Math.Abs(panelCoordinates.Y) < Deadzone))
             {
+                float X = CurrentPosition.X;
                 CurrentPosition.X = CurrentPosition.Y * -1;
-                CurrentPosition.Y = CurrentPosition.X * -1;
+                CurrentPosition.Y = X * -1;
                 CurrentPosition.RotatingAroundCentre = true;
                 return CurrentPosition;
             }
@@ -408,14 +410,14 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             // before they are returned.
             if (panelCoordinates.Y < -Deadzone && panelCoordinates.X < -Deadzone)
             {
-                PointMove buffer = CurrentPosition;
+                PointMove buffer = new PointMove { X = CurrentPosition.X, Y = CurrentPosition.Y };
                 CurrentPosition.X = buffer.Y;
                 CurrentPosition.Y = buffer.X;
                 return CurrentPosition;
             }
             if (panelCoordinates.Y < -Deadzone && panelCoordinates.X > Deadzone)
             {
-                PointMove buffer = CurrentPosition;
+                PointMove buffer = new PointMove { X = CurrentPosition.X, Y = CurrentPosition.Y };
                 CurrentPosition.X = buffer.Y;
                 CurrentPosition.Y = buffer.X;
                 return CurrentPosition;
@@ -971,6 +973,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         protected override void Dispose(bool disposing)
         {
+            // The Scorpion2's device service holds the controller's ports until it is unloaded.
+            if (disposing)
+                DisconnectScorpion();
             if (disposing && components != null)
             {
                 // The designer's component container is released only on an explicit dispose.
