@@ -21,8 +21,11 @@ namespace Tests.RmsProbe
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-        /// <summary>The RMS scanner on the FTDI channels RMS_MCA and RMS_MCB.</summary>
-        public static readonly RMSScanner.Scanner Scanner = new RMSScanner.Scanner();
+        /// <summary>Where the probe control's autosave goes in these tests.</summary>
+        public static readonly string AutoSaveFolder = Path.Combine(Path.GetTempPath(), "RmsProbeAutoSave");
+
+        /// <summary>The RMS scanner on the FTDI channels RMS_MCA and RMS_MCB, a new one for each Run.</summary>
+        public static RMSScanner.Scanner Scanner;
 
         /// <summary>
         /// Runs Program.Main, opens the probe window for Device over a fitted 600 mm head and runs
@@ -30,12 +33,24 @@ namespace Tests.RmsProbe
         /// </summary>
         public static void Run(RMS_Attached_Device.RMSHead Device, Action<RMS_Mantis_Gekko_Control> Check)
         {
-            Scanner.Present = true;
-            Scanner.HeadLength = 600;
-            Common.DefaultDirectory_AutoSave = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "RmsProbeAutoSave")).FullName + Path.DirectorySeparatorChar;
+            // The program's shared state, put back afterwards for the other parts' tests.
+            FieldInfo[] shared = typeof(Common).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+            object[] before = shared.Select(f => f.GetValue(null)).ToArray();
+            Scanner = new RMSScanner.Scanner();
+            CommonDevices.RMScrawler.Close();
+            CommonDevices.RMSbox.Close();
+            CommonDevices.RMScrawler.Reconnect();
+            CommonDevices.RMSbox.Reconnect();
+            Common.DefaultDirectory_AutoSave = Directory.CreateDirectory(AutoSaveFolder).FullName + Path.DirectorySeparatorChar;
             Common.DoScan = false;
             Common.PauseScan = false;
-            MainWindowTests.RunProgram(parent =>
+            Common.USB_Available = Common.RMS_Available = false;
+            Select_Attached_Head.Instance.ConnectedHead = Select_Attached_Head.CrawlerHead.None;
+            Common.MotorCalibration_MotorRatio = 1;
+            Common.MeasurmentDisplayType = Common.Measurment.Millimeters;
+            Common.RMSinUSE = Common.DisengageSensors = Common.StillCalibrating = Common.DoCalibration = Common.DoingZeroReset = false;
+            Common.JoystickInUse = Common.GetDataFlag = Common.TractorsMoving = Common.CheckingDeviceExistence = false;
+            bool closed = MainWindowTests.RunProgram(parent =>
             {
                 RMS_Attached_Device.Instance.ConnectedModelType = Device;
                 BaseChildForm form;
@@ -50,8 +65,18 @@ namespace Tests.RmsProbe
                 {
                     Common.DoScan = false;
                     Common.PauseScan = false;
+                    // The control's touch dialogs stay among the open forms once answered; the
+                    // other RMS_UI tests look at those.
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f is MessageFormTouch || f is MessageFormTouchCheckList || f is MessageFormTouchPicture).ToArray())
+                        dialog.Dispose();
                 }
             });
+            for (int i = 0; i < shared.Length; i++)
+                shared[i].SetValue(null, before[i]);
+            Assert.True(closed, "the program to close");
+            // The next user of the scanner opens the channels afresh, on the scanner it plugs in.
+            CommonDevices.RMScrawler.Close();
+            CommonDevices.RMSbox.Close();
         }
 
         /// <summary>Pumps the window's messages until Condition holds; fails after Milliseconds.</summary>
@@ -124,8 +149,18 @@ namespace Tests.RmsProbe
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                     {
-                        if (!form.Visible || !form.Modal || m_Answered.Contains(form) || !(form is MessageFormTouch || form is MessageFormTouchCheckList || form is MessageFormTouchPicture))
+                        if (!form.Visible || !form.Modal || m_Answered.Contains(form))
                             continue;
+                        if (!(form is MessageFormTouch || form is MessageFormTouchCheckList || form is MessageFormTouchPicture))
+                        {
+                            // Another part's plain message box: noted and closed.
+                            if (form.GetType().Name == "MessageBoxForm")
+                            {
+                                Shown.Add(form.Text);
+                                form.DialogResult = DialogResult.OK;
+                            }
+                            continue;
+                        }
                         if (m_Answered.Add(form))
                             form.VisibleChanged += (o, a) => m_Answered.Remove(form);
                         Label message = Get<Label>(form, form is MessageFormTouchCheckList ? "label_Question" : "label_Message");

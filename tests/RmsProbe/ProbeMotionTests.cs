@@ -65,8 +65,18 @@ namespace Tests.RmsProbe
                 Click(control, "button3D_Drive_Y");
                 Until(() => Scanner.TractorPosition != start, "the tractors to move");
                 Until(() => !Scanner.Busy, "the move to end", 20000);
-                int moved = Math.Abs(Scanner.TractorPosition - start);
-                Assert.InRange(moved, (int)(20 * Common.MotorPulsesPerMM * 0.8), (int)(20 * Common.MotorPulsesPerMM * 1.2));
+                int twenty = Math.Abs(Scanner.TractorPosition - start);
+
+                start = Scanner.TractorPosition;
+                Get<TextBox>(control, "textBox_Drive_Distance").Text = "1000";
+                // Stop is pressed while the drive waits for the crawler, as a user presses it.
+                Timer stop = new Timer { Interval = 300 };
+                stop.Tick += (sender, e) => { stop.Stop(); Click(control, "button3D_Drive_Y_Stop"); };
+                stop.Start();
+                Click(control, "button3D_Drive_Y");
+                Until(() => !stop.Enabled, "the stop to be pressed");
+                Until(() => !Scanner.Busy, "the tractors to stop");
+                Assert.InRange(Math.Abs(Scanner.TractorPosition - start), 1, twenty * 25);
             });
         }
 

@@ -20,8 +20,7 @@ namespace Tests.RmsProbe
                 Get<TextBox>(control, "textBox_X_Probe_Step").Text = "37";
                 Click(control, "button3DArrow_Back");
             });
-            Assert.True(File.Exists(Common.DefaultDirectory_AutoSave + "Autosave" + Common.MultiChannelState));
-            Common.MultiChannelConfig_Current_Settings.RMS_Probe_Step_in_mm = 0;
+            Assert.True(File.Exists(Path.Combine(AutoSaveFolder, "Autosave" + Common.MultiChannelState)));
             Run(RMS_Attached_Device.RMSHead.RMS, control =>
             {
                 Assert.Equal(37f, Common.MultiChannelConfig_Current_Settings.RMS_Probe_Step_in_mm);

@@ -66,7 +66,7 @@ namespace Tests.RmsUi
             Assert.True(RunProgram(parent =>
             {
                 Assert.True(parent.IsMdiContainer);
-                Assert.Equal(new[] { "&File", "&Windows" }, parent.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "&File", "&Windows", "&Probe" }, parent.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.Contains(parent.toolStripButton3, parent.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()));
                 Assert.Equal(RMS_Mode.Mantis_Gekko_Edition, SoftwareMode.RMS_StartupMode);
             }));

@@ -216,14 +216,17 @@ namespace RMS_UI
         public static int SaveVersion_Of_CurrentFile;
         public static bool LoadingWindowStates;
 
-        /// <summary>Status lines of the probe control's device check.</summary>
+        /// <summary>
+        /// Status lines of the probe control's device check, which takes a line holding "NOT" for
+        /// a missing device.
+        /// </summary>
         public static string Check_FoundUSB = "USB found";
-        public static string Check_NoUSB = "No USB";
+        public static string Check_NoUSB = "USB NOT found";
         public static string Check_FoundRMS = "RMS found";
-        public static string Check_NoRMS = "No RMS";
+        public static string Check_NoRMS = "RMS NOT found";
         public static string Check_FoundControlBox = "Control box found";
-        public static string Check_NoControlBox = "No control box";
-        public static string Check_NoUT = "No UT";
+        public static string Check_NoControlBox = "Control box NOT found";
+        public static string Check_NoUT = "UT NOT found";
         public static string Check_EmergencyStop = "Emergency stop";
 
         #endregion

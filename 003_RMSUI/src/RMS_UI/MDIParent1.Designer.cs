@@ -39,6 +39,12 @@ namespace RMS_UI
             this.uTSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.colourToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.joystickToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.probeMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.probeRMSToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.probeRMSARCToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.probeRMSLyncsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.probeRMSMSkipToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.probeScorpion2ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip = new System.Windows.Forms.ToolStrip();
             this.toolStripButton_cScan = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton_aScan = new System.Windows.Forms.ToolStripButton();
@@ -58,7 +64,8 @@ namespace RMS_UI
             // 
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileMenu,
-            this.windowsMenu});
+            this.windowsMenu,
+            this.probeMenu});
             this.menuStrip.Location = new System.Drawing.Point(0, 0);
             this.menuStrip.MdiWindowListItem = this.windowsMenu;
             this.menuStrip.Name = "menuStrip";
@@ -182,6 +189,52 @@ namespace RMS_UI
             this.joystickToolStripMenuItem.Name = "joystickToolStripMenuItem";
             this.joystickToolStripMenuItem.Text = "Joystick Control";
             this.joystickToolStripMenuItem.Click += new System.EventHandler(this.joystickToolStripMenuItem_Click);
+            // 
+            // probeMenu
+            // 
+            this.probeMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.probeRMSToolStripMenuItem,
+            this.probeRMSARCToolStripMenuItem,
+            this.probeRMSLyncsToolStripMenuItem,
+            this.probeRMSMSkipToolStripMenuItem,
+            this.probeScorpion2ToolStripMenuItem});
+            this.probeMenu.Name = "probeMenu";
+            this.probeMenu.Text = "&Probe";
+            // 
+            // probeRMSToolStripMenuItem
+            // 
+            this.probeRMSToolStripMenuItem.Name = "probeRMSToolStripMenuItem";
+            this.probeRMSToolStripMenuItem.Tag = RMS_Attached_Device.RMSHead.RMS;
+            this.probeRMSToolStripMenuItem.Text = "RMS";
+            this.probeRMSToolStripMenuItem.Click += new System.EventHandler(this.probeToolStripMenuItem_Click);
+            // 
+            // probeRMSARCToolStripMenuItem
+            // 
+            this.probeRMSARCToolStripMenuItem.Name = "probeRMSARCToolStripMenuItem";
+            this.probeRMSARCToolStripMenuItem.Tag = RMS_Attached_Device.RMSHead.RMS_ARC;
+            this.probeRMSARCToolStripMenuItem.Text = "RMS ARC";
+            this.probeRMSARCToolStripMenuItem.Click += new System.EventHandler(this.probeToolStripMenuItem_Click);
+            // 
+            // probeRMSLyncsToolStripMenuItem
+            // 
+            this.probeRMSLyncsToolStripMenuItem.Name = "probeRMSLyncsToolStripMenuItem";
+            this.probeRMSLyncsToolStripMenuItem.Tag = RMS_Attached_Device.RMSHead.RMS_Lyncs;
+            this.probeRMSLyncsToolStripMenuItem.Text = "RMS Weld";
+            this.probeRMSLyncsToolStripMenuItem.Click += new System.EventHandler(this.probeToolStripMenuItem_Click);
+            // 
+            // probeRMSMSkipToolStripMenuItem
+            // 
+            this.probeRMSMSkipToolStripMenuItem.Name = "probeRMSMSkipToolStripMenuItem";
+            this.probeRMSMSkipToolStripMenuItem.Tag = RMS_Attached_Device.RMSHead.RMS_MSkip;
+            this.probeRMSMSkipToolStripMenuItem.Text = "RMS M-Skip";
+            this.probeRMSMSkipToolStripMenuItem.Click += new System.EventHandler(this.probeToolStripMenuItem_Click);
+            // 
+            // probeScorpion2ToolStripMenuItem
+            // 
+            this.probeScorpion2ToolStripMenuItem.Name = "probeScorpion2ToolStripMenuItem";
+            this.probeScorpion2ToolStripMenuItem.Tag = RMS_Attached_Device.RMSHead.Scorpion2;
+            this.probeScorpion2ToolStripMenuItem.Text = "Scorpion2";
+            this.probeScorpion2ToolStripMenuItem.Click += new System.EventHandler(this.probeToolStripMenuItem_Click);
             // 
             // toolStrip
             // 
@@ -330,6 +383,12 @@ namespace RMS_UI
         private System.Windows.Forms.ToolStripButton toolStripButton_uTSettings;
         private System.Windows.Forms.ToolStripButton toolStripButton_colour;
         public System.Windows.Forms.ToolStripButton toolStripButton3;
+        private System.Windows.Forms.ToolStripMenuItem probeMenu;
+        private System.Windows.Forms.ToolStripMenuItem probeRMSToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem probeRMSARCToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem probeRMSLyncsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem probeRMSMSkipToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem probeScorpion2ToolStripMenuItem;
         private System.Windows.Forms.StatusStrip statusStrip;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel;
         private System.Windows.Forms.Timer timerStatus;

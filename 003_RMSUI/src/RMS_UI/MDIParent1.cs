@@ -51,6 +51,7 @@ namespace RMS_UI
             SetAttributes(ref CommonWindows.Joystick_Attributes, "Joystick", 4, typeof(JoystickControlForm), 60, 300, 300);
             SetAttributes(ref CommonWindows.Colour_Attributes, "Colour", 6, typeof(ColourForm), 90, 200, 420);
             SetAttributes(ref CommonWindows.CScanSettings_Attributes, "CScanSettings", 8, typeof(ChildForm_CscanSettings), 120, 420, 480);
+            SetAttributes(ref CommonWindows.PaintBrushProbeScanning_Attributes, "PaintBrushProbeScanning", 11, typeof(RMSPaintBrushProbeForm), 0, 1024, 830);
         }
 
         private static void SetAttributes(ref CommonWindows.WindowAttributes Attrib, string Name, int ID, Type ThisType, float Offset, int Width, int Height)
@@ -136,6 +137,19 @@ namespace RMS_UI
         private void joystickToolStripMenuItem_Click(object sender, EventArgs e)
         {
             OpenChildForm(CommonWindows.Joystick_Attributes);
+        }
+
+        /// <summary>
+        /// Opens the paint-brush probe window for the device that the menu item names. The control
+        /// is set up once for its device, so a window open for another device is closed first.
+        /// </summary>
+        private void probeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RMS_Attached_Device.RMSHead device = (RMS_Attached_Device.RMSHead)((ToolStripItem)sender).Tag;
+            if (Program.RMSPaintBrushProbeMantisGekkoM2M != null && Program.RMSPaintBrushProbeMantisGekkoM2M.AttachedDevice != device)
+                Program.RMSPaintBrushProbeMantisGekkoM2M.Close();
+            RMS_Attached_Device.Instance.ConnectedModelType = device;
+            OpenChildForm(CommonWindows.PaintBrushProbeScanning_Attributes);
         }
 
         /// <summary>The child windows keep their ratios of the client area as the main window changes size.</summary>

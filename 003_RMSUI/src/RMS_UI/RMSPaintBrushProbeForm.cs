@@ -20,9 +20,11 @@ namespace RMS_UI
             InitializeComponent();
             Program.RMSPaintBrushProbeMantisGekkoM2M = this;
             Program.RMSPaintBrushProbeMantisGekkoPELNOTOR = this;
-            // The control shows the external joystick's state on the joystick control window.
-            BaseChildForm joystickWindow;
-            Program.ParentForm?.OpenForm2(CommonWindows.Joystick_Attributes, false, out joystickWindow);
+            // The control shows the external joystick's state on the joystick control window, and
+            // a scan it starts goes to the C-scan window.
+            BaseChildForm window;
+            Program.ParentForm?.OpenForm2(CommonWindows.Joystick_Attributes, false, out window);
+            Program.ParentForm?.OpenForm2(CommonWindows.CScan_Attributes, false, out window);
         }
 
         private void RMSPaintBrushProbeForm_Shown(object sender, EventArgs e)
