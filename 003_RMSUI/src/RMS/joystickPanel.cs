@@ -940,9 +940,12 @@ namespace RMS
                                     else if (Common.DoScan && CheckAllButtons_WhichArePressed()[1] && !CheckButton1Repeating)
                                     {
                                         CheckButton1Repeating = true;
+                                        // Both windows follow the state the button found, so the
+                                        // first one's change does not turn the second back.
+                                        bool paused = Common.PauseScan;
                                         if (Program.ParentForm != null && Program.ParentForm.ChildForm_CScanForm != null)
                                         {
-                                            if (Common.PauseScan)
+                                            if (paused)
                                             {
                                                 Program.ParentForm.ChildForm_CScanForm.Invoke(Program.ParentForm.ChildForm_CScanForm.resumeScan);
                                             }
@@ -956,7 +959,7 @@ namespace RMS
                                         // One-Z Set send Pause/Resume as per Button 1
                                         if (Program.RMSPaintBrushProbeMantisGekkoM2M != null)
                                         {
-                                            if (Common.PauseScan)
+                                            if (paused)
                                             {
                                                 if (Program.RMSPaintBrushProbeMantisGekkoM2M != null)
                                                 {
