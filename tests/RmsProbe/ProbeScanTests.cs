@@ -128,5 +128,46 @@ namespace Tests.RmsProbe
                 Assert.Equal(0f, Get<float>(control, "CurrentVertPosition"));
             });
         }
+
+        [Fact]
+        public void RepeatLastLine_WhilePaused_StepsTheProbeBackAndRunsTheLineAgain()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Identify(control);
+                control.ScanStyle = Common.ScanStyle.Raster_PaintBrush_Forward;
+                Common.Count_ProbeShifts = Common.NumberOfCaptures = Common.Count_TractorMoves = 5;
+                Click(control, "button3D_PauseScan");
+                int start = Scanner.TractorPosition;
+                Click(control, "button3D_RepeatLastScan");
+                Until(() => !Get<bool>(control, "RepeatLastScanAlreadyRunningFlag"), "the repeat to end", 30000);
+                Assert.Equal(new[] { 4, 4, 4 }, new[] { Common.Count_ProbeShifts, Common.NumberOfCaptures, Common.Count_TractorMoves });
+                Assert.NotEqual(start, Scanner.TractorPosition);
+            });
+        }
+
+        [Fact]
+        public void ExhibitionMode_SweepsUntilStopped()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Common.LengthOfScanHeadScanable = Common.ScanHeadModel.RMS_600;
+                double start = Scanner.HeadPosition;
+                bool swept = false;
+                Timer watch = new Timer { Interval = 20 };
+                watch.Tick += (sender, e) => swept |= Math.Abs(Scanner.HeadPosition - start) > 5;
+                watch.Start();
+                using (DialogAnswers answers = new DialogAnswers(true))
+                {
+                    Timer stop = Later(control, "button3D_StartScan", 3000);
+                    Click(control, "button3D_ExhibitionMode");
+                    Until(() => !stop.Enabled && !Get<bool>(control, "MovmentDemoRunning"), "the demo to stop", 20000);
+                    Assert.Contains(answers.Shown, m => m.StartsWith("This is a repeating scan"));
+                }
+                watch.Dispose();
+                Assert.True(swept);
+                Assert.False(Common.DoScan);
+            });
+        }
     }
 }

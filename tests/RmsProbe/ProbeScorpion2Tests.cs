@@ -77,6 +77,33 @@ namespace Tests.RmsProbe
             }
         }
 
+        [Fact]
+        public void Scorpion2_ReconnectsWhenItsSessionDrops_AndDisconnectsOnRequest()
+        {
+            Setting("RMS_UI.Scorpion2ControllerAddress", "127.0.0.1");
+            DeviceHost first = null, second = null;
+            try
+            {
+                Run(RMS_Attached_Device.RMSHead.Scorpion2, control =>
+                {
+                    Label status = Get<Label>(control, "labelScorpionStatus");
+                    first = Robot(new TestDevice());
+                    Until(() => status.Text == "Scorpion2 Status: Connected", "the Scorpion2 to connect");
+                    first.Stop();
+                    Until(() => status.Text == "Scorpion2 Status: Not Connected", "the dropped session to be seen");
+                    second = Robot(new TestDevice());
+                    Until(() => status.Text == "Scorpion2 Status: Connected", "the Scorpion2 to connect again");
+                    Click(control, "button3D_SC2_Disconnect");
+                    Until(() => status.Text == "Scorpion2 Status: Not Connected" && !Common.SC2_Available, "the disconnection");
+                });
+            }
+            finally
+            {
+                first?.Stop();
+                second?.Stop();
+            }
+        }
+
         /// <summary>Points a setting of the program's .config at Value (the test run's .config).</summary>
         public static void Setting(string Key, string Value)
         {
