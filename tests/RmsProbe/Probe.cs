@@ -165,8 +165,9 @@ namespace Tests.RmsProbe
                             form.VisibleChanged += (o, a) => m_Answered.Remove(form);
                         Label message = Get<Label>(form, form is MessageFormTouchCheckList ? "label_Question" : "label_Message");
                         Shown.Add(message.Text);
-                        bool second = !First && Get<Button>(form, "button_2").Visible;
-                        Call(form, second ? "button_2_Click" : "button_1_Click", form, EventArgs.Empty);
+                        // Pressed as a user presses it: only an enabled, visible button answers.
+                        Button second = Get<Button>(form, "button_2");
+                        (!First && second.Visible ? second : Get<Button>(form, "button_1")).PerformClick();
                     }
                 };
                 m_Timer.Start();

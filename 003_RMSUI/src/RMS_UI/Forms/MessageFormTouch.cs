@@ -77,6 +77,17 @@ namespace RMS_UI.Forms
             Refresh();
         }
 
+        /// <summary>
+        /// Under Mono a box once shown without waiting comes back disabled when it is next shown
+        /// as a dialog, so a dialog is enabled as it shows.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (Visible && Modal)
+                Enabled = true;
+            base.OnVisibleChanged(e);
+        }
+
         private void SetButtons(string first, string second)
         {
             button_1.Text = first;
