@@ -94,7 +94,7 @@ namespace Tests.RmsProbe
                     second = Robot(new TestDevice());
                     Until(() => status.Text == "Scorpion2 Status: Connected", "the Scorpion2 to connect again");
                     Click(control, "button3D_SC2_Disconnect");
-                    Until(() => status.Text == "Scorpion2 Status: Not Connected" && !Common.SC2_Available, "the disconnection");
+                    Until(() => status.Text == "Scorpion2 Status: Not Connected" && Get<object>(control, "deviceManagerService") == null, "the disconnection");
                 });
             }
             finally
