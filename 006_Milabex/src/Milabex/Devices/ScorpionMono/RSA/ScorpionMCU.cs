@@ -90,8 +90,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 			if (!this.m_serialWriteActive)
 			{
 				this.m_writeThread = new Thread(new ThreadStart(this.WriteFunction));
-				this.m_writeThread.Start();
 				this.m_serialWriteActive = true;
+				this.m_writeThread.Start();
 			}
 		}
 
