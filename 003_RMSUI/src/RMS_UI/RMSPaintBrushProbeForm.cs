@@ -30,10 +30,6 @@ namespace RMS_UI
         private void RMSPaintBrushProbeForm_Shown(object sender, EventArgs e)
         {
             rms_Mantis_Gekko_Control.SetupPanels(AttachedDevice);
-            // Under Mono the page that takes the place of a removed selected page stays blank until
-            // it is selected again (the Scorpion2 loses the first page).
-            foreach (TabControl tabs in rms_Mantis_Gekko_Control.Controls.Find("tabControl_Main", true))
-                tabs.SelectedTab?.Show();
             timerStatus.Start();
         }
 

@@ -785,6 +785,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                     ReconnectScorpion();                    
                     break;
             }
+            // Under Mono the page that takes the place of a removed selected page stays blank until
+            // it is selected again (the Scorpion2 loses the first page).
+            tabControl_Main.SelectedTab?.Show();
             GetFirmwareInformation();
             // Every head starts at medium travel speed for the current scan style.
             Speed_RMS2.SetTravelSpeed_RMS2(Speed_Crawler.Speed.Medium, ScanStyle);
