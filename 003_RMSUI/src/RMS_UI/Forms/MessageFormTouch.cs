@@ -11,7 +11,6 @@ namespace RMS_UI.Forms
     public partial class MessageFormTouch : Form
     {
         MessageBoxButtons DialogButtons = MessageBoxButtons.OK;
-        DialogResult SelectedOption = DialogResult.Cancel;
         ThemeControls _theme = new ThemeControls();
 
         public MessageFormTouch()
@@ -29,7 +28,6 @@ namespace RMS_UI.Forms
             label_Title.Text = caption;
             label_Message.Text = text;
             DialogButtons = buttons;
-            SelectedOption = DialogResult.Cancel;
 
             switch (DialogButtons)
             {
@@ -47,8 +45,7 @@ namespace RMS_UI.Forms
                     SetButtons("OK", null);
                     break;
             }
-            base.ShowDialog();
-            return SelectedOption;
+            return base.ShowDialog();
         }
 
         /// <summary>The message shown; it can be changed while the box is open.</summary>
@@ -102,24 +99,21 @@ namespace RMS_UI.Forms
             {
                 case MessageBoxButtons.YesNo:
                 case MessageBoxButtons.YesNoCancel:
-                    SelectedOption = DialogResult.Yes;
+                    DialogResult = DialogResult.Yes;
                     break;
                 case MessageBoxButtons.RetryCancel:
-                    SelectedOption = DialogResult.Retry;
+                    DialogResult = DialogResult.Retry;
                     break;
                 default:
-                    SelectedOption = DialogResult.OK;
+                    DialogResult = DialogResult.OK;
                     break;
             }
-            // The pressed button is also the form's DialogResult, which callers may read.
-            DialogResult = SelectedOption;
             Close();
         }
 
         private void button_2_Click(object sender, EventArgs e)
         {
-            SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
-            DialogResult = SelectedOption;
+            DialogResult = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
             Close();
         }
     }

@@ -13,7 +13,6 @@ namespace RMS_UI.Forms
     public partial class MessageFormTouchCheckList : Form
     {
         MessageBoxButtons DialogButtons = MessageBoxButtons.OK;
-        DialogResult SelectedOption = DialogResult.Cancel;
         bool AllItemsMustBeChecked;
         ThemeControls _theme = new ThemeControls();
 
@@ -38,7 +37,6 @@ namespace RMS_UI.Forms
             label_Title.Text = caption;
             label_Question.Text = Question;
             DialogButtons = buttons;
-            SelectedOption = DialogResult.Cancel;
             this.AllItemsMustBeChecked = AllItemsMustBeChecked;
 
             tableLayoutPanel_Items.Controls.Clear();
@@ -71,8 +69,7 @@ namespace RMS_UI.Forms
                     break;
             }
             Item_CheckedChanged(this, EventArgs.Empty);
-            base.ShowDialog();
-            return SelectedOption;
+            return base.ShowDialog();
         }
 
         private void SetButtons(string first, string second)
@@ -89,15 +86,13 @@ namespace RMS_UI.Forms
 
         private void button_1_Click(object sender, EventArgs e)
         {
-            SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
-            DialogResult = SelectedOption;
+            DialogResult = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
             Close();
         }
 
         private void button_2_Click(object sender, EventArgs e)
         {
-            SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
-            DialogResult = SelectedOption;
+            DialogResult = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
             Close();
         }
     }

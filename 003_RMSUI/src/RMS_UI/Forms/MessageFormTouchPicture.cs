@@ -15,7 +15,6 @@ namespace RMS_UI.Forms
         public enum ScanMode { SCUT, Raster }
 
         MessageBoxButtons DialogButtons = MessageBoxButtons.OK;
-        DialogResult SelectedOption = DialogResult.Cancel;
         ThemeControls _theme = new ThemeControls();
 
         /// <summary>The pattern chosen when the dialog closed.</summary>
@@ -46,30 +45,26 @@ namespace RMS_UI.Forms
             label_Unit.Text = Unit;
             travelDistance = Travel;
             DialogButtons = buttons;
-            SelectedOption = DialogResult.Cancel;
             bool twoButtons = buttons != MessageBoxButtons.OK;
             button_1.Text = buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? "Yes" : "OK";
             button_2.Text = buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? "No" : "Cancel";
             button_2.Visible = twoButtons;
-            base.ShowDialog();
-            return SelectedOption;
+            return base.ShowDialog();
         }
 
         private void button_1_Click(object sender, EventArgs e)
         {
-            SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
             SelectedScanningMode = radioButton_Raster.Checked ? ScanMode.Raster : ScanMode.SCUT;
             double travel;
             if (double.TryParse(textBox_Travel.Text, out travel) && travel > 0)
                 travelDistance = travel;
-            DialogResult = SelectedOption;
+            DialogResult = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
             Close();
         }
 
         private void button_2_Click(object sender, EventArgs e)
         {
-            SelectedOption = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
-            DialogResult = SelectedOption;
+            DialogResult = DialogButtons == MessageBoxButtons.YesNo || DialogButtons == MessageBoxButtons.YesNoCancel ? DialogResult.No : DialogResult.Cancel;
             Close();
         }
     }
