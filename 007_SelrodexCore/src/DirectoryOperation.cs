@@ -52,8 +52,7 @@ namespace Selrodex.Core
 
       if (dirInfo.Parent?.Exists == false)
       {
-        // The recursion passes no second argument, so ancestors always get the all-users rule.
-        CreateDirectoryIfNotExist(dirInfo.Parent.FullName);
+        CreateDirectoryIfNotExist(dirInfo.Parent.FullName, _allUsers);
       }
 
       var directory = Directory.CreateDirectory(_path);

@@ -67,6 +67,8 @@ namespace Tests.Core
 
                 Assert.Equal(source, Utilities.GetValidDirectory(Path.Combine(source, "missing", "deeper")));
                 Assert.Equal(new[] { "sub" }, new DirectoryInfo(target).GetValidDirectories().Select(_d => _d.Name));
+                DirectoryOperation.CreateDirectoryIfNotExist(Path.Combine(root, "own", "deeper"), false);
+                Assert.True(Directory.Exists(Path.Combine(root, "own", "deeper")));
             }
             finally
             {

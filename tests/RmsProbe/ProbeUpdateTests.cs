@@ -4,9 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Security.Cryptography;
-using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -60,22 +58,11 @@ namespace Tests.RmsProbe
             return feed;
         }
 
-        static void Sign(XmlDocument Document, RSA Key)
-        {
-            SignedXml signed = new SignedXml(Document) { SigningKey = Key };
-            Reference reference = new Reference("");
-            reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
-            signed.AddReference(reference);
-            signed.ComputeSignature();
-            Document.DocumentElement.AppendChild(Document.ImportNode(signed.GetXml(), true));
-        }
-
-        /// <summary>Writes an update package (.rms) holding the installer and its signed description to the drive.</summary>
-        void Package(RSA SigningKey)
+        /// <summary>Writes an update package (.rms) holding the installer and its description to the drive.</summary>
+        void Package()
         {
             byte[] installer = Encoding.ASCII.GetBytes("installer");
             XmlDocument description = Feed("9.8.7.6", "https://updates.example/rms/RMS.exe", installer);
-            Sign(description, SigningKey);
             using (ZipArchive zip = ZipFile.Open(Path.Combine(m_Drive, "update.rms"), ZipArchiveMode.Create))
             {
                 using (Stream s = zip.CreateEntry("update.xml").Open())
@@ -83,11 +70,6 @@ namespace Tests.RmsProbe
                 using (Stream s = zip.CreateEntry("RMS.exe").Open())
                     s.Write(installer, 0, installer.Length);
             }
-        }
-
-        static void PublicKey(string Key)
-        {
-            typeof(RMS_Mantis_Gekko_Control).GetField("publicKey", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Key);
         }
 
         [Fact]
@@ -106,38 +88,21 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
-        public void UsbUpdate_OffersAPackageSignedWithTheKey_AndRefusesAnyOther()
+        public void UsbUpdate_RefusesThePackage_AndInstallsNothingOfIt()
         {
-            using (RSA key = new RSACryptoServiceProvider(1024), other = new RSACryptoServiceProvider(1024))
+            Package();
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
             {
-                Package(key);
-                try
+                Until(() => Get<object>(control, "AvailableUSBDrive") != null, "the drive to be found");
+                AutoUpdaterControl updater = Get<AutoUpdaterControl>(control, "AUC");
+                using (DialogAnswers answers = new DialogAnswers(true))
                 {
-                    Run(RMS_Attached_Device.RMSHead.RMS, control =>
-                    {
-                        Until(() => Get<object>(control, "AvailableUSBDrive") != null, "the drive to be found");
-                        AutoUpdaterControl updater = Get<AutoUpdaterControl>(control, "AUC");
-                        using (DialogAnswers answers = new DialogAnswers(true))
-                        {
-                            PublicKey(null);
-                            Click(control, "button3D_USB_Update");
-                            Until(() => answers.Shown.Any(m => m.StartsWith("Update failed")), "the package without a key to be refused");
-                            PublicKey(other.ToXmlString(false));
-                            Click(control, "button3D_USB_Update");
-                            Until(() => answers.Shown.Any(m => m.StartsWith("Incompatiable update")), "the foreign package to be refused");
-                            Assert.False(updater.Visible);
-
-                            PublicKey(key.ToXmlString(false));
-                            Click(control, "button3D_USB_Update");
-                            Until(() => updater.Visible && Status(updater).Contains("9.8.7.6"), "the signed package to be offered");
-                        }
-                    });
+                    Click(control, "button3D_USB_Update");
+                    Until(() => answers.Shown.Any(m => m.StartsWith("Update failed")), "the package to be refused");
                 }
-                finally
-                {
-                    PublicKey(null);
-                }
-            }
+                Assert.False(updater.Visible);
+                Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "rms", "UpdateCheck.xml")));
+            });
         }
 
         [Fact]

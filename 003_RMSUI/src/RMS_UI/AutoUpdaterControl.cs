@@ -28,7 +28,6 @@ namespace RMS_UI
         /// <summary>How long a feed or an installer may take to arrive.</summary>
         public int Timeout_ms = 15000;
 
-        UpdateMode m_Mode;
         ThemeControls _theme = new ThemeControls();
         Version m_Version;
         string m_InstallerUrl;
@@ -37,7 +36,6 @@ namespace RMS_UI
 
         public AutoUpdaterControl(UpdateMode Mode)
         {
-            m_Mode = Mode;
             InitializeComponent();
             Visible = false;
             BackColor = _theme.colour_Background_Light;

@@ -1014,8 +1014,8 @@ namespace RMS_UI
 
             if (MyDialog.ShowDialog() == DialogResult.OK)
             {
-                // The ARGB value is stored as uint and cast back to int for Color.FromArgb, so
-                // colours with alpha 255 round-trip through negative ints.
+                // The ARGB value is stored as the int that Color.FromArgb takes, so colours with
+                // alpha 255 are negative ints.
                 Common.BScan_SolidColour = MyDialog.Color.ToArgb();
                 panel7.BackColor = Color.FromArgb((int)Common.BScan_SolidColour);
 

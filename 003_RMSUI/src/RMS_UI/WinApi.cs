@@ -11,7 +11,7 @@ namespace RMS_UI
         [DllImport("user32.dll")]
         private static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags);
 
-        private static readonly IntPtr HWND_TOP = IntPtr.Zero;
+        internal static readonly IntPtr HWND_TOP = IntPtr.Zero;
         private const uint SWP_SHOWWINDOW = 0x0040;
 
         /// <summary>Places the window over the whole screen that it is on, above the task bar (FormState.Maximize).</summary>

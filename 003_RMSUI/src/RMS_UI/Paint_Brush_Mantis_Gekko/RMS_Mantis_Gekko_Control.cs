@@ -13,6 +13,7 @@ using RMS_UI.Paint_Brush_Mantis_Gekko_M2M;
 using RMS_UI.Paint_Brush_Mantis_Gekko;
 using System.Security.Policy;
 using System.IO.Compression;
+using static RMS_UI.WinApi;
 
 namespace RMS_UI.Paint_Brush_Mantis_Gekko
 {
@@ -96,12 +97,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         #endregion
 
         #region Win32 Functions
+        /// <summary>SetWindowPos's place for a window below all others (HWND_TOP, above all, is WinApi's).</summary>
+        static readonly IntPtr HWND_BOTTOM = new IntPtr(1);
         /// <summary>
         /// Win32 SetWindowPos flag values. They combine with bitwise OR, so they must stay distinct
         /// single bits.
         /// </summary>
-        static readonly IntPtr HWND_TOP = new IntPtr(0);
-        static readonly IntPtr HWND_BOTTOM = new IntPtr(1);
         const uint SWP_NOSIZE = 1;
         const uint SWP_NOMOVE = 2;
 
