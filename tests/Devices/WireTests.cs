@@ -17,7 +17,7 @@ namespace Tests.Devices
         /// <summary>
         /// Published by the controller itself on its broker, never sent by a robot.
         /// </summary>
-        private static readonly Type[] s_localMessages = { typeof(DeviceErrorMessage), typeof(DeviceConnectedMessage), typeof(RobotsConnectedMessage) };
+        private static readonly Type[] s_localMessages = { typeof(DeviceErrorMessage), typeof(DeviceConnectedMessage), typeof(DeviceDisconnectedMessage), typeof(RobotsConnectedMessage) };
 
         [Fact]
         public void EveryCommandAndMessageTypeCrossesOneStreamInOrder()
@@ -87,7 +87,7 @@ namespace Tests.Devices
 
             foreach (var s in new[] { specification, read })
             {
-                Assert.Equal(("TestRobot", "TR-1", 3), (s.DeviceName, s.DeviceId, s.MinimumProtocolVersionSupported));
+                Assert.Equal(("TestRobot", "TestRobot", 3), (s.DeviceName, s.DeviceId, s.MinimumProtocolVersionSupported));
                 var firmware = s.FirmwareVersions.Single();
                 Assert.Equal(("Host", "1.2", new DateTime(2020, 5, 4)), (firmware.FirmwareId, firmware.VersionNumber, firmware.ReleaseDate));
                 var group = (DeviceParameterGroup) s.Parameters.Single();

@@ -9,6 +9,7 @@ using Milabex.Devices.Common;
 using Milabex.Devices.DeviceMessages;
 using Milabex.Devices.Windows;
 using RMS_UI;
+using Selrodex.SIMS.DeviceManager;
 using Tests.Devices;
 using Xunit;
 using static Tests.RmsProbe.Probe;
@@ -101,6 +102,28 @@ namespace Tests.RmsProbe
             {
                 first?.Stop();
                 second?.Stop();
+            }
+        }
+
+        [Fact]
+        public void Scorpion2_ReportsARobotThatStopsAnsweringAsDisconnected()
+        {
+            var service = new DeviceManagerService(new UdpSessionInitiator());
+            service.Load("127.0.0.1");
+            var scorpion2 = new RMS_UI.Scorpion.Scorpion2(service);
+            // A robot end that introduces itself and then answers nothing, heartbeats included.
+            var silent = new TcpIpSessionClient();
+            silent.SessionConnected += (_sender, _e) => silent.SendMessage(new DeviceIntroductionMessage { SessionId = silent.SessionId, DeviceSpecification = new TestDevice().DeviceSpecification });
+            try
+            {
+                silent.Connect(RobotSession.Address, 1, TimeSpan.Zero);
+                Until(() => scorpion2.StatusText.StartsWith("Session started"), "the session");
+                Until(() => scorpion2.StatusText == "Session Disconnected.", "the silent robot to be reported");
+            }
+            finally
+            {
+                silent.Stop();
+                service.Unload();
             }
         }
 

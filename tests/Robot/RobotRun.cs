@@ -34,9 +34,11 @@ namespace Tests.Robot
         private TcpClient m_robot;
 
         /// <summary>
-        /// With a _controllerPort the robot connects to a controller listening there instead.
+        /// With a _controllerPort the robot connects to a controller that answers its discovery, else
+        /// to one listening there; without, it asks none and takes the one played here. _defaultServer
+        /// is written as the settings' DefaultServer.
         /// </summary>
-        public RobotRun(string _smartbatCharge = "80", int _controllerPort = 0)
+        public RobotRun(string _smartbatCharge = "80", int _controllerPort = 0, string _defaultServer = "127.0.0.1")
         {
             try
             {
@@ -45,12 +47,13 @@ namespace Tests.Robot
                 Directory.CreateDirectory(HostFolder);
                 CopyHost(HostFolder);
 
+                var settings = File.ReadAllText(Path.Combine(HostFolder, "robotsettings.ini")).Replace("\"DefaultServer\":\"127.0.0.1\"", "\"DefaultServer\":\"" + _defaultServer + "\"");
                 if (_controllerPort == 0)
                 {
                     m_listener.Start();
                     _controllerPort = ((IPEndPoint)m_listener.LocalEndpoint).Port;
+                    settings = settings.Replace("\"PossibleServers\":\"127.0.0.1\"", "\"PossibleServers\":\"\"");
                 }
-                var settings = File.ReadAllText(Path.Combine(HostFolder, "robotsettings.ini"));
                 File.WriteAllText(Path.Combine(Folder, "robotsettings.ini"), settings.Replace("\"ServerPort\":18745", "\"ServerPort\":" + _controllerPort));
 
                 Mcu = new McuStandIn("/dev/ttyO4", TimeSpan.FromSeconds(60));

@@ -69,6 +69,7 @@ namespace Milabex.Devices.Common
     public void NotifyDeviceSessionLost(Guid _sessionId)
     {
       DeviceSessionLost?.Invoke(this, new DeviceSessionEventArgs(_sessionId));
+      MessageBroker.Publish(_sessionId, new DeviceDisconnectedMessage());
     }
 
     public void SendCommand(Guid _sessionId, IDeviceCommand _command)

@@ -4,6 +4,7 @@ using Milabex.Devices.ScorpionMono.RSA;
 using Milabex.Devices.Windows;
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 
 namespace Scorpion.MonoHost
@@ -40,7 +41,7 @@ namespace Scorpion.MonoHost
 			var device = new ScorpionMonoDevice();
 			var discoveryClient = new UdpDiscoveryClient(robotSettings.PossibleServers.Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries), DISCOVERY_REPLY_TIMEOUT);
 			var deviceHost = new DeviceHost(new TcpIpSessionClient(), discoveryClient, device);
-			string controller = string.Format("{0}:{1}", robotSettings.DefaultServer, robotSettings.ServerPort);
+			string controller = deviceHost.GetAvailableZENRITIXHosts().Result.FirstOrDefault() ?? string.Format("{0}:{1}", robotSettings.DefaultServer, robotSettings.ServerPort);
 			Console.WriteLine("Scorpion host: connecting to {0}", controller);
 			deviceHost.Connect(controller, CONNECT_RETRIES, CONNECT_RETRY_DELAY);
 
