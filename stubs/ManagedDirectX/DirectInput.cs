@@ -118,6 +118,7 @@ namespace Microsoft.DirectX.DirectInput
         private static readonly Dictionary<string, Node> s_Nodes = new Dictionary<string, Node>();
         private readonly Node m_Node;
         private WaitHandle m_Notify;
+        private bool m_Disposed;
 
         /// <summary>One open js node: its axes and buttons and the devices that read them.</summary>
         private class Node
@@ -171,6 +172,7 @@ namespace Microsoft.DirectX.DirectInput
         {
             get
             {
+                if (m_Disposed) { throw new ObjectDisposedException("Device"); }
                 InputRange r = Properties.m_Range;
                 JoystickState state = new JoystickState { m_Axes = new int[AxisCount] };
                 lock (m_Node)
@@ -222,9 +224,11 @@ namespace Microsoft.DirectX.DirectInput
             }
         }
 
-        /// <summary>Lets the node go; the last device on it closes it.</summary>
+        /// <summary>Lets the node go, the last device on it closing it; a disposed device signals nothing more and is not read.</summary>
         public void Dispose()
         {
+            m_Disposed = true;
+            m_Notify = null;
             lock (s_Nodes)
             {
                 m_Node.Devices.Remove(this);

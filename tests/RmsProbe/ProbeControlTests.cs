@@ -121,11 +121,13 @@ namespace Tests.RmsProbe
         /// <summary>A game controller on the system's joystick interface: /dev/input/jsN as a FIFO the test writes js_event records to.</summary>
         sealed class StandInJoystick : IDisposable
         {
-            readonly string m_Node = "/dev/input/js" + (90 + Process.GetCurrentProcess().Id % 9);
+            readonly string m_Node;
             readonly FileStream m_Events;
 
-            public StandInJoystick()
+            /// <summary>Makes /dev/input/jsN, N from First to First + 8 by the process, so that test runs side by side do not meet.</summary>
+            public StandInJoystick(int First = 90)
             {
+                m_Node = "/dev/input/js" + (First + Process.GetCurrentProcess().Id % 9);
                 Directory.CreateDirectory("/dev/input");
                 File.Delete(m_Node);
                 Process.Start(new ProcessStartInfo("mkfifo", m_Node) { UseShellExecute = false }).WaitForExit();
@@ -149,6 +151,18 @@ namespace Tests.RmsProbe
             {
                 m_Events.Dispose();
                 File.Delete(m_Node);
+            }
+
+            /// <summary>The largest left-wheel rate while the stick's Y axis is pushed forwards and let go.</summary>
+            public int Push()
+            {
+                return MostLeftWheel(() =>
+                {
+                    Send(2, 1, -25000);
+                    Pump(600);
+                    Send(2, 1, 0);
+                    Pump(300);
+                });
             }
         }
 
@@ -174,6 +188,31 @@ namespace Tests.RmsProbe
                     joystick.Send(1, 1, 0);
                 });
             }
+        }
+
+        /// <summary>Runs Check with the probe window's external joystick switched on, a stand-in on js150 to js158.</summary>
+        static void WithExternalJoystick(Action<RMS_Mantis_Gekko_Control, StandInJoystick> Check)
+        {
+            using (StandInJoystick joystick = new StandInJoystick(150))
+            {
+                Run(RMS_Attached_Device.RMSHead.RMS, control =>
+                {
+                    Get<RadioButton>(control, "radioButton_JoyEnable").Checked = false;
+                    Get<RadioButton>(control, "radioButton_JoyEnable").Checked = true;
+                    Check(control, joystick);
+                });
+            }
+        }
+
+        [Fact]
+        public void ExternalJoystick_StopsDriving_WhenDisabledOnThePanel()
+        {
+            WithExternalJoystick((control, joystick) =>
+            {
+                Assert.True(joystick.Push() > 0);
+                Get<RadioButton>(control, "radioButton_JoyDisable").Checked = true;
+                Assert.Equal(0, joystick.Push());
+            });
         }
     }
 }
