@@ -214,5 +214,19 @@ namespace Tests.RmsProbe
                 Assert.Equal(0, joystick.Push());
             });
         }
+
+        [Fact]
+        public void ExternalJoystick_FollowsTheMainWindowAndJoystickWindowSwitches()
+        {
+            WithExternalJoystick((control, joystick) =>
+            {
+                Program.ParentForm.toolStripButton3.PerformClick();
+                Assert.Equal(0, joystick.Push());
+                Program.ParentForm.ChildForm_Joystick_Control_Form.checkBox1.Checked = true;
+                Assert.True(joystick.Push() > 0);
+                Program.ParentForm.ChildForm_Joystick_Control_Form.checkBox1.Checked = false;
+                Assert.Equal(0, joystick.Push());
+            });
+        }
     }
 }

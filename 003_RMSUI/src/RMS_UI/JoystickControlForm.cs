@@ -4,8 +4,8 @@ namespace RMS_UI
 {
     /// <summary>
     /// Child window of the main window: the joystick control window. checkBox1 turns the external
-    /// joystick on and off; the probe control and the scan files switch it through the methods
-    /// below.
+    /// joystick on and off, the probe window's when it is open; the probe control and the scan files
+    /// switch it through the methods below.
     /// </summary>
     public partial class JoystickControlForm : BaseChildForm
     {
@@ -67,6 +67,11 @@ namespace RMS_UI
                 EnableJoystick();
             else
                 DisableJoystick();
+            // The probe window's external joystick follows, unless that window is the one setting
+            // checkBox1.
+            Paint_Brush_Mantis_Gekko.RMS_Mantis_Gekko_Control probe = Program.RMSPaintBrushProbeMantisGekkoPELNOTOR?.rms_Mantis_Gekko_Control;
+            if (probe != null && !probe.ChangingCheckboxState)
+                probe.EnableDisableJoystick(checkBox1.Checked);
         }
     }
 }

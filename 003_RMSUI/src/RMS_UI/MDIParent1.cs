@@ -249,11 +249,12 @@ namespace RMS_UI
 
         #region Menu and tool strip
 
-        /// <summary>Turns the external joystick on and off.</summary>
+        /// <summary>Turns the external joystick on and off, the probe window's when it is open.</summary>
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
             Common.UseExternalJoystick = toolStripButton3.Checked;
             toolStripButton3.Text = toolStripButton3.Checked ? "Disable Joystick" : "Enable Joystick";
+            Program.RMSPaintBrushProbeMantisGekkoPELNOTOR?.rms_Mantis_Gekko_Control.EnableDisableJoystick(toolStripButton3.Checked);
         }
 
         private void openScanToolStripMenuItem_Click(object sender, EventArgs e)

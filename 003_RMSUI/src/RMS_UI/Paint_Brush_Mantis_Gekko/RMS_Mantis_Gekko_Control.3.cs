@@ -412,7 +412,8 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         {
             try
             {
-                // ChangingCheckboxState is raised here and never reset within this method.
+                // ChangingCheckboxState is raised while the state is mirrored onto the parent
+                // form's switches, so that their handlers do not switch the joystick back here.
                 ChangingCheckboxState = true;
 
                 DualJoystickCapable(); // Set the external/current joystick to either single or dual joystick capable
@@ -464,6 +465,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 }
             }
             catch (Exception){ }
+            finally { ChangingCheckboxState = false; }
             return false;
         }
 

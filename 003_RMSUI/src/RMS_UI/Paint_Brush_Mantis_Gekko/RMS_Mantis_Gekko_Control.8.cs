@@ -774,6 +774,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             {
 
             }
+            finally { ChangingCheckboxState = false; }
 
             // Any exception in the enable or disable path also ends here with false.
             return false;

@@ -189,7 +189,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         private bool button_ResetToZero_inUse;
         private bool MouseChanged = false;
         private bool JoystickPanelInUse = false;
-        private bool ChangingCheckboxState = false;
+        public bool ChangingCheckboxState = false;
         private System.Windows.Forms.Control FocusedTextBox;
         private bool ScanHeadMoving = false;
         private int HeadMoveAmount = 1;
