@@ -81,6 +81,22 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
+        public void ManualDrive_ForwardsThenBackwards_ComesBackToTheStart()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                int start = Scanner.TractorPosition;
+                Get<TextBox>(control, "textBox_Drive_Distance").Text = "20";
+                Get<RadioButton>(control, "radioButton_Drive_Forwards").Checked = true;
+                Click(control, "button3D_Drive_Y");
+                Until(() => Scanner.TractorPosition > start && !Scanner.Busy, "the tractors to drive forwards", 20000);
+                Get<RadioButton>(control, "radioButton_Drive_Backwards").Checked = true;
+                Click(control, "button3D_Drive_Y");
+                Until(() => Scanner.TractorPosition == start && !Scanner.Busy, "the tractors to drive back", 20000);
+            });
+        }
+
+        [Fact]
         public void ResetToZero_ThenMoveProbe_ToPosition()
         {
             Run(RMS_Attached_Device.RMSHead.RMS, control =>

@@ -33,13 +33,13 @@ namespace RMS_UI
 
         /// <summary>
         /// Direction of travel of the crawler; scan files store it as an int, and values of 2 or
-        /// more are read back as Backwards.
+        /// more are read back as Backwards. RMS_DOWN, the tractors' forward drive, is Forwards.
         /// </summary>
         public enum ScanTravelDirection
         {
             Forwards = 0,
             Backwards = 1,
-            RMS_DOWN = 2
+            RMS_DOWN = Forwards
         }
 
         /// <summary>Direction of the scan head across the scan.</summary>
