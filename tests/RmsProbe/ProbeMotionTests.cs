@@ -124,6 +124,21 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
+        public void KeyedDistance_StaysOverAChangeOfTab()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                TabControl tabs = Get<TabControl>(control, "tabControl_Main");
+                tabs.SelectedTab = Get<TabPage>(control, "tabPage_Joystick");
+                TextBox distance = Get<TextBox>(control, "textBox_Drive_Distance");
+                distance.Text = "254";
+                tabs.SelectedTab = Get<TabPage>(control, "tabPage_Info");
+                tabs.SelectedTab = Get<TabPage>(control, "tabPage_Joystick");
+                Assert.Equal(254.0, double.Parse(distance.Text), 0);
+            });
+        }
+
+        [Fact]
         public void Units_SwitchToInches_AndBack()
         {
             Run(RMS_Attached_Device.RMSHead.RMS, control =>

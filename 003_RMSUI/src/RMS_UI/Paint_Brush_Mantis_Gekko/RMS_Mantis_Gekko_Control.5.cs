@@ -370,8 +370,14 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             }
         }
 
+        /// <summary>
+        /// Read the text boxes before the change of page refills them, and keep them in the
+        /// settings that the boxes are refilled from.
+        /// </summary>
         private void tabControl_Main_SelectedIndexChanged(object sender, EventArgs e)
         {
+            this.GetTextBoxValues();
+            this.ReadyConfigForSaving();
             this.ToggleMetric();
         }
 
