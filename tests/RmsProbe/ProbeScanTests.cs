@@ -74,6 +74,32 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
+        public void ScanPathView_AsksOnceToWidenTheScan_AndCloses()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Common.LengthOfScanHeadScanable = Common.ScanHeadModel.RMS_600;
+                Until(() => !Get<Panel>(control, "panel_Identify_Scanner").Visible, "the identify panel to go");
+                Get<RadioButton>(control, "radioButton_ScanDirectionBackwards").Checked = true;
+                Get<RadioButton>(control, "radioButton_ScanPatternVertical").Checked = true;
+                TextBox width = Get<TextBox>(control, "textBox_X_Scan_Width");
+                width.Text = "180";
+                Get<TextBox>(control, "textBox_X_Probe_Step").Text = "50";
+                Get<TextBox>(control, "textBox_X_Probe_Width").Text = "50";
+                ScanViewMessageBox view = Get<ScanViewMessageBox>(control, "SVMB");
+                using (DialogAnswers answers = new DialogAnswers(true))
+                {
+                    Click(control, "button3D_ScanPathIllustration");
+                    Pump(1000);
+                    Click(view, "button3D_1");
+                    Until(() => !view.Visible, "the view to close");
+                    Assert.Equal(new[] { "from 180 mm to 200 mm" }, answers.Shown.Select(m => m.Substring(m.IndexOf("from"), 21)));
+                }
+                Assert.Equal(200.0, double.Parse(width.Text), 0);
+            });
+        }
+
+        [Fact]
         public void StartScan_AfterTheChecklist_RunsUntilStopped()
         {
             Run(RMS_Attached_Device.RMSHead.RMS, control =>

@@ -404,6 +404,8 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             InvokeUI(() =>
             {
                 GetTextBoxValues();
+                ReadyConfigForSaving();
+                SVMB.UpdateValues(Common.MultiChannelConfig_Current_Settings);
 
                 SVMB.Visible = true;
                 SVMB.Parent = ParentForm;
@@ -443,10 +445,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
             decimal m_Probe_Step_DeadZone_in_mm = Utilities.DisplayMesurment((decimal)NewValue, true, false);
             string Mesg = String.Format("The scan width has been modified from {0} {1} to {2} {1} to accomodate combination of active width of probe and probe step.", Utilities.DisplayMesurment((decimal)RMS_Scan_Width_in_mm, false, false), Common.MeasurmentCurrentString, m_Probe_Step_DeadZone_in_mm);
-            TouchMB.ShowDialog(Mesg, "Scan Width Adjustment", MessageBoxButtons.OK);
 
+            // The map is given the new width before the dialog, whose showing repaints the map.
             RMS_Scan_Width_in_mm = (float)NewValue;
             ReadyConfigForSaving();
+            SVMB.UpdateValues(Common.MultiChannelConfig_Current_Settings);
+            TouchMB.ShowDialog(Mesg, "Scan Width Adjustment", MessageBoxButtons.OK);
 
             UpdateTextBoxValues();
         }
