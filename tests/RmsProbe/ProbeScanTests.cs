@@ -127,6 +127,23 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
+        public void StartScan_AfterTheCalibrationItStarts_IsEnabled()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Click(control, "button3D_Calibrate");
+                Click(Get<object>(control, "rmsManualHeadSelection1"), "button_RMS_600");
+                using (DialogAnswers answers = new DialogAnswers(true))
+                {
+                    Click(control, "button3D_StartScan");
+                    Until(() => answers.Shown.Any(m => m.Contains("sweep")) && !Common.RMSinUSE && !Scanner.Busy, "the calibration to end", 30000);
+                    Pump(500);
+                }
+                Assert.True(Get<Button3D>(control, "button3D_StartScan").Enabled);
+            });
+        }
+
+        [Fact]
         public void PauseAndResume_FromTheButtonAndFromTheJoystickHooks()
         {
             Run(RMS_Attached_Device.RMSHead.RMS, control =>

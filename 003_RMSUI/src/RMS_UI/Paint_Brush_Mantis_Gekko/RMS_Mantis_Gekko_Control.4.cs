@@ -1158,6 +1158,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
             Common.DisengageSensors = false;
             CommonDevices.Cal.CalibrateDevice(true);
+            // A calibration allows the scan that CheckIf_RMS_HasChanged stopped.
+            Common.StartScanButtonEnabled = true;
+            button3D_StartScan.Enabled = Common.StartScanButtonEnabled;
 
             SetLimits();
 
