@@ -43,6 +43,28 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
+        public void IdentifyOnAFirstStart_GivesTheCScanSettingsPositiveValues()
+        {
+            File.Delete(Path.Combine(AutoSaveFolder, "Autosave"));
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                BaseChildForm settings;
+                Program.ParentForm.OpenForm2(CommonWindows.CScanSettings_Attributes, true, out settings);
+                Scanner.HeadLength = 450;
+                using (DialogAnswers answers = new DialogAnswers(true))
+                {
+                    Click(control, "button3D_Calibrate");
+                    Click(Get<object>(control, "rmsManualHeadSelection1"), "button_Auto");
+                    Until(() => answers.Shown.Count >= 2 && !Common.StillCalibrating, "the 450 mm head to be applied", 30000);
+                    Pump(500);
+                    Assert.DoesNotContain(answers.Shown, m => m.EndsWith("C-scan settings"));
+                }
+                Assert.Equal(300, Common.CScanWidth);
+                Assert.Equal(100.0, double.Parse(Get<TextBox>(control, "textBox_Drive_Distance").Text), 0);
+            });
+        }
+
+        [Fact]
         public void OnScreenJoystick_DrivesTheTractors_AndStopsOnRelease()
         {
             Run(RMS_Attached_Device.RMSHead.RMS, control =>

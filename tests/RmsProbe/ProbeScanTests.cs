@@ -58,7 +58,9 @@ namespace Tests.RmsProbe
                 Get<RadioButton>(control, "radioButton_ScanDirectionBackwards").Checked = true;
                 Assert.Equal(Common.ScanStyle.Normal_Reverse, Common.MultiChannelConfig_Current_Settings.RMS_ScanStyle);
 
-                Get<RadioButton>(control, "radioButton_ScanPatternVertical").Checked = true;
+                // The panel's probe width is wider than the keyed step: the width is adjusted.
+                using (new DialogAnswers(true))
+                    Get<RadioButton>(control, "radioButton_ScanPatternVertical").Checked = true;
                 Get<RadioButton>(control, "radioButton_CombLeftToRight").Checked = true;
                 Assert.Equal(Common.CombScanning.Comb_Left_To_Right, control.CombScanning);
 
@@ -80,12 +82,12 @@ namespace Tests.RmsProbe
             {
                 Common.LengthOfScanHeadScanable = Common.ScanHeadModel.RMS_600;
                 Until(() => !Get<Panel>(control, "panel_Identify_Scanner").Visible, "the identify panel to go");
+                Get<TextBox>(control, "textBox_X_Probe_Step").Text = "50";
+                Get<TextBox>(control, "textBox_X_Probe_Width").Text = "50";
                 Get<RadioButton>(control, "radioButton_ScanDirectionBackwards").Checked = true;
                 Get<RadioButton>(control, "radioButton_ScanPatternVertical").Checked = true;
                 TextBox width = Get<TextBox>(control, "textBox_X_Scan_Width");
                 width.Text = "180";
-                Get<TextBox>(control, "textBox_X_Probe_Step").Text = "50";
-                Get<TextBox>(control, "textBox_X_Probe_Width").Text = "50";
                 ScanViewMessageBox view = Get<ScanViewMessageBox>(control, "SVMB");
                 using (DialogAnswers answers = new DialogAnswers(true))
                 {

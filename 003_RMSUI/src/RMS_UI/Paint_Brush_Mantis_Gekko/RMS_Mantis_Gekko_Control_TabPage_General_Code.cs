@@ -258,6 +258,8 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         {
             // Runs once before the autosave load and again after it, so the text boxes first show
             // the initial settings and are then refreshed from the loaded configuration.
+            // The initial settings are this panel's own values.
+            ReadyConfigForSaving();
             SetupDefaultScan();
             // When no autosave file exists, the display defaults to whatever unit is already in
             // Common, with millimetres as the fallback.
