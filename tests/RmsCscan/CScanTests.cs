@@ -161,7 +161,22 @@ namespace Tests.RmsCscan
                 P.CScan.drawCscan1.CalculateAreaStatistics(false);
                 Assert.Single(Common.AreaStatistics.MaximumList);
                 Assert.Empty(Common.AreaStatistics.MinimumList);
-                Assert.Equal(441, Common.AreaStatistics.Count);
+                Assert.Equal(420, Common.AreaStatistics.Count);
+            });
+        }
+
+        [Fact]
+        public void AreaStatistics_CountThePointsThatTheAreaExportWrites()
+        {
+            P.Run(() =>
+            {
+                P.MakeScan((x, y) => 10);
+                Common.SelectedAreaRectangle = Rectangle.FromLTRB(2, 2, 6, 5);
+                P.CScan.drawCscan1.CalculateAreaStatistics(false);
+                string file = Path.Combine(Path.GetTempPath(), "RmsCscanArea.csv");
+                new SaveCScan { FileName = file }.dataAreaToCSV(Common.SelectedAreaRectangle, Common.ScanTravelDirection.Backwards, 0, 100, ",");
+                Assert.Equal(16, File.ReadAllLines(file).Skip(5).Sum(line => line.Split(',').Length - 1));
+                Assert.Equal(16, Common.AreaStatistics.Count);
             });
         }
 

@@ -32,8 +32,9 @@ namespace RMS_UI
         }
 
         /// <summary>
-        /// Goes through the points of a layer inside Area (columns and lines of the layer; points
-        /// without a value, 0, are left out), with each value converted to display units. The
+        /// Goes through the points of a layer inside Area (columns Left to Right - 1 and lines Top
+        /// to Bottom of the layer, the points that the area export writes; points without a value,
+        /// 0, are left out), with each value converted to display units. The
         /// lists get the places (mm, centre of the point) of at most MaximumListed points below the
         /// minimum limit, lowest first, and above the maximum limit, highest first.
         /// </summary>
@@ -47,7 +48,7 @@ namespace RMS_UI
             int width = (int)(Common.CScanWidth / Common.CScan_SaveEveryPosition);
             for (int line = Math.Max(0, Area.Top); line <= Area.Bottom && (long)line * width < Layer.Length; line++)
             {
-                for (int column = Math.Max(0, Area.Left); column <= Math.Min(Area.Right, width - 1); column++)
+                for (int column = Math.Max(0, Area.Left); column < Math.Min(Area.Right, width); column++)
                 {
                     int index = line * width + column;
                     if (index >= Layer.Length || Layer[index] == 0)
