@@ -72,5 +72,22 @@ namespace Tests.RmsFiles
                 Assert.DoesNotContain(parent.MdiChildren.OfType<UTSettingsForm>(), form => form.Visible);
             });
         }
+
+        [Fact]
+        public void WindowLayout_AWindowNeverOpened_OpensAtItsDefaultPlaceAtTheNextStart()
+        {
+            File.Delete("ApplicationState.config");
+            MainWindowTests.RunProgram(parent =>
+            {
+                BaseChildForm cScan;
+                parent.OpenForm2(CommonWindows.CScan_Attributes, true, out cScan);
+            });
+            MainWindowTests.RunProgram(parent =>
+            {
+                BaseChildForm aScan;
+                parent.OpenForm2(CommonWindows.AScan_Attributes, true, out aScan);
+                Assert.Equal(new Rectangle(0, 0, 520, 320), aScan.Bounds);
+            });
+        }
     }
 }

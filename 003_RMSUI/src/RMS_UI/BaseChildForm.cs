@@ -78,6 +78,9 @@ namespace RMS_UI
             Size area = ParentArea();
             if (area.Width <= 0 || area.Height <= 0 || WindowState != FormWindowState.Normal)
                 return;
+            // A form made before the parent had its size has no ratios yet: it keeps its place.
+            if (m_WindowRatio.WidthRatio <= 0)
+                SaveWindowPositionAsRatios();
             m_ApplyingRatios = true;
             Bounds = new Rectangle((int)Math.Round(m_WindowRatio.LeftRatio * area.Width), (int)Math.Round(m_WindowRatio.TopRatio * area.Height),
                 (int)Math.Round(m_WindowRatio.WidthRatio * area.Width), (int)Math.Round(m_WindowRatio.HeightRatio * area.Height));
