@@ -43,6 +43,28 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
+        public void IdentifyOnAFirstStart_GivesTheCScanSettingsPositiveValues()
+        {
+            File.Delete(Path.Combine(AutoSaveFolder, "Autosave"));
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                BaseChildForm settings;
+                Program.ParentForm.OpenForm2(CommonWindows.CScanSettings_Attributes, true, out settings);
+                Scanner.HeadLength = 450;
+                using (DialogAnswers answers = new DialogAnswers(true))
+                {
+                    Click(control, "button3D_Calibrate");
+                    Click(Get<object>(control, "rmsManualHeadSelection1"), "button_Auto");
+                    Until(() => answers.Shown.Count >= 2 && !Common.StillCalibrating, "the 450 mm head to be applied", 30000);
+                    Pump(500);
+                    Assert.DoesNotContain(answers.Shown, m => m.EndsWith("C-scan settings"));
+                }
+                Assert.Equal(300, Common.CScanWidth);
+                Assert.Equal(100.0, double.Parse(Get<TextBox>(control, "textBox_Drive_Distance").Text), 0);
+            });
+        }
+
+        [Fact]
         public void OnScreenJoystick_DrivesTheTractors_AndStopsOnRelease()
         {
             Run(RMS_Attached_Device.RMSHead.RMS, control =>
@@ -81,6 +103,22 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
+        public void ManualDrive_ForwardsThenBackwards_ComesBackToTheStart()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                int start = Scanner.TractorPosition;
+                Get<TextBox>(control, "textBox_Drive_Distance").Text = "20";
+                Get<RadioButton>(control, "radioButton_Drive_Forwards").Checked = true;
+                Click(control, "button3D_Drive_Y");
+                Until(() => Scanner.TractorPosition > start && !Scanner.Busy, "the tractors to drive forwards", 20000);
+                Get<RadioButton>(control, "radioButton_Drive_Backwards").Checked = true;
+                Click(control, "button3D_Drive_Y");
+                Until(() => Scanner.TractorPosition == start && !Scanner.Busy, "the tractors to drive back", 20000);
+            });
+        }
+
+        [Fact]
         public void ResetToZero_ThenMoveProbe_ToPosition()
         {
             Run(RMS_Attached_Device.RMSHead.RMS, control =>
@@ -104,6 +142,21 @@ namespace Tests.RmsProbe
                 Click(control, "button3D3");
                 Assert.Equal(5, Scanner.Alignment);
                 Assert.Equal("5", Get<Label>(control, "label55").Text);
+            });
+        }
+
+        [Fact]
+        public void KeyedDistance_StaysOverAChangeOfTab()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                TabControl tabs = Get<TabControl>(control, "tabControl_Main");
+                tabs.SelectedTab = Get<TabPage>(control, "tabPage_Joystick");
+                TextBox distance = Get<TextBox>(control, "textBox_Drive_Distance");
+                distance.Text = "254";
+                tabs.SelectedTab = Get<TabPage>(control, "tabPage_Info");
+                tabs.SelectedTab = Get<TabPage>(control, "tabPage_Joystick");
+                Assert.Equal(254.0, double.Parse(distance.Text), 0);
             });
         }
 

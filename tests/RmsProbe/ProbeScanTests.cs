@@ -58,7 +58,9 @@ namespace Tests.RmsProbe
                 Get<RadioButton>(control, "radioButton_ScanDirectionBackwards").Checked = true;
                 Assert.Equal(Common.ScanStyle.Normal_Reverse, Common.MultiChannelConfig_Current_Settings.RMS_ScanStyle);
 
-                Get<RadioButton>(control, "radioButton_ScanPatternVertical").Checked = true;
+                // The panel's probe width is wider than the keyed step: the width is adjusted.
+                using (new DialogAnswers(true))
+                    Get<RadioButton>(control, "radioButton_ScanPatternVertical").Checked = true;
                 Get<RadioButton>(control, "radioButton_CombLeftToRight").Checked = true;
                 Assert.Equal(Common.CombScanning.Comb_Left_To_Right, control.CombScanning);
 
@@ -70,6 +72,32 @@ namespace Tests.RmsProbe
                 control.ACTION_RMS_SetForwards_N(true, false);
                 Assert.Equal(RMS_Gravity_Orientation.RMSGravityOrientation.Vertical, RMS_Gravity_Orientation.Instance.Orientation);
                 Assert.Equal(Common.ScanStyle.Raster_PaintBrush_Forward, Common.MultiChannelConfig_Current_Settings.RMS_ScanStyle);
+            });
+        }
+
+        [Fact]
+        public void ScanPathView_AsksOnceToWidenTheScan_AndCloses()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Common.LengthOfScanHeadScanable = Common.ScanHeadModel.RMS_600;
+                Until(() => !Get<Panel>(control, "panel_Identify_Scanner").Visible, "the identify panel to go");
+                Get<TextBox>(control, "textBox_X_Probe_Step").Text = "50";
+                Get<TextBox>(control, "textBox_X_Probe_Width").Text = "50";
+                Get<RadioButton>(control, "radioButton_ScanDirectionBackwards").Checked = true;
+                Get<RadioButton>(control, "radioButton_ScanPatternVertical").Checked = true;
+                TextBox width = Get<TextBox>(control, "textBox_X_Scan_Width");
+                width.Text = "180";
+                ScanViewMessageBox view = Get<ScanViewMessageBox>(control, "SVMB");
+                using (DialogAnswers answers = new DialogAnswers(true))
+                {
+                    Click(control, "button3D_ScanPathIllustration");
+                    Pump(1000);
+                    Click(view, "button3D_1");
+                    Until(() => !view.Visible, "the view to close");
+                    Assert.Equal(new[] { "from 180 mm to 200 mm" }, answers.Shown.Select(m => m.Substring(m.IndexOf("from"), 21)));
+                }
+                Assert.Equal(200.0, double.Parse(width.Text), 0);
             });
         }
 
@@ -97,6 +125,23 @@ namespace Tests.RmsProbe
                 watch.Dispose();
                 Assert.True(scanned);
                 Assert.Equal("Start Scan", Get<Button3D>(control, "button3D_StartScan").Text_Button);
+            });
+        }
+
+        [Fact]
+        public void StartScan_AfterTheCalibrationItStarts_IsEnabled()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Click(control, "button3D_Calibrate");
+                Click(Get<object>(control, "rmsManualHeadSelection1"), "button_RMS_600");
+                using (DialogAnswers answers = new DialogAnswers(true))
+                {
+                    Click(control, "button3D_StartScan");
+                    Until(() => answers.Shown.Any(m => m.Contains("sweep")) && !Common.RMSinUSE && !Scanner.Busy, "the calibration to end", 30000);
+                    Pump(500);
+                }
+                Assert.True(Get<Button3D>(control, "button3D_StartScan").Enabled);
             });
         }
 
