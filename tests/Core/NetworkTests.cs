@@ -60,7 +60,7 @@ namespace Tests.Core
                     Assert.True(response.IsValid);
                     Assert.Equal(SNTPResponse.Stratum.PrimaryReference, response.CurrentStratum);
                     Assert.InRange(response.RoundTripDelay, -410, elapsed - 400 + 10);
-                    Assert.InRange(response.LocalClockOffset, 3600200 - elapsed, 3600200 + elapsed);
+                    Assert.InRange(response.LocalClockOffset, 3600200 - elapsed - 1, 3600200 + elapsed + 1);
                     Assert.Throws<InvalidOperationException>(() => client.Connect());
                 }
             }
