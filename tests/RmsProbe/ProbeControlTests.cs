@@ -205,14 +205,30 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
-        public void ExternalJoystick_StopsDriving_WhenDisabledOnThePanel()
+        public void ExternalJoystick_StopsDriving_WhenDisabledOnThePanel_AndLeavesNoReaderWhenClosed()
         {
+            Thread[] readers = new Thread[2];
             WithExternalJoystick((control, joystick) =>
             {
+                RMS.joystickPanel panel = Get<RMS.joystickPanel>(control, "joystickPanel1");
+                readers[0] = Get<Thread>(panel, "ThreadJoystick");
                 Assert.True(joystick.Push() > 0);
                 Get<RadioButton>(control, "radioButton_JoyDisable").Checked = true;
                 Assert.Equal(0, joystick.Push());
+                Get<RadioButton>(control, "radioButton_JoyEnable").Checked = true;
+                readers[1] = Get<Thread>(panel, "ThreadJoystick");
+                Assert.True(joystick.Push() > 0);
             });
+            Assert.All(readers, reader => Assert.True(reader.Join(5000), "a joystick reader outlived the closed program"));
+        }
+
+        [Fact]
+        public void ExternalJoystick_LeavesNoReader_WhenTheScorpion2WindowWithoutItsPageCloses()
+        {
+            Thread reader = null;
+            using (new StandInJoystick(150))
+                Run(RMS_Attached_Device.RMSHead.Scorpion2, control => reader = Get<Thread>(Get<RMS.joystickPanel>(control, "joystickPanel1"), "ThreadJoystick"));
+            Assert.True(reader.Join(5000), "the joystick page's reader outlived the closed program");
         }
 
         [Fact]

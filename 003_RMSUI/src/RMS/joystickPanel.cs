@@ -840,6 +840,9 @@ namespace RMS
                 device.SetCooperativeLevel(hwnd, CooperativeLevelFlags.Background | CooperativeLevelFlags.NonExclusive);
 
                 //Define Threads
+                // One reader per panel: the one started before is ended first, as Dispose ends the last.
+                if (ThreadJoystick != null)
+                    ThreadJoystick.Abort();
                 ThreadJoystick = new Thread(new ThreadStart(this.Joystick));
                 // The thread is started before Acquire. Until the device is acquired, a read can
                 // fail, and UpdateInputState then sets device to null.
@@ -895,7 +898,7 @@ namespace RMS
             //Define Thread
             WaitHandle[] waitHandles = new WaitHandle[] { deviceUpdated, appShutdown };
             // Worker loop. It exits only when appShutdown is signalled, or when the thread is
-            // aborted in Dispose.
+            // aborted in Dispose or by the next InitializeInput.
             while (true)
             {
                 try

@@ -975,8 +975,13 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         protected override void Dispose(bool disposing)
         {
             // The Scorpion2's device service holds the controller's ports until it is unloaded.
+            // SetupPanels may have taken the joystick page off the tabs, and a page off them is not
+            // disposed with them, so its panel is disposed here to end the reader Load started.
             if (disposing)
+            {
                 DisconnectScorpion();
+                joystickPanel1.Dispose();
+            }
             if (disposing && components != null)
             {
                 // The designer's component container is released only on an explicit dispose.
