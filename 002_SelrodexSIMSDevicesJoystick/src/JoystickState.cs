@@ -95,9 +95,11 @@ namespace Selrodex.SIMS.Devices.Joystick
 
         public override int GetHashCode()
         {
-            // The hash does not depend on X and Y alone, so two states that are equal here can
-            // still have different hashes.
-            return base.GetHashCode();
+            // The hash depends on X and Y alone, so two states that are equal here share a hash.
+            unchecked
+            {
+                return (X * 397) ^ Y;
+            }
         }
     }
 }
