@@ -146,10 +146,10 @@ namespace FTDI_USB
             ftdi.RestartInTask();
             ftdi.ResetDevice();
 
-            // New events are created on every connect and replace the previous ones, so the
-            // notification is bound to this handle.
-            receivedDataEvent = new System.Threading.AutoResetEvent(false);
-            lineChangedEvent = new System.Threading.AutoResetEvent(false);
+            // The events are created on the first connect and kept; each later connect binds the
+            // same ones to the new handle, so none piles up and none is closed under a waiter.
+            if (receivedDataEvent == null) receivedDataEvent = new System.Threading.AutoResetEvent(false);
+            if (lineChangedEvent == null) lineChangedEvent = new System.Threading.AutoResetEvent(false);
             ftdi.SetEventNotification(FTD2XX_NET.FTDI.FT_EVENTS.FT_EVENT_RXCHAR, receivedDataEvent);
 
             if (RMS_UI.Program.LogDebugLine != null)
@@ -328,6 +328,8 @@ namespace FTDI_USB
                     RMS_UI.Program.LogDebugText(" Not Successful 2 ");
                     return false;
                 }
+                // Keep the signal so the read loop below sees the data already received.
+                receivedDataEvent.Set();
                 var readbytes = new Byte[data.Length];
                 var count = data.Length;
                 var position = 0;
@@ -381,7 +383,7 @@ namespace FTDI_USB
                 ftdi.Write(outbytes, 1, ref bytesWritten);
 
 
-                return true;
+                return result;
 			}
 		}
 
@@ -414,6 +416,8 @@ namespace FTDI_USB
             }
 
 
+                lock (ftdiLock)
+                {
                 if (VerifySingleCommand(CMDReady))
                 {
                     uint bytesRead = 0;
@@ -430,6 +434,7 @@ namespace FTDI_USB
 
                         }
                     }
+                }
                 }
             
             
