@@ -46,7 +46,7 @@ namespace Milabex.Core
         };
 
         /// <summary>
-        /// Both conversions pass 0, so both round to SmallUnitDecimalPlaces. With Metric and a
+        /// Both conversions pass 0, so each rounds to its own unit's default decimal places. With Metric and a
         /// threshold of 1, 1500 mm gives "1.5 m", and 500 mm gives 0.5 m, below 1, so "500 mm".
         /// </summary>
         public string GetLabelText(double _measurement, double _unitThreshold)
@@ -75,7 +75,7 @@ namespace Milabex.Core
         {
             if (_decimalPlaces == 0)
             {
-                _decimalPlaces = SmallUnitDecimalPlaces;
+                _decimalPlaces = LargeUnitDecimalPlaces;
             }
             return Math.Round(_millimeters * LargeUnitMultiplier, _decimalPlaces);
         }
