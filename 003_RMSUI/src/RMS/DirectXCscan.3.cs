@@ -147,7 +147,7 @@ namespace RMS
                     {
                         // With a positive remainder, the fraction of the last increment is used
                         // instead, e.g. loopLimit 7.4 gives a remainder of 0.4 against 7.
-                        doubleValue = (decimal)Math.IEEERemainder((double)loopLimit, (int)loopLimit);
+                        doubleValue = (int)loopLimit == 0 ? loopLimit : (decimal)Math.IEEERemainder((double)loopLimit, (int)loopLimit);
                     }
                     // The same fraction is applied twice: in pixels to move the ticks, and in
                     // scale units to correct the label values, so the labels stay under their
