@@ -205,9 +205,10 @@ namespace Microsoft.DirectX.Direct3D
 
         public void DrawUserPrimitives(PrimitiveType primitiveType, int primitiveCount, object vertexStreamZeroData) { }
 
+        /// <summary>A new reference to the current render target, which the caller disposes.</summary>
         public Surface GetRenderTarget(int renderTargetIndex)
         {
-            return m_RenderTarget;
+            return new Surface(m_RenderTarget);
         }
 
         public Surface CreateOffscreenPlainSurface(int width, int height, Format format, Pool pool)

@@ -120,10 +120,16 @@ namespace Microsoft.DirectX.Direct3D
         internal Surface(int width, int height, Format format) : base(width, height, format)
         {
         }
+
+        /// <summary>A further reference to a surface's pixels: disposing it leaves the surface in use.</summary>
+        internal Surface(Surface surface) : base(surface.Description.Width, surface.Description.Height, surface.Description.Format)
+        {
+            m_Pixels = surface.m_Pixels;
+        }
     }
 
     /// <summary>Renders a scene into a surface: between BeginScene and EndScene the device draws into it.</summary>
-    public class RenderToSurface
+    public class RenderToSurface : IDisposable
     {
         private readonly Device m_Device;
 
@@ -140,6 +146,10 @@ namespace Microsoft.DirectX.Direct3D
         public void EndScene(Filter mipFilter)
         {
             m_Device.CurrentRenderTarget = null;
+        }
+
+        public void Dispose()
+        {
         }
     }
 

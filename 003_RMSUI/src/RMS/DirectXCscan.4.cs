@@ -17,7 +17,10 @@ namespace RMS
         /// </summary>
         public void ScreenToBitmap(string filename, ImageFileFormat IFF)
         {
-            SurfaceLoader.Save(filename, IFF, d3dDevice.GetRenderTarget(0));
+            using (Surface renderTarget = d3dDevice.GetRenderTarget(0))
+            {
+                SurfaceLoader.Save(filename, IFF, renderTarget);
+            }
         }
 
         /// <summary>
@@ -92,6 +95,8 @@ namespace RMS
                 rts.EndScene(Filter.None);
 
                 SurfaceLoader.Save(filename, IFF, OffScreenSurface);
+                OffScreenSurface.Dispose();
+                rts.Dispose();
 
 
             }
@@ -116,6 +121,7 @@ namespace RMS
       
             
             int saveTempLength = Common.CScanLength;
+            bool saveTempDoScan = Common.DoScan;
             try
             {
                 // IEEERemainder rounds the quotient to the nearest integer, so the result can be
@@ -194,14 +200,15 @@ namespace RMS
                     try
                     {
                         // A new scratch surface and RenderToSurface are made for every page. The
-                        // surface is disposed at the end of each iteration.
+                        // surface and RenderToSurface are disposed at the end of each iteration.
                         OffScreenSurface = d3dDevice.CreateOffscreenPlainSurface(Common.CScanWidth, Common.CScanWidth, Format.A8R8G8B8, Pool.Scratch);
                         rts = new RenderToSurface(d3dDevice, Common.CScanWidth, Common.CScanWidth, Format.A8R8G8B8, false, DepthFormat.Unknown);
                         rts.BeginScene(OffScreenSurface);
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(@"3: ");
+                        MessageBox.Show(@"3: " + ex.Message);
+                        throw;
                     }
   
                     // This is how far the stacked rectangles (numberOfRectangles * CScanWidth)
@@ -268,6 +275,7 @@ namespace RMS
                     bitmaps[NumPage] = bitmap;
 
                     OffScreenSurface.Dispose();
+                    rts.Dispose();
               
                 }
 
@@ -283,6 +291,7 @@ namespace RMS
                 // The merged image is written with the caller's ImageFormat. The tiles are always
                 // BMP.
                 img.Save(filename, IFF);
+                img.Dispose();
                 GC.Collect();
 
        
@@ -319,7 +328,7 @@ namespace RMS
             // The scan length and DoScan are put back even when the export threw, because the
             // outer catch only reports the error.
             Common.CScanLength = saveTempLength;
-            Common.DoScan = false;
+            Common.DoScan = saveTempDoScan;
             ScanDetailsForm.Dispose();
 
 
@@ -444,6 +453,7 @@ namespace RMS
                 // created.
                 if (yBScanTex == null)
                 {
+                    vBufferYBScan.Dispose();
                     return true;
                 }
                 try
