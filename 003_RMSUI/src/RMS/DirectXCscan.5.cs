@@ -92,12 +92,14 @@ namespace RMS
 
                         // Both colour-scale textures are created on every frame and disposed near
                         // the end of the frame. An early return or an exception between here and
-                        // the disposal leaves that frame's textures undisposed.
+                        // the disposal leaves that frame's textures to be disposed on the next frame.
                         ColorTemp_BScan = Common.ColourScale_BScan;
 
+                        if (ScaleTex_BScan != null && !ScaleTex_BScan.Disposed) ScaleTex_BScan.Dispose();
                         ScaleTex_BScan = new Texture(d3dDevice, ColorTemp_BScan, Usage.None, DataPool);
                         ColorTemp = Common.ColourScale;
 
+                        if (ScaleTex != null && !ScaleTex.Disposed) ScaleTex.Dispose();
                         ScaleTex = new Texture(d3dDevice, ColorTemp, Usage.None, DataPool);
 
                         d3dDevice.RenderState.ZBufferEnable = true;
@@ -585,6 +587,7 @@ namespace RMS
                                                     {
                                                         PointF tmpCScanMouseOverPosition2 = new PointF();
                                                         tmpCScanMouseOverPosition2 = tempCScanMouseOverPosition;
+                                                        PointF tmpCScanMousePosition2 = Common.CScanMousePosition;
                                                         CScanXYPositionFromMouse(true, true, false);
 
                                                         // The rainbow Y position is moved back by half a
@@ -620,7 +623,7 @@ namespace RMS
                                                         // CScanXYPositionFromMouse overwrote them for the
                                                         // rainbow lookup.
                                                         tempCScanMouseOverPosition = tmpCScanMouseOverPosition2;
-                                                        Common.CScanMousePosition = tmpCScanMouseOverPosition2;
+                                                        Common.CScanMousePosition = tmpCScanMousePosition2;
                                                     }
                                                     else
                                                     {
@@ -646,6 +649,7 @@ namespace RMS
                                                 {
                                                     PointF tmpCScanMouseOverPosition2 = new PointF();
                                                     tmpCScanMouseOverPosition2 = tempCScanMouseOverPosition;
+                                                    PointF tmpCScanMousePosition2 = Common.CScanMousePosition;
                                                     CScanXYPositionFromMouse(true, true, false);
 
                                                     // This first position is overwritten on the next
@@ -684,7 +688,7 @@ namespace RMS
 
                                                     showAScan(RainbowOnCScanPosition, true);
                                                     tempCScanMouseOverPosition = tmpCScanMouseOverPosition2;
-                                                    Common.CScanMousePosition = tmpCScanMouseOverPosition2;
+                                                    Common.CScanMousePosition = tmpCScanMousePosition2;
                                                 }
                                                 else
                                                 {
