@@ -866,6 +866,7 @@ namespace RMS
 
                 // Only Direct3DX exceptions are caught below; if this subscription, or anything
                 // else, throws another kind, it reaches the caller.
+                RMS_UI.Program.ParentForm.ChildForm_UTSettingsForm.uT_Settings1.Changed -= new UT_Settings.SettingChangedEventHandler(this.uT_Settings1_Changed);
                 RMS_UI.Program.ParentForm.ChildForm_UTSettingsForm.uT_Settings1.Changed += new UT_Settings.SettingChangedEventHandler(this.uT_Settings1_Changed);
                 return true;
             }
@@ -1068,14 +1069,15 @@ namespace RMS
                     #region Reset Things
 
                     // Drawing is re-enabled even if the new device was null; if any step above
-                    // throws, the exception is swallowed and both flags stay set, blocking
-                    // restarts and drawing.
+                    // throws, the exception is swallowed and both flags are restored below.
                     RMS_UI.Common.StopResetingDirectXDuringInitialisation = false;
                     RMS_UI.Common.DrawCscan = true;
                     #endregion
                 }
                 catch (System.Exception fault)
                 {
+                    RMS_UI.Common.StopResetingDirectXDuringInitialisation = false;
+                    RMS_UI.Common.DrawCscan = true;
                 }
             }
         }
