@@ -36,10 +36,12 @@ namespace RMS
             get { return _CanUseDualJoystick; }
             set
             {
-                // The new value is stored only while a handler is attached to
-                // OnDualJoysticAvailablityEvent, and only when it differs from the current one.
-                // With no handler, the assignment is dropped. InitializeInput attaches its handler
+                // With no handler attached to OnDualJoysticAvailablityEvent, the new value is
+                // stored without notification. With a handler, it is stored and announced only
+                // when it differs from the current one. InitializeInput attaches its handler
                 // only after it has searched for devices.
+                if (OnDualJoysticAvailablityEvent == null)
+                    _CanUseDualJoystick = value;
                 if (OnDualJoysticAvailablityEvent != null)
                 {
                     if (_CanUseDualJoystick != value)
@@ -250,6 +252,7 @@ namespace RMS
                 else
                     inVerticalDeadRegion = false;
             }
+            myGP.Dispose();
 
             // Maps a panel pixel onto the 1..199 joystick scale. X grows to the right and Y is
             // flipped so that up is high. For a 200x200 panel, the point (50, 50) gives X = -((150
@@ -427,11 +430,14 @@ namespace RMS
                 {
                     using (Graphics onScreenDC = this.CreateGraphics())
                     {
-                        // In dual-axis mode no zones are drawn, and the dot is placed at the
-                        // stored currentPosition, not the X and Y passed in.
+                        // In dual-axis mode no zones are drawn. The dot follows the same
+                        // drawPosition rule as in single-axis mode.
                         if (JoystickMode == JoystickModeType.DualAxis)
                         {
-                            joystickPanelDrawPosition(currentPosition.X, currentPosition.Y, this, offScreenDC);
+                            if (Joystick_DrawPoint)
+                                joystickPanelDrawPosition(Joystick_DrawPointPosition.X, Joystick_DrawPointPosition.Y, this, offScreenDC);
+                            else
+                                joystickPanelDrawPosition(currentPosition.X, currentPosition.Y, this, offScreenDC);
                         }
                         else //Single Axis
                         {
@@ -516,12 +522,14 @@ namespace RMS
             {
                 if (HeightPercent >= 0)
                 {
+                    TopJoystickBrush.Dispose();
                     TopJoystickBrush = new LinearGradientBrush(joystickBar, Color.White, Color.Purple, 90);
                     g.FillRectangle(TopJoystickBrush, joystickBar);
                     g.DrawLine(Pens.Black, new Point(joystickBar.X - bufferWidth, joystickBar.Y), new Point(joystickBar.X + joystickBar.Width + bufferWidth, joystickBar.Y));
                 }
                 else
                 {
+                    BottomJoystickBrush.Dispose();
                     BottomJoystickBrush = new LinearGradientBrush(joystickBar, Color.Purple, Color.White, 90);
                     g.FillRectangle(BottomJoystickBrush, joystickBar);
                     g.DrawLine(Pens.Black, new Point(joystickBar.X - bufferWidth, joystickBar.Y + joystickBar.Height), new Point(joystickBar.X + joystickBar.Width + bufferWidth, joystickBar.Y + joystickBar.Height));
@@ -644,6 +652,15 @@ namespace RMS
 
                     currentPosition.X = e.X;
                     currentPosition.Y = e.Y;
+
+                    axis1 = newPosition.X;
+                    axis2 = newPosition.Y;
+
+                    if (!Common.DoScan || Common.PauseScan)
+                    {
+                        MethodInvoker method = new MethodInvoker(Raise_JoystickMovementEvent);
+                        this.Invoke(method);
+                    }
                 }
             }
             else
@@ -752,6 +769,9 @@ namespace RMS
             {
             }
 
+            if (appShutdown != null)
+                appShutdown.Set();
+
             if (device != null)
             {
                 try
@@ -761,6 +781,7 @@ namespace RMS
                 catch (Exception e)
                 {
                 }
+                device = null;
             }
 
         }
@@ -845,7 +866,7 @@ namespace RMS
                     ThreadJoystick.Abort();
                 ThreadJoystick = new Thread(new ThreadStart(this.Joystick));
                 // The thread is started before Acquire. Until the device is acquired, a read can
-                // fail, and UpdateInputState then sets device to null.
+                // fail, and UpdateInputState then tries to acquire it again.
                 ThreadJoystick.Priority = ThreadPriority.Lowest;
                 ThreadJoystick.Start();
 
@@ -1124,8 +1145,14 @@ namespace RMS
             }
             catch (Exception e)
             {
-                // After a read failure, the device is dropped and later updates return at once.
-                device = null;
+                // After a read failure, the device is acquired again so later updates can read it.
+                try
+                {
+                    device.Acquire();
+                }
+                catch (Exception)
+                {
+                }
             }
         }
         private void joystickPanel_Paint(object sender, PaintEventArgs e)
