@@ -37,7 +37,7 @@ namespace RMS_UI
         }
 
         [System.ComponentModel.Description("Button Text")]
-        [System.ComponentModel.DefaultValue("Text_Button")]
+        [System.ComponentModel.DefaultValue("Button_Text")]
         [System.ComponentModel.Editor("String", "String")]
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Always)]
@@ -148,6 +148,7 @@ namespace RMS_UI
             // Fill first, then outline, so the border stays on top of the gradient.
             gfx.FillPath(FillColor, gfxPath);
             gfx.DrawPath(DrawPen, gfxPath);
+            gfxPath.Dispose();
         }
 
         private void DrawRoundedButton(Control p, Graphics g, Color BorderColour, Color GradientColour1, Color GradientColour2, Color TextColour)
@@ -160,6 +161,7 @@ namespace RMS_UI
                 Pen pen = new Pen(BorderColour, 1);
                 DrawRoundedRectangle(g, p.DisplayRectangle, 4, pen, br);
                 pen.Dispose();
+                br.Dispose();
 
                 System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
                 sf.Alignment = System.Drawing.StringAlignment.Center;
@@ -168,6 +170,7 @@ namespace RMS_UI
                 // Text is centred on both axes over the whole display rectangle.
                 g.DrawString(Text_Button, p.Font, b, p.DisplayRectangle, sf);
                 b.Dispose();
+                sf.Dispose();
             }
             catch (Exception ex)
             {
