@@ -196,10 +196,12 @@ namespace RMS_UI
                 System.Drawing.PointF rPoint = new PointF(Bounds.X+Bounds.Width/2,Bounds.Y+Bounds.Height/2);
                 myMatrix.RotateAt(180, rPoint);
                 gfxPath.Transform(myMatrix);
+                myMatrix.Dispose();
             }
 
             gfx.FillPath(FillColor, gfxPath);
             gfx.DrawPath(DrawPen, gfxPath);
+            gfxPath.Dispose();
 
         }
 
@@ -213,6 +215,7 @@ namespace RMS_UI
                 // rounding.
                 DrawRoundedRectangle(g, p.DisplayRectangle, 2, pen, br);
                 pen.Dispose();
+                br.Dispose();
 
                 System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
                 sf.Alignment = System.Drawing.StringAlignment.Center;
@@ -226,6 +229,8 @@ namespace RMS_UI
                 // Reducing the height by 2 moves the vertical centre of the caption up by 1 px.
                 rTextBox.Height -= 2;
                 rTextBox.Width -= ArrowLength;
+                if (ArrowOrientation == ArrowDirection.Left)
+                    rTextBox.X += ArrowLength;
 
                 g.DrawString(Text_Button, p.Font, b, rTextBox, sf);
                 b.Dispose();
