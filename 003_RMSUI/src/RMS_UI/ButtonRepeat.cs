@@ -64,11 +64,11 @@ namespace RMS_UI
         private void tim_Tick(object sender, EventArgs e)
         {
 
-            // The interval only stops shrinking when it lands exactly on the minimum. For example,
+            // The interval stops shrinking once it reaches the minimum and never goes below it. For example,
             // 100 down to 10 in steps of 5 reaches 10 after 18 ticks.
-            if (tim.Interval != Minimum_Interval_in_ms)
+            if (tim.Interval > Minimum_Interval_in_ms)
             {
-                tim.Interval = tim.Interval - 5;
+                tim.Interval = Math.Max(tim.Interval - 5, Minimum_Interval_in_ms);
             }
 
             RepeatingFunction.Invoke();
