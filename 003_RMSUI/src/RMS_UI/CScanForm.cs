@@ -10,8 +10,8 @@ namespace RMS_UI
 			/// Starts a new scan. It stops early if either USB device is missing, if the user
 			/// refuses to continue while the sensors are disengaged, if the user declines
 			/// calibration, or if CreateNewScan fails. The early returns from line 81 onward set
-			/// tableLayoutPanel4 back to enabled, but they leave NewScanSetupFlag and the Pause_*
-			/// flags set to true.
+			/// tableLayoutPanel4 back to enabled and clear the Pause_* flags, but they leave
+			/// NewScanSetupFlag set to true.
 			/// </summary>
 			public void NewScan(bool UseResetDataMessageBox)
 			{
@@ -93,6 +93,7 @@ namespace RMS_UI
                         }
                         else
                         {
+                            ReleaseNewScanPauses();
                             tableLayoutPanel4.Enabled = true;
                             Application.DoEvents();
                             return;
@@ -110,6 +111,7 @@ namespace RMS_UI
                 {
                     if (!CreateNewScan(true))
                     {
+                        ReleaseNewScanPauses();
                         tableLayoutPanel4.Enabled = true;
                         return;
                     }
@@ -120,6 +122,7 @@ namespace RMS_UI
                     {
                         if (!CreateNewScan(true))
                         {
+                            ReleaseNewScanPauses();
                             tableLayoutPanel4.Enabled = true;
                             return;
                         }
@@ -133,6 +136,7 @@ namespace RMS_UI
                             {
                                 if (!CreateNewScan(true))
                                 {
+                                    ReleaseNewScanPauses();
                                     tableLayoutPanel4.Enabled = true;
                                     return;
                                 }
@@ -193,6 +197,13 @@ namespace RMS_UI
                 Utilities util = new Utilities();
                 util.CheckAvailableDiskSpaceForScan();
             }
+
+        private void ReleaseNewScanPauses()
+        {
+            Common.Pause_Capture = false;
+            Common.Pause_Analyse = false;
+            Common.Pause_AScan = false;
+        }
 
         public void ClearStatisticsInformation()
         {
@@ -718,9 +729,7 @@ namespace RMS_UI
             {
                 Program.ParentForm.ChildForm_CScanForm.drawCscan3D1.d3d.ResetCamera();
             }
-            // SelectAreaFor3D toggles the selection, so each call here either starts or finishes
-            // an area selection, depending on SelectArea.
-            Program.ParentForm.ChildForm_CScanForm.SelectAreaFor3D();
+            // The area selection state is left as it is by this redraw.
             Program.ParentForm.ChildForm_CScanForm.drawCscan3D1.d3d.RenderAndDefineSurroundingObjects();
             Program.ParentForm.ChildForm_CScanForm.drawCscan3D1.d3d.RenderAndDefineSurroundingObjects();
             Program.ParentForm.ChildForm_CScanForm.drawCscan3D1.d3d.RenderOnly();
