@@ -201,7 +201,7 @@ namespace RMS_UI.Draw
                 StrSize.Width -= (float)fT.Height;
                 StrSize.Height -= (float)fT.Height;
                 //This is the position of the percentage text
-                TextPosition = new PointF(BatteryRectangle.Width / 2f - (StrSize.Width / 2), BatteryRectangle.Height + 6 + barwidth);
+                TextPosition = new PointF(DrawingRectangle.X + BatteryRectangle.Width / 2f - (StrSize.Width / 2), DrawingRectangle.Y + BatteryRectangle.Height + 6 + barwidth);
             }
             else
             {
@@ -248,6 +248,15 @@ namespace RMS_UI.Draw
             {
                 e.Graphics.DrawString(a, fT, bPerc, TextPosition);
             }
+            border.Dispose();
+            mainbattery.Dispose();
+            blackpen.Dispose();
+            standardpen.Dispose();
+            brush_red.Dispose();
+            brush_back.Dispose();
+            brush_front.Dispose();
+            bPerc.Dispose();
+            fT.Dispose();
         }
 
         /// <summary>
@@ -272,6 +281,7 @@ namespace RMS_UI.Draw
             Brush darkbrush = new LinearGradientBrush(Rect2, StatusColour, Color.Black, 60);
             e.Graphics.FillEllipse(Brushes.Black, Rect3);
             e.Graphics.FillEllipse(darkbrush, rectLED);
+            darkbrush.Dispose();
         }
     }
 
