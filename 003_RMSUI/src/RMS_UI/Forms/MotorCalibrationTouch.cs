@@ -29,6 +29,7 @@ namespace RMS_UI.Forms
         NumPad.NumPad numPad = new NumPad.NumPad();
         System.Windows.Forms.Control FocusedTextBox = null;
         bool ApplyMeasuredValue = false;
+        bool CalibrationFieldsLoaded = false;
 
         public delegate void closeNumpadEvent();
 
@@ -57,8 +58,11 @@ namespace RMS_UI.Forms
         //Populate the calibration data
         private void MotorCalibrationTouch_Activated(object sender, EventArgs e)
         {
-            // Activated fires each time the form regains focus. Every activation refills the
-            // travel distance, clears the measurement and ratio, and locks steps 2 and 3 again.
+            // Activated fires each time the form regains focus. Only the first activation after
+            // showing refills the travel distance, clears the measurement and ratio, and locks steps 2 and 3.
+            if (CalibrationFieldsLoaded)
+                return;
+            CalibrationFieldsLoaded = true;
             this.textBox_Y_Travel_Distance.Text = Utilities.DisplayMesurment((decimal)Common.MotorCalibration_DistanceToTravel, true, false).ToString();
             this.textBox_Measured_Distance.Text = "";
             setRatioText("");
@@ -110,6 +114,7 @@ namespace RMS_UI.Forms
 
             // This returns SelectedOption, which starts as Cancel and changes only where a button
             // handler sets it.
+            CalibrationFieldsLoaded = false;
             base.ShowDialog();
             return SelectedOption;
         }
@@ -120,6 +125,7 @@ namespace RMS_UI.Forms
             // AbortRetryIgnore matches no case in the paint switch, so both buttons are hidden for
             // this mode.
             DialogButtons = MessageBoxButtons.AbortRetryIgnore;
+            CalibrationFieldsLoaded = false;
 
             base.Show();
             this.Refresh();
@@ -218,8 +224,9 @@ namespace RMS_UI.Forms
 
             this.tableLayoutPanel1.Refresh();
 
-            Pen p = new Pen(new SolidBrush(Color.Black), 2);
-            e.Graphics.DrawRectangle(p, new Rectangle(0, 0, this.Width, this.Height));
+            using (SolidBrush b = new SolidBrush(Color.Black))
+            using (Pen p = new Pen(b, 2))
+                e.Graphics.DrawRectangle(p, new Rectangle(0, 0, this.Width, this.Height));
         }
 
         //Returns a valid response based on what the user clicks
@@ -228,6 +235,7 @@ namespace RMS_UI.Forms
             switch (DialogButtons)
             {
                 case MessageBoxButtons.OK:
+                case MessageBoxButtons.OKCancel:
                     SelectedOption = DialogResult.OK;
                     break;
                 case MessageBoxButtons.YesNo:
@@ -346,6 +354,8 @@ namespace RMS_UI.Forms
                 }
                 catch (Exception)
                 {
+                    Common.DoCalibration = false;
+                    button3D_RunRMS.Text_Button = "Run RMS";
                     MessageBox.Show("Please enter a valid distance measure in mm");
                 }
             }
@@ -527,6 +537,8 @@ namespace RMS_UI.Forms
             try
             {
                 Common.MotorCalibration_DistanceTravelled = (int)Utilities.ConvertMesurmentToMM(Convert.ToDecimal(this.textBox_Measured_Distance.Text), false);
+                if (Common.MotorCalibration_DistanceTravelled == 0)
+                    throw new FormatException();
                 Previous_textBox_Measured_Distance = this.textBox_Measured_Distance.Text;
                 // The ratio is commanded over measured. For example, 1000 mm commanded and 950 mm
                 // measured gives about 1.0526. The measured value is truncated to whole mm first,
@@ -539,6 +551,7 @@ namespace RMS_UI.Forms
             }
             catch (Exception)
             {
+                MessageBox.Show("Please enter a valid distance measure in mm");
             }
         }
 
