@@ -213,10 +213,10 @@ namespace RMS_UI.Map
             {
                 var g = e.Graphics;
                 g.Clear(Color.White);
-                var r = e.ClipRectangle;
+                var r = this.ClientRectangle;
                 var RectBG = GetRMSScanRectange(r);
                 // GetRMSScanRectange clamps width and height to at least 1, so this only returns
-                // early when both have collapsed to that minimum, as on a zero-sized clip area.
+                // early when both have collapsed to that minimum, as on a zero-sized client area.
                 if (RectBG.Width <= 1 && RectBG.Height <= 1)
                 {
                     return;
@@ -225,11 +225,13 @@ namespace RMS_UI.Map
                 // A 90-degree gradient runs from top to bottom across the head area.
                 var bgBrush = new LinearGradientBrush(RectBG, _theme.colour_Grey_Highlight, _theme.colour_Grey_Dark,90f);
                 g.FillRectangle(bgBrush, RectBG);
+                bgBrush.Dispose();
 
                 Pen blueLine = new Pen(_theme.colour_Orange_Highlight, 2);
                 blueLine.DashPattern = new float[] { 2, 1 };
 
                 g.DrawRectangle(blueLine, RectBG);
+                blueLine.Dispose();
                 DrawScans(g, e);
             }
             catch (Exception)
@@ -356,7 +358,7 @@ namespace RMS_UI.Map
         {
             // The Canvas field must be set before the call below, because
             // CreateScansAndCheckScanWidth reads Canvas rather than taking it as a parameter.
-            Canvas = e.ClipRectangle;
+            Canvas = this.ClientRectangle;
             
 
             // This runs on every paint, so OnScanWidthChangeRequired can be raised on each repaint
@@ -379,24 +381,28 @@ namespace RMS_UI.Map
                 ActiveZoneHeight = 1;
             }
 
+            Touch_ScanWidthRectangle = Touch_ScanProbeStepRectangle = Touch_ProbeOffsetRectangle = Touch_ProbeWidthRectangle = RectangleF.Empty;
+            Touch_ScanWidthRectangle_Text = Touch_ScanProbeStepRectangle_Text = Touch_ProbeOffsetRectangle_Text = Touch_ProbeWidthRectangle_Text = RectangleF.Empty;
             if (scans.Count == 0)
             {
+                OrangeNormal.Dispose();
                 return;
             }
             // The probe footprint is measured from the first pass's corner. Its size is used only
             // for the width of the start marker.
             Rectangle RectangleBoard = new Rectangle((int)scans.First().RectangleOutline.X, (int)scans.First().RectangleOutline.Y, (int)ActiveZoneWidth, (int)ActiveZoneHeight);
             Brush GreyTransparent = new SolidBrush(Color.FromArgb(128, 128, 128, 128));
+            Pen BlackPen = new Pen(Color.Black);
 
             for (int i = 0; i < scans.Count; i++)
             {
-                DrawScan(g, scans[i].RectangleOutline, RectangleBoard, scans[i].AngleDegrees, new Pen(Color.Black), GreyTransparent);
+                DrawScan(g, scans[i].RectangleOutline, RectangleBoard, scans[i].AngleDegrees, BlackPen, GreyTransparent);
                 // The start marker and the step dimension are drawn on the last iteration, after
                 // every pass is filled, so nothing paints over them. They need at least two
                 // passes.
                 if (i == scans.Count - 1 && scans.Count> 1)
                 {
-                    DrawStartIndicator(g, scans[0].RectangleOutline, RectangleBoard, scans[0].AngleDegrees, new Pen(Color.Black), OrangeNormal);
+                    DrawStartIndicator(g, scans[0].RectangleOutline, RectangleBoard, scans[0].AngleDegrees, BlackPen, OrangeNormal);
                     string label = "Probe Step (" + measurementText.ChangeMeasurmentTextBox(RMS_ProbeStep) + " " + Common.MeasurmentCurrentString + ")";
 
                     // The step dimension sits under the last pass and is one step wide, starting
@@ -467,9 +473,11 @@ namespace RMS_UI.Map
             TotalRectangle.Y = GetRMSScanRectange(Canvas).Top - ArrowHeight;
             TotalRectangle.Width = GetRMSScanRectange(Canvas).Width;
             TotalRectangle.Height = ArrowHeight;
-            // This overwrites the scan-width text hit area with the head-width label's rectangle.
-            // A click on the head-width label therefore reports ScanWidth.
-            Touch_ScanWidthRectangle_Text = DimensionTextAndArrow(g, TotalRectangle, 0, Pens.Black, label4, StringPosition.Centre, StringPosition.Top);
+            // The head-width label is drawn without a hit area of its own.
+            DimensionTextAndArrow(g, TotalRectangle, 0, Pens.Black, label4, StringPosition.Centre, StringPosition.Top);
+            OrangeNormal.Dispose();
+            GreyTransparent.Dispose();
+            BlackPen.Dispose();
             
         }
         public void DrawProbe()
@@ -546,6 +554,7 @@ namespace RMS_UI.Map
             Point End = ScanEnd(RectangleBoundary);
 
             g.DrawLine(pen, Start, End);
+            pen.Dispose();
 
             return Start;
         }
@@ -601,6 +610,7 @@ namespace RMS_UI.Map
 
                 g.DrawLine(pen, Start, End);
             }
+            pen.Dispose();
         }
         public void DrawSideLines(Graphics g, RectangleF RectangleBoundary)
         {
@@ -623,6 +633,7 @@ namespace RMS_UI.Map
             Top = new Point((int)RectangleBoundary.Right, (int)RectangleBoundary.Top + shrinkLines);
             Bottom = new Point((int)RectangleBoundary.Right, (int)RectangleBoundary.Bottom - shrinkLines);
             g.DrawLine(pen, Top, Bottom);
+            pen.Dispose();
         }
         public RectangleF DimensionTextAndArrow(Graphics g, RectangleF r, float angle, Pen BorderPen, String Text, StringPosition strPositionSide, StringPosition stringPositionVertical)
         {
@@ -679,7 +690,11 @@ namespace RMS_UI.Map
                     r.Y -= (int)(fnt.Height * 1.2f);
                 }
                 DrawDebugOutlines(g, r);
-                g.DrawString(Text, fnt, new SolidBrush(Color.Black), Rectangle.Round(r), format);
+                Brush textBrush = new SolidBrush(Color.Black);
+                g.DrawString(Text, fnt, textBrush, Rectangle.Round(r), format);
+                textBrush.Dispose();
+                fnt.Dispose();
+                format.Dispose();
                 g.ResetTransform();
             }
             // The returned rectangle is the text box after these shifts. Callers keep it as the
