@@ -167,15 +167,17 @@ namespace RMS_UI
 
 
             // When the box has text, the bar is placed from the typed value. When it is empty, the
-            // bar is placed from the stored percentage and the text is kept instead of being
-            // recomputed.
+            // bar is placed from the stored percentage; the minimum text is kept, while the
+            // maximum text is recomputed from the bar.
             if (this.textBoxMinimum.Text != "")
             {
-                double minTB = Convert.ToDouble(RemoveAlphaCharacters(this.textBoxMinimum.Text));
+                double minTB;
+                if (!double.TryParse(RemoveAlphaCharacters(this.textBoxMinimum.Text), out minTB))
+                    minTB = this.MinimumPercentage * RangeOfMeasurmentMax;
 
-                // The typed value is divided by MaximumPercentage times the range maximum.
-                // Example: 30 typed, max 0.7, range 100 gives 30/70 = 0.43 of the width.
-                this.setAdjustLeft((int)((minTB / ((MaximumPercentage * RangeOfMeasurmentMax))) * this.Width), true);
+                // The typed value is divided by the range maximum.
+                // Example: 30 typed, range 100 gives 30/100 = 0.30 of the width.
+                this.setAdjustLeft((int)((minTB / RangeOfMeasurmentMax) * this.Width), true);
                
             }
             else
@@ -185,17 +187,17 @@ namespace RMS_UI
 
             if (this.textBoxMaximum.Text != "")
             {
-                double maxTB = Convert.ToDouble(RemoveAlphaCharacters(this.textBoxMaximum.Text));
-                // Unlike the minimum, the typed value is multiplied by the scale rather than
-                // divided, so this pixel does not track the value the same way.
-                this.setAdjustRight((int)((maxTB * (MaximumPercentage * RangeOfMeasurmentMax))*this.Width)+1, true);
+                double maxTB;
+                if (!double.TryParse(RemoveAlphaCharacters(this.textBoxMaximum.Text), out maxTB))
+                    maxTB = this.MaximumPercentage * RangeOfMeasurmentMax;
+                // Like the minimum, the typed value is divided by the range maximum.
+                this.setAdjustRight((int)((maxTB / RangeOfMeasurmentMax)*this.Width)+1, true);
             
             }
             else
             { 
-                // A false flag takes the input branch of setAdjustRight, which reparses an empty
-                // box as 0.
-                this.setAdjustRight((int)(this.Width * MaximumPercentage), false);
+                // A true flag recomputes the maximum text from the bar position.
+                this.setAdjustRight((int)(this.Width * MaximumPercentage), true);
             }
         }
 
@@ -321,11 +323,10 @@ namespace RMS_UI
 
                                     break;
                                 case Common.Measurment.Inches:
-                                    // In inch mode the label is converted but the statistics limit
-                                    // keeps the millimetre value, unlike the maximum, which stores
-                                    // inches.
+                                    // In inch mode the label and the statistics limit are both
+                                    // converted, like the maximum, which stores inches.
                                     this.labelMinimum.Text = Utilities.mmToInches(MinimumLabelVal) + " " + Common.MeasurmentCurrentString;
-                                    Common.AreaStatistics.MinimumLimit = (float)MinimumLabelVal;
+                                    Common.AreaStatistics.MinimumLimit = (float)Utilities.mmToInches(MinimumLabelVal);
 
                                     break;
                                 default: break;
@@ -475,8 +476,7 @@ namespace RMS_UI
                                     break;
                                 case Common.Measurment.Inches:
                                     this.labelMaximum.Text = Utilities.mmToInches(MaximumLabelVal) + " " + Common.MeasurmentCurrentString;
-                                    // Here the statistics get the inch value, unlike the minimum,
-                                    // which stores the millimetre value.
+                                    // Here the statistics get the inch value, as does the minimum.
                                     Common.AreaStatistics.MaximumLimit = (float)Utilities.mmToInches(MaximumLabelVal);
                                     break;
                                 default: break;
@@ -682,6 +682,8 @@ namespace RMS_UI
         private void GradientFillRectangle(Control ctrl, Rectangle FillRect, Color ColourStart, Color ColourEnd, string str)
         {
             //acquire reference to the target control
+            if (g != null)
+                g.Dispose();
             g = Graphics.FromHwndInternal(ctrl.Handle);
 
             // Drawing on a panel's handle can fail, for example while the control is being
@@ -694,6 +696,8 @@ namespace RMS_UI
                 TextPosition.Y = (ctrl.Height / 2) - (PanelFont.Height / 2) - 1;
 
                 //fill for the display area
+                if (this.GradientBrush != null)
+                    this.GradientBrush.Dispose();
                 this.GradientBrush = new LinearGradientBrush(FillRect, ColourStart, ColourEnd, 270f);
 
                 // 270 degrees runs the gradient from the bottom, ColourStart, to the top,
@@ -867,13 +871,13 @@ namespace RMS_UI
         public string RemoveAlphaCharacters(string str)
         {
             // This first removes runs of three non-digits, for example " mm" or " in", then strips
-            // every character that is not a digit or a point. A minus sign is therefore lost, and
+            // every character that is not a digit, a point or a comma. A minus sign is therefore lost, and
             // "1.2.3" survives and fails to parse later.
             Regex rgx = new Regex(@"\D{3}");
             string parsedStr = rgx.Replace(str, string.Empty);
 
 
-            parsedStr = Regex.Replace(parsedStr, "[^0-9.]", "");
+            parsedStr = Regex.Replace(parsedStr, "[^0-9.,]", "");
 
 
             if (parsedStr == "")
