@@ -549,7 +549,10 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                             }
                         }
                         catch (Exception e)
-                        { }
+                        {
+                            prev_RMS_status_string = Common.CrLf + Common.Check_NoRMS;
+                            output_string += Common.CrLf + Common.Check_NoRMS;
+                        }
                     }
                     else
                     {
@@ -881,7 +884,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             Font font = _theme.font_Standard_Bold;
             Rectangle rec = new Rectangle(10, Height / 2 - rectWidth / 2, rectWidth, rectWidth);
             _drawSymbols.DrawLED(rec, GetColour(Status_Ok), e);
-            System.Drawing.Brush brush = new SolidBrush(Color.White);
+            System.Drawing.Brush brush = Brushes.White;
             e.Graphics.DrawString(Text, font, brush, new PointF(rec.X + rec.Width + 5, rec.Y + rec.Height / 2 - font.Height / 2));     //Here string "Text" is printed after LED
         }
 
@@ -896,7 +899,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 _drawSymbols.DrawBattery(recBattery, (int)batteryStatus.BatteryLevel, GetBatteryColour(batteryStatus.BatteryLevel), e, bLargeBattery);        //Drawing battery symbols
                 Font font = _theme.font_Standard_Bold;
 
-                System.Drawing.Brush brush = new SolidBrush(Color.White);
+                System.Drawing.Brush brush = Brushes.White;
 
                 String batteryString = "Crawler Battery";
                 e.Graphics.DrawString(batteryString, font, brush, new PointF(recBattery.X + recBattery.Width + 5, recBattery.Y + recBattery.Height / 2 - font.Height / 2));     //Here "btteryText" is printed after battery LED
@@ -926,8 +929,14 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             if (!button_ResetToZero_inUse)
             {
                 button_ResetToZero_inUse = true;
-                ACTION_RMS_PerformResetToZero();
-                button_ResetToZero_inUse = false;
+                try
+                {
+                    ACTION_RMS_PerformResetToZero();
+                }
+                finally
+                {
+                    button_ResetToZero_inUse = false;
+                }
             }
         }
 
@@ -961,22 +970,28 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 Program.ParentForm.CursorDelegateParent((Cursors.WaitCursor));
             }
 
-            CommonDevices.RMSProcedures.RMS_ResetToZero();
-            CommonDevices.RMSProcedures.WaitForRMSToBeReady();//Wait for RMS box to be ready
-
-            // Waits until the crawler stops reporting busy. Messages are pumped so the UI stays
-            // responsive, and RMSinUSE is set throughout so the status poll reuses cached text
-            // instead of querying the device.
-            while ((CommonDevices.RMScrawler.Ready() == RMSbase.RMSConnection.Busy))
+            try
             {
-                Common.RMSinUSE = true;
-                Application.DoEvents();
+                CommonDevices.RMSProcedures.RMS_ResetToZero();
+                CommonDevices.RMSProcedures.WaitForRMSToBeReady();//Wait for RMS box to be ready
+
+                // Waits until the crawler stops reporting busy. Messages are pumped so the UI stays
+                // responsive, and RMSinUSE is set throughout so the status poll reuses cached text
+                // instead of querying the device.
+                while ((CommonDevices.RMScrawler.Ready() == RMSbase.RMSConnection.Busy))
+                {
+                    Common.RMSinUSE = true;
+                    Application.DoEvents();
+                }
             }
-            Common.RMSinUSE = false;
-
-            if (Program.ParentForm != null)
+            finally
             {
-                Program.ParentForm.CursorDelegateParent((Cursors.Default));
+                Common.RMSinUSE = false;
+
+                if (Program.ParentForm != null)
+                {
+                    Program.ParentForm.CursorDelegateParent((Cursors.Default));
+                }
             }
         }
 
