@@ -407,6 +407,8 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                         {
                             if (!Program.ParentForm.ChildForm_CScanForm.CreateNewScan(false))
                             {
+                                Common.DisengageSensors = DisengageSensors_temp;
+                                button3D_StartScan.Enabled = true;
                                 return;
                             }
                         }
@@ -431,10 +433,14 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 {
                     MessageFormTouch messageFormTouch = new MessageFormTouch();
                     messageFormTouch.ShowDialog("Attempt to setup new scan failed.  Please do setup new scan manually in C-Scan window", "Error", MessageBoxButtons.OK);
+                    Common.DisengageSensors = DisengageSensors_temp;
+                    button3D_StartScan.Enabled = true;
                     return;
                 }
                 if (!isRMSAvailabe())
                 {
+                    Common.DisengageSensors = DisengageSensors_temp;
+                    button3D_StartScan.Enabled = true;
                     return;
                 }
 
@@ -1038,9 +1044,9 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
 
         private void UpdateTimeCounter(TimeSpan timeSpan)
         {
-            // The third field is hundredths of a second, from 0 to 100; 995 ms rounds to 100.
+            // The third field is hundredths of a second, from 0 to 99.
             // Minutes are total minutes, so they are not capped at 59.
-            int milseconds = (int)Math.Round(timeSpan.Milliseconds / 10.0);
+            int milseconds = timeSpan.Milliseconds / 10;
             TotalScanTime = string.Format("{0:00}:{1:00}:{2:00}",
                                     (int)timeSpan.TotalMinutes,
                                     timeSpan.Seconds,
