@@ -126,6 +126,7 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
             }
             catch (Exception)
             {
+                Common.DoingZeroReset = false;
                 new MessageFormTouch().ShowDialog("Invalid distance to travel", "Error", MessageBoxButtons.OK);
             }
             Common.RMSinUSE = false;
