@@ -44,7 +44,7 @@ namespace RMS_UI
             {
                 panel1.Top = PanelOriginalPosition.Y;
                 panel1.Left = PanelOriginalPosition.X;
-                    OnButtonUpEvent(sender, e);
+                    if (OnButtonUpEvent != null) OnButtonUpEvent(sender, e);
             }
             catch (Exception)
             {
@@ -86,6 +86,8 @@ namespace RMS_UI
                 Graphics g;
                 g = control.CreateGraphics();
                 ImageAttributes imgAttributes = new ImageAttributes();
+                try
+                {
                 // Pure black pixels are keyed out, so black areas of the picture show the panel
                 // colour behind them.
                 imgAttributes.SetColorKey(Color.Black, Color.Black);
@@ -118,8 +120,13 @@ namespace RMS_UI
                                                 image.Height,
                                                 GraphicsUnit.Pixel, imgAttributes);
                 }
-                g.Dispose();
                 file.Dispose();
+                }
+                finally
+                {
+                    g.Dispose();
+                    imgAttributes.Dispose();
+                }
             }
 
         }
