@@ -150,10 +150,10 @@ namespace RMS_UI
             set
             {
                 // A null title throws on Trim. The getter returns _titleLabel, which this setter
-                // never updates, so reading the title back always gives "Context:", not the text
-                // shown.
+                // updates, so reading the title back gives the text shown.
                 String Value_ = value;
                 Value_ = Value_.Trim();
+                _titleLabel = Value_;
                 label_Title.Text = Value_;
                 return;
             }
