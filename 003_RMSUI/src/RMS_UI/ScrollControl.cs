@@ -429,7 +429,7 @@ namespace RMS_UI {
 						trackBar1.Value=(Int32)value;
                         textBoxApply1.Text = ( trackBar1.Value* Multipler).ToString();
                         PreviousTextInTextBox = (trackBar1.Value * Multipler).ToString();
-                        output = value * Multipler;
+                        output = trackBar1.Value * Multipler;
 					}
                     // Subscribers are notified even when DoChecks is off, in which case the text
                     // is passed on unvalidated and the trackbar is left as it is.
