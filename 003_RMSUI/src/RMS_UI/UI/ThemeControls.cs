@@ -121,6 +121,7 @@ namespace RMS_UI.UI
                 DrawPen,
                 gfxPath
             );
+            gfxPath.Dispose();
         }
 
         /// <summary>
@@ -156,6 +157,7 @@ namespace RMS_UI.UI
                 DrawPen,
                 gfxPath
             );
+            gfxPath.Dispose();
         }
 
         public void DrawRoundedButton_Orange(Button p, Graphics g)
@@ -179,6 +181,9 @@ namespace RMS_UI.UI
 
                 // Text is centred both ways and is always white, whatever the button's ForeColor.
                 g.DrawString(p.Text, p.Font, Brushes.White, p.DisplayRectangle, sf);
+                BackgroundBrush.Dispose();
+                Border.Dispose();
+                sf.Dispose();
             }
             catch (Exception ex)
             {
@@ -202,6 +207,10 @@ namespace RMS_UI.UI
                 sf.LineAlignment = StringAlignment.Center;
 
                 g.DrawString(p.Text, p.Font, TextBrush, p.DisplayRectangle, sf);
+                BackgroundBrush.Dispose();
+                Border.Dispose();
+                TextBrush.Dispose();
+                sf.Dispose();
             }
             catch (Exception ex)
             {
@@ -222,6 +231,9 @@ namespace RMS_UI.UI
                 Brush TextBrush = new SolidBrush(Color.Black);
                 // use existing routine to draw the background
                 DrawRoundedRectangle(g, p.DisplayRectangle, 5, Border, BackgroundBrush);
+                BackgroundBrush.Dispose();
+                Border.Dispose();
+                TextBrush.Dispose();
 
                 // image
                 Bitmap BtnImage = new Bitmap(p.BackgroundImage);
@@ -235,6 +247,7 @@ namespace RMS_UI.UI
                 BtnImage.MakeTransparent(bg);
 
                 g.DrawImage(BtnImage, 0, 0, p.Width, p.Height);
+                BtnImage.Dispose();
             }
             catch (Exception ex)
             {
@@ -251,6 +264,8 @@ namespace RMS_UI.UI
                 Brush BackgroundBrush = new LinearGradientBrush(p.DisplayRectangle, colour_Grey_Highlight, colour_Grey_Medium_Dark, 90);
                 Pen Border = new Pen(Color.Black, 1);
                 DrawRoundedRectangle(g, p.DisplayRectangle, CornerRadius, Border, BackgroundBrush);
+                BackgroundBrush.Dispose();
+                Border.Dispose();
             }
             catch (Exception ex)
             {
@@ -325,6 +340,10 @@ namespace RMS_UI.UI
                 sf.LineAlignment = StringAlignment.Center;
 
                 g.DrawString(p.Text, p.Font, TextBrush, p.DisplayRectangle, sf);
+                BackgroundBrush.Dispose();
+                Border.Dispose();
+                TextBrush.Dispose();
+                sf.Dispose();
             }
             catch (Exception ex)
             {
@@ -379,6 +398,9 @@ namespace RMS_UI.UI
                 Rectangle borderRec = p.DisplayRectangle;
                 // use existing routine to draw the background
                 DrawRoundedRectangle(g, p.DisplayRectangle, 5, Border, BackgroundBrush);
+                BackgroundBrush.Dispose();
+                Border.Dispose();
+                TextBrush.Dispose();
 
                 // image
                 Bitmap BtnImage = new Bitmap(p.BackgroundImage);
@@ -411,6 +433,7 @@ namespace RMS_UI.UI
 
                     g.DrawImage(BtnImage, location.X, location.Y, newWidth, newHeight);
                 }
+                BtnImage.Dispose();
 
             }
             catch (Exception ex)
