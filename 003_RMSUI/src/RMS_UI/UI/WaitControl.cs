@@ -37,6 +37,7 @@ namespace RMS_UI.UI
             tim.Interval = 100;
 
             tim.Tick += Tim_Tick;
+            Disposed += (s, e) => tim.Dispose();
         }
 
         private void Tim_Tick(object sender, System.EventArgs e)
@@ -106,6 +107,11 @@ namespace RMS_UI.UI
             Font font = new Font("Arial", 12);
 
             g.DrawString(BarCount.ToString(), font, TextBrush, new Point(0, 0));
+
+            font.Dispose();
+            TextBrush.Dispose();
+            BlueBrush.Dispose();
+            StandardBorder.Dispose();
 
         }
 
