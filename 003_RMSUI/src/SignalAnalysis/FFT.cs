@@ -153,7 +153,7 @@ namespace SignalAnalysis
 
 		public void FFTonSignal(ref double[] vector, uint sample_rate, uint number_of_samples, int sign, bool applyFilter, int LowPassCutOff, int HighPassCutOff)
 		{
-            // Any exception is swallowed, which can leave the vector partly transformed.
+            // Any exception is passed on to the caller; the vector may be left partly transformed.
             try
             {
                 n = sample_rate << 1;
@@ -256,7 +256,7 @@ namespace SignalAnalysis
             }
             catch(Exception)
             {
-                
+                throw;
             }
 			
 			
