@@ -117,7 +117,7 @@ namespace Milabex.Devices.Windows
                 if (m_sessionListener.Pending())
                 {
                     var tcpClient = m_sessionListener.AcceptTcpClient();
-                    StartTcpSession(tcpClient);
+                    ThreadPool.QueueUserWorkItem(_ => StartTcpSession(tcpClient));
                 }
 
                 Thread.Sleep(10);
@@ -173,6 +173,7 @@ namespace Milabex.Devices.Windows
             catch (Exception)
             {
                 Console.WriteLine("Unable to create session handler");
+                _tcpClient.Close();
             }
         }
 
