@@ -47,7 +47,7 @@ namespace Selrodex.Core
                {
                   objectString.Append(" Warning connection still active from :");
                   var item = mainItem.Connection[0];
-                  objectString.Append(item.ReleaseObject.Target.ToString());
+                  objectString.Append(item.ReleaseObject?.Target?.ToString() ?? item.ReleaseObject?.Method.ToString());
                }
 
                objectString.Append("\r\n");
