@@ -31,8 +31,13 @@ namespace Milabex.Devices.Scorpion.Battery
 
 			try
 			{				
-				process.Start();
-				return JsonConvert.DeserializeObject<SBSBatteryState>(process.StandardOutput.ReadToEnd());
+				using (process)
+				{
+					process.Start();
+					stdOutput = process.StandardOutput.ReadToEnd();
+					process.WaitForExit();
+					return JsonConvert.DeserializeObject<SBSBatteryState>(stdOutput);
+				}
 			}
 			catch
 			{
