@@ -23,14 +23,16 @@ namespace Milabex.Devices.ScorpionMono
 					UseShellExecute = false,
 					CreateNoWindow = true
 				};
-				var process = new Process
+				using (var process = new Process
 				{
 					StartInfo = i2csetCommand
-				};
-				process.Start();
-				// This blocks until i2cset exits. Failures are only logged and are not reported to
-				// the caller.
-				process.WaitForExit();
+				})
+				{
+					process.Start();
+					// This blocks until i2cset exits. Failures are only logged and are not reported to
+					// the caller.
+					process.WaitForExit();
+				}
 			}
 			catch (Exception)
 			{
