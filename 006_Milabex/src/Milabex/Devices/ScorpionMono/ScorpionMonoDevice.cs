@@ -53,11 +53,12 @@ namespace Milabex.Devices.ScorpionMono
 		}
 
 		/// <summary>
-		/// Each call creates a new timer; calling it twice without a shutdown leaves the first
-		/// timer still running.
+		/// Each call stops and disposes any previous timer before creating a new one.
 		/// </summary>
 		private void StartStatusTimer()
 		{
+			this.m_updateTimer?.Stop();
+			this.m_updateTimer?.Dispose();
 			this.m_updateTimer = new System.Timers.Timer
 			{
 				Interval = 1000.0,
@@ -69,7 +70,7 @@ namespace Milabex.Devices.ScorpionMono
 
 		private void StopStatusTimer()
 		{
-			this.m_updateTimer.Stop();
+			this.m_updateTimer?.Stop();
 		}
 
 		private void OnUpdateTimer( object _sender, EventArgs _e )
@@ -85,14 +86,14 @@ namespace Milabex.Devices.ScorpionMono
 		{
 			if( ( DateTime.Now - this.m_lastBatteryStatusTimestamp ).TotalSeconds > ( double ) ScorpionMonoDevice.BATTERY_STATUS_MESSAGE_RATE )
 			{
-				this.SendBatteryStatus();
+				this.SendBatteryStatus( BatteryHelper.GetBatteryState() );
 				this.m_lastBatteryStatusTimestamp = DateTime.Now;
 			}
 		}
 
 		/// <summary>
-		/// Any exception from a handler is caught and only logged, so the host gets no failure
-		/// response. Command types not listed here are ignored.
+		/// Any exception from a handler is caught, logged and reported to the host as a device
+		/// error. Command types not listed here are ignored.
 		/// </summary>
 		public void ProcessCommand( IDeviceCommand _command )
 		{
@@ -149,9 +150,21 @@ namespace Milabex.Devices.ScorpionMono
 					break;
 				}
 			}
-			catch( Exception )
+			catch( Exception ex )
 			{
 				Console.WriteLine( string.Format( "Process command failed : {0}", _command.CommandType.ToString() ) );
+				try
+				{
+					if( _command.CommandType == DeviceCommandType.GetDeviceCalibration )
+					{
+						this.SendMessage( new DeviceCommandResponseMessage { CommandId = _command.CommandId, Success = false } );
+					}
+					this.SetDeviceError( ex.Message );
+				}
+				catch( Exception )
+				{
+					// With the session down there is no host to report to.
+				}
 			}
 		}
 
