@@ -202,7 +202,11 @@ namespace Selrodex.Core
                         OutputMessage("Pairing...", VerboseLevel.ConnectionStage);
 
                         // Initiate device pairing
-                        InternalDevicePairing();
+                        if (!InternalDevicePairing())
+                        {
+                            OnDeviceStateChanged(new NewValueEventArgs<string>(_deviceName));
+                            return false;
+                        }
 
                         // Change the device service to get the bluetooth stack to notice the differences. 
                         Thread.Sleep(100);                                              
@@ -442,6 +446,8 @@ namespace Selrodex.Core
                         {
                             // Couldn't find the requested bluetooth device on this radio
                             m_RadioHandle = IntPtr.Zero;
+                            if (hRadio != IntPtr.Zero)
+                                CloseHandle(hRadio);
                         }
                 }
                 while (BluetoothFindNextRadio(hFindRadio, out hRadio)); // Look through all the bluetooth radios for the device
@@ -573,6 +579,8 @@ namespace Selrodex.Core
                 }
                 else
                 {
+                    bool authenticated;
+
                     // Flag to set if or not to automatically emit the passcode using the 
                     // authentication callback (better support on some device using non HID communication)
                     if (m_AskForPassCode)
@@ -585,24 +593,26 @@ namespace Selrodex.Core
                         // Try to authenticate the device; this will popup a
                         // window asking to enter the pass code to be able to pair
                         OutputMessage("Do not set the Bluetooth passcode automatically, let the user do it", VerboseLevel.ConnectionStage);
-                        AuthenticateDevice();
+                        authenticated = AuthenticateDevice();
                     }
                     else
                     {
                         // Authenticate the device; our own authentication callback has been registered and will answer.
                         OutputMessage("Set the Bluetooth passcode automatically: provide our own AuthenticationCallback", VerboseLevel.ConnectionStage);
-                        AuthenticateDevice();
+                        WaitCallbackAuthentificationHandler.Reset();
+                        authenticated = AuthenticateDevice();
 
                         // Wait until the callback is done
                         OutputMessage("Wait until the AuthenticationCallback complete it's task.", VerboseLevel.ConnectionStage);
-                        WaitCallbackAuthentificationHandler.WaitOne();
+                        if (authenticated)
+                            WaitCallbackAuthentificationHandler.WaitOne();
 
                         // The callback won't be used anymore, so release it to let the Bluetooth device enter in relaxing mode
                         OutputMessage("The AuthenticationCallback won't be required anymore, unregister it", VerboseLevel.ConnectionStage);
                         BluetoothUnregisterAuthentication(m_AuthenticationHandle);
                         m_AuthenticationHandle = IntPtr.Zero;
                     }
-                    return true;
+                    return authenticated;
                 }
             }
             return false;
@@ -743,11 +753,10 @@ namespace Selrodex.Core
 
             int ret = BluetoothSendAuthenticationResponseEx(radioHandle, ref response);
 
-            WaitCallbackAuthentificationHandler.Set();
-
             if (ret != 0)
             {
                 OutputMessage(string.Format("BluetoothSendAuthenticationResponseEx error: {0}", ret), VerboseLevel.Error);
+                WaitCallbackAuthentificationHandler.Set();
                 return false;
             }
             else
@@ -770,6 +779,7 @@ namespace Selrodex.Core
                 }
 
                 OutputMessage("Authentication callback done", VerboseLevel.ConnectionStage);
+                WaitCallbackAuthentificationHandler.Set();
                 return success;
             }
         }
