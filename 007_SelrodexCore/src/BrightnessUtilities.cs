@@ -217,6 +217,9 @@ namespace Selrodex.Core
             {
                 m_Logger.Error($"Could not commit 'Set Reddy Power Plan brightness' setting from power configuration API with value [{targetBrightness}].");
             }
+
+            Marshal.FreeHGlobal(subScheme);
+            Marshal.FreeHGlobal(schemeGuid);
         }
 
         /// <summary>
