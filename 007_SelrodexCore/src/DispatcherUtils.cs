@@ -56,7 +56,7 @@ namespace Selrodex.Core
 
                 success = true;
             }
-            else if (Dispatcher.CurrentDispatcher.CheckAccess())
+            else if (Dispatcher.FromThread(System.Threading.Thread.CurrentThread) != null)
             {
                 Dispatcher.CurrentDispatcher.BeginInvoke(_method, _args);
 
@@ -96,7 +96,7 @@ namespace Selrodex.Core
                 dispatcherOperation.Wait();
             }
 
-            return (bool)dispatcherOperation.Result;
+            return dispatcherOperation.Status == DispatcherOperationStatus.Completed && (bool)dispatcherOperation.Result;
         }
 
         /// <summary>
@@ -120,7 +120,10 @@ namespace Selrodex.Core
             {
                 var asyncResult = _mainForm.BeginInvoke(_method, _args);
 
-                success = (bool)_mainForm.EndInvoke(asyncResult);
+                if (_timeout == TimeSpan.Zero || !_mainForm.InvokeRequired || asyncResult.AsyncWaitHandle.WaitOne(_timeout))
+                {
+                    success = (bool)_mainForm.EndInvoke(asyncResult);
+                }
             }
             else if (Dispatcher.CurrentDispatcher.CheckAccess())
             {
@@ -135,7 +138,7 @@ namespace Selrodex.Core
                     dispatcherOperation.Wait();
                 }
 
-                success = (bool)dispatcherOperation.Result;
+                success = dispatcherOperation.Status == DispatcherOperationStatus.Completed && (bool)dispatcherOperation.Result;
             }
 
             return success;
