@@ -204,15 +204,18 @@ namespace Selrodex.Core
 
       if (_timeout != TimeSpan.Zero)
       {
-        asynchOp.Wait(_timeout);
+        if (asynchOp.Wait(_timeout) != DispatcherOperationStatus.Completed)
+        {
+          return false;
+        }
       }
       else
       {
         asynchOp.Wait();
       }
 
-      // After a timed wait the operation may still be pending, so reading Result blocks until it
-      // finishes.
+      // A timed wait that ends before the operation completes yields false above, so Result is
+      // only read once the operation has finished.
       return (bool)asynchOp.Result;
     }
 
