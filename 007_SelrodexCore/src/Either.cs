@@ -204,9 +204,9 @@ namespace Selrodex.Core
 
         public override int GetHashCode()
         {
-            // Hashes only the held element; a held null element throws NullReferenceException
-            // here. A default instance counts as not left and hashes m_Right.
-            return IsLeft ? m_Left.GetHashCode() : m_Right.GetHashCode();
+            // Hashes only the held element; a held null element hashes through the default
+            // comparer. A default instance counts as not left and hashes m_Right.
+            return IsLeft ? EqualityComparer<L>.Default.GetHashCode(m_Left) : EqualityComparer<R>.Default.GetHashCode(m_Right);
         }
 
         public override bool Equals(object _obj)
