@@ -37,7 +37,7 @@ namespace Selrodex.Core
             if (!m_HashCode.HasValue)
             {
                 m_HashCode = Utilities.CombineHashCodes(
-                    Code.GetHashCode(),
+                    Code == null ? 0 : Code.GetHashCode(),
                     Message.GetHashCode());
             }
             return m_HashCode.Value;
