@@ -55,6 +55,7 @@ namespace Selrodex.Core
            // Full shows the total and the gap from the previous item; Elapsed shows only the gap,
            // with dashes on the first line, e.g. times 5 and 12 give "------" then "7".
            string returnValue = "";
+           lock (m_Items)
            for (int c = 0; c < m_Items.Count; c++)
            {
                Item item = m_Items[c];
