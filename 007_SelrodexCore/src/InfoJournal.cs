@@ -194,9 +194,9 @@ namespace Selrodex.Core
 						if (currentEntry[kvp.Key] == null)
 							currentEntry.Add(kvp.Key, new UniqueOrMultipleValues<InfoJournalInfoElement>(kvp.Key, kvp.Value));
 					}
-				}
 
-				return m_InternalJournal[_itemKey];
+					return currentEntry;
+				}
 			}
 		}
 
@@ -249,8 +249,8 @@ namespace Selrodex.Core
 		}
 
 		/// <summary>
-		/// Checks and removes under two separate locks, so another thread can remove the key in
-		/// between and the indexer then throws KeyNotFoundException.
+		/// Checks again under the removal lock, so a key removed by another thread in between is
+		/// skipped.
 		/// </summary>
 		public void RemoveNode(string _ItemKey)
 		{
@@ -265,15 +265,19 @@ namespace Selrodex.Core
 			{
 				lock (m_Lock)
 				{
+					InfoJournalItemNode node;
+					if (!m_InternalJournal.TryGetValue(_ItemKey, out node))
+						return;
+
 					// Detaches before Clear so clearing the node's own values does not trigger a
 					// save through OnNodeChanged.
-					m_InternalJournal[_ItemKey].NodeChanged -= OnNodeChanged;
-					m_InternalJournal[_ItemKey].Clear();
+					node.NodeChanged -= OnNodeChanged;
+					node.Clear();
 					m_InternalJournal.Remove(_ItemKey);
 				}
 
 				// Need to raise a OneNodeChanged event to notify that the node has change (or has been removed)
-				OnNodeChanged(this, new ItemChangedEventArgs<string>(_ItemKey.ToLower()));
+				OnNodeChanged(this, new ItemChangedEventArgs<string>(_ItemKey));
 			}
 		}
 
