@@ -76,15 +76,16 @@ namespace Selrodex.Core
         {
             set
             {
-                // The setter reads the existing entry first, so it throws KeyNotFoundException for
-                // a key that is not present; new keys go through Add.
-                if (m_InternalNode[_categoryValuesKey] != value)
+                // The setter reads the existing entry first; a key that is not present is added.
+                UniqueOrMultipleValues<InfoJournalInfoElement> existing;
+                bool exists = m_InternalNode.TryGetValue(_categoryValuesKey, out existing);
+                if (!exists || existing != value)
                 {
-                    if (m_InternalNode[_categoryValuesKey] != null)
+                    if (existing != null)
                     {
                         // Unsubscribe the replaced category so it no longer raises NodeChanged for
                         // this node.
-                        m_InternalNode[_categoryValuesKey].ValuesChanged -= OnCategoriesValuesChanged;
+                        existing.ValuesChanged -= OnCategoriesValuesChanged;
                     }
 
                     if (value != null)
@@ -215,11 +216,16 @@ namespace Selrodex.Core
 
         bool ICollection<KeyValuePair<string, UniqueOrMultipleValues<InfoJournalInfoElement>>>.Remove(KeyValuePair<string, UniqueOrMultipleValues<InfoJournalInfoElement>> _item)
         {
-            // This overload removes without unsubscribing, so the category's ValuesChanged stays
-            // wired to this node.
+            // The stored category is detached after removal so it stops raising NodeChanged here.
+            UniqueOrMultipleValues<InfoJournalInfoElement> removed;
+            m_InternalNode.TryGetValue(_item.Key, out removed);
             bool result = ((ICollection<KeyValuePair<string, UniqueOrMultipleValues<InfoJournalInfoElement>>>)m_InternalNode).Remove(_item);
             if (result)
             {
+                if (removed != null)
+                {
+                    removed.ValuesChanged -= OnCategoriesValuesChanged;
+                }
                 NodeChanged.SafeRaiseEvent(this, new ItemChangedEventArgs<string>(ItemKey));
             }
             return result;
