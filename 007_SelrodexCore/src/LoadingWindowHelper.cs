@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows;
 
@@ -32,6 +33,8 @@ namespace Selrodex.Core
             public EventWaitHandle DialogLoadedWaitHandle { get; set; }
 
             public T Result { get; set; }
+
+            public ExceptionDispatchInfo Error { get; set; }
 		}
 
 
@@ -114,7 +117,7 @@ namespace Selrodex.Core
 				}
 
 				// Join makes sure the result is written before it is read; an exception thrown by
-				// the action ends the worker thread instead of reaching this caller.
+				// the action is kept by the worker and rethrown to this caller.
 				thread.Join();
 
 				if (_dialog != null)
@@ -131,6 +134,8 @@ namespace Selrodex.Core
 
 				state.DialogLoadedWaitHandle = null;
 			}
+
+			state.Error?.Throw();
 
 			return state.Result;
 		}
@@ -175,9 +180,16 @@ namespace Selrodex.Core
 			// Blocks until the dialog has loaded, so the action never starts before the window is
 			// visible.
 			_state.DialogLoadedWaitHandle.WaitOne();
-			_state.Result = _state.ToExecute();
+			try
+			{
+				_state.Result = _state.ToExecute();
+			}
+			catch (Exception ex)
+			{
+				_state.Error = ExceptionDispatchInfo.Capture(ex);
+			}
 
-			if (_state.CloseDialog && _state.Dialog != null)
+			if ((_state.CloseDialog || _state.Error != null) && _state.Dialog != null)
 			{
 				// execute the close from the right thread.
 				_state.Dialog.Dispatcher.BeginInvoke(new Action(_state.Dialog.Close));
