@@ -364,6 +364,14 @@ namespace Selrodex.Core
 					if (!_lockParameters.UseSafeLock)
 						throw;
 				}
+				catch
+				{
+					_lockCookie.Unlock();
+
+					Debug.Assert(!_lockCookie.IsActive);
+
+					throw;
+				}
 			}
 			while (ComputeRemainingTimeoutMs(_begun, _lockParameters.Timeout, false, false) > 0);
 
@@ -471,7 +479,7 @@ namespace Selrodex.Core
 						// If it is the first call with an objectEntries containing a single object, then we return with Completed or Fail.
 						if (_callLevel == 1 && _count == 1)
 						{
-							_millisecondsTimeout = _lockParameters.Timeout;
+							_millisecondsTimeout = ComputeRemainingTimeoutMs(_begun, _lockParameters.Timeout, true, false);
 						}
 						// Else we affect a default timout since we need to verify for deadlock or we affect less timeout if the user specified a small value.
 						else _millisecondsTimeout = Math.Min(50 * _priority, ComputeRemainingTimeoutMs(_begun, _lockParameters.Timeout, true, false));
