@@ -72,6 +72,8 @@ namespace Selrodex.Core
                                 m_RegisteredItems = registeredItems;
                                 m_RegisteredItemFinder = m_RegisteredItems.ToDictionary( x => x.Token );
                             }
+
+                            m_IsInitializing = false;
                         }
                     }
 
