@@ -179,9 +179,9 @@ namespace Selrodex.Core
 
         public override int GetHashCode()
         {
-            // A success holding null throws NullReferenceException here, and so does an error with
-            // a null Id, Empty included.
-            return IsSuccess ? Value.GetHashCode() : Error.GetHashCode();
+            // A success holding null and an error with a null Id, Empty included, hash to zero;
+            // errors hash by Id, matching Equals.
+            return IsSuccess ? System.Collections.Generic.EqualityComparer<T>.Default.GetHashCode(Value) : (Error.Id?.GetHashCode() ?? 0);
         }
 
         /// <summary>
@@ -192,10 +192,10 @@ namespace Selrodex.Core
         /// <param name="_other">The other result to compare to this instance</param>
         public bool Equals(Result<T> _other)
         {
-            // Calls Equals on the held value, so a success holding null throws rather than
-            // comparing.
+            // Compares the held values through the default comparer, so a success holding null
+            // compares rather than throwing.
             if (IsSuccess && _other.IsSuccess)
-                return Value.Equals(_other.Value);
+                return System.Collections.Generic.EqualityComparer<T>.Default.Equals(Value, _other.Value);
             // Errors compare by Id only; two errors with different messages but the same Id are
             // equal.
             return IsError && _other.IsError && Error.Equals(_other.Error);
@@ -207,8 +207,7 @@ namespace Selrodex.Core
         /// <param name="_value">The value to compare the inner value to</param>
         public bool Equals(T _value)
         {
-            // A success holding null throws here instead of returning false.
-            return IsSuccess && Value.Equals(_value);
+            return IsSuccess && System.Collections.Generic.EqualityComparer<T>.Default.Equals(Value, _value);
         }
 
         /// <summary>
@@ -468,10 +467,10 @@ namespace Selrodex.Core
             {
                 case Result<T, E> o:
                     return Equals(o);
-                // Accepts a Result<T> by turning it into Result<T, E>; an error Result<T> throws
-                // while converting.
+                // Accepts a successful Result<T> by comparing its value; an error Result<T> is never
+                // equal.
                 case Result<T> r:
-                    return Equals(r);
+                    return r.IsSuccess && Equals(r.Value);
                 case T v:
                     return Equals(v);
                 default:
@@ -481,9 +480,8 @@ namespace Selrodex.Core
 
         public override int GetHashCode()
         {
-            // A success holding null throws here, and so does an error whose Id is a null
-            // reference.
-            return IsSuccess ? Value.GetHashCode() : Error.GetHashCode();
+            // A success holding null and an error whose Id is a null reference hash to zero.
+            return IsSuccess ? System.Collections.Generic.EqualityComparer<T>.Default.GetHashCode(Value) : System.Collections.Generic.EqualityComparer<E>.Default.GetHashCode(Error.Id);
         }
 
         /// <summary>
@@ -495,7 +493,7 @@ namespace Selrodex.Core
         public bool Equals(Result<T, E> _other)
         {
             if (IsSuccess && _other.IsSuccess)
-                return Value.Equals(_other.Value);
+                return System.Collections.Generic.EqualityComparer<T>.Default.Equals(Value, _other.Value);
             // Errors compare by Id only through ResultError<E>.Equals, ignoring the message.
             return IsError && _other.IsError && Error.Equals(_other.Error);
         }
@@ -506,7 +504,7 @@ namespace Selrodex.Core
         /// <param name="_value">The value to compare the inner value to</param>
         public bool Equals(T _value)
         {
-            return IsSuccess && Value.Equals(_value);
+            return IsSuccess && System.Collections.Generic.EqualityComparer<T>.Default.Equals(Value, _value);
         }
 
         /// <summary>
