@@ -265,6 +265,7 @@ namespace Selrodex.Core
 			XmlSetUtilities.SetValueAs( _objectData, "IsPrivateBuild", this.IsPrivateBuild );
 			XmlSetUtilities.SetValueAs( _objectData, "IsMaintenanceBuild", this.IsMaintenanceBuild );
 			XmlSetUtilities.SetValueAs( _objectData, "Build", this.Build );
+			XmlSetUtilities.SetValueAs( _objectData, "CIBuild", this.CIBuild );
 		}
 
 		#endregion
@@ -329,7 +330,7 @@ namespace Selrodex.Core
 				return false;
 			}
 
-			if ( this.Major == t_Version.Major && this.Minor == t_Version.Minor && this.VersionQualifier == t_Version.VersionQualifier && this.Revision == t_Version.Revision && this.IsPrivateBuild == t_Version.IsPrivateBuild && this.IsMaintenanceBuild == t_Version.IsMaintenanceBuild && this.Build == t_Version.Build )
+			if ( this.Major == t_Version.Major && this.Minor == t_Version.Minor && this.VersionQualifier == t_Version.VersionQualifier && this.Revision == t_Version.Revision && this.IsPrivateBuild == t_Version.IsPrivateBuild && this.IsMaintenanceBuild == t_Version.IsMaintenanceBuild && this.Build == t_Version.Build && String.Equals( this.m_BackupVersion ?? "", t_Version.m_BackupVersion ?? "" ) )
 			{
 				return true;
 			}
