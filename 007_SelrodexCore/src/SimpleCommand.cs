@@ -59,7 +59,7 @@ namespace Selrodex.Core
         /// <summary>
         /// This is the Execute function that will call whatever function was passed into the constructor.
         /// </summary>
-        public void Execute(object _parameter) => m_ExecuteAction((T)_parameter);
+        public void Execute(object _parameter) => m_ExecuteAction((T)(_parameter ?? default(T)));
     }
 
   
