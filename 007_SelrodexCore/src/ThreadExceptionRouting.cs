@@ -64,9 +64,10 @@ namespace Selrodex.Core
         {
             // With no handler registered, the exception is dropped. The handler runs on the
             // calling thread, and any switch to the UI thread is its job.
-            if (m_ThreadExceptionHandler != null)
+            ThreadExceptionRoutingEventHandler handler = m_ThreadExceptionHandler;
+            if (handler != null)
             {
-                m_ThreadExceptionHandler(_exception, _fullStackFrame);
+                handler(_exception, _fullStackFrame);
             }
         }
 
