@@ -150,11 +150,20 @@ namespace Selrodex.Core
                 // Record the tick time, run the action and allow a new timer to be started.
                 m_LastRaiseEventTime = DateTime.UtcNow;
 
-                // An exception from the action leaves m_TimerStarted true and the task unresolved,
-                // so no later timer is started.
-                m_Action();
-                m_Source?.TrySetResult(true);
-                m_TimerStarted = false;
+                // An exception from the action faults the task; a later timer can still be started.
+                try
+                {
+                    m_Action();
+                    m_Source?.TrySetResult(true);
+                }
+                catch (Exception exception)
+                {
+                    m_Source?.TrySetException(exception);
+                }
+                finally
+                {
+                    m_TimerStarted = false;
+                }
             }
         }
 
@@ -164,10 +173,13 @@ namespace Selrodex.Core
         /// </summary>
         public void Dispose()
         {
-            // Force the execution of Dispatch to stop at the first branch.
-            Interlocked.Increment(ref m_CurrentTicket);
-            // A timer tick already running can still finish its action after this point.
-            m_Source.TrySetResult(false);
+            lock (m_Lock)
+            {
+                // Force the execution of Dispatch to stop at the first branch.
+                Interlocked.Increment(ref m_CurrentTicket);
+                // A timer tick already running finishes its action before this point.
+                m_Source.TrySetResult(false);
+            }
 
             // Stop any running timer.
             m_Timer?.Dispose();
