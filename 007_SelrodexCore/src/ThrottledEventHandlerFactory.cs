@@ -68,17 +68,18 @@ namespace Selrodex.Core
             (object Sender, TEventArgs Arg) args = default;
             return (sender, eventArg) =>
             {
-                args = (sender, eventArg);
-                // Local time is used here, so clock changes shift the throttle window.
-                var delta = DateTime.Now - lastRaiseEventTime;
-                // The immediate path runs outside the lock and may race a pending timer callback.
-                if (delta > _timeSpan)
+                lock (throttleLock)
                 {
-                    lastRaiseEventTime = SafeRaiseEventAndReset(_handlerGetter(), ref timer, args);
-                }
-                else
-                {
-                    lock (throttleLock)
+                    args = (sender, eventArg);
+                    // UTC is used here, so local clock changes such as daylight saving do not shift the throttle window.
+                    var delta = DateTime.UtcNow - lastRaiseEventTime;
+                    // The immediate path runs under the same lock as the pending timer callback,
+                    // and leaves a pending timer to raise the latest arguments.
+                    if (delta > _timeSpan && timer == null)
+                    {
+                        lastRaiseEventTime = SafeRaiseEventAndReset(_handlerGetter(), ref timer, args);
+                    }
+                    else
                     {
                         // At most one timer is pending; it fires with whatever arguments are
                         // latest then.
@@ -86,7 +87,10 @@ namespace Selrodex.Core
                         {
                             timer = new Timer(_ =>
                             {
-                                lastRaiseEventTime = SafeRaiseEventAndReset(_handlerGetter(), ref timer, args);
+                                lock (throttleLock)
+                                {
+                                    lastRaiseEventTime = SafeRaiseEventAndReset(_handlerGetter(), ref timer, args);
+                                }
                             });
                             // _timeSpan minus delta is the rest of the window, e.g. 500 ms with
                             // 200 ms passed waits 300 ms.
@@ -102,7 +106,7 @@ namespace Selrodex.Core
             // Skips the factory delegate itself so that raising does not recurse into the
             // throttler.
             _eventHandler?.GetInvocationList().Where(handler => !FromFactory(handler)).SafeRaiseInvocations<ThrottledEventHandler<TEventArgs>>(handler => handler(_args.Sender, _args.Arg), _args.Sender);
-            var result = DateTime.Now;
+            var result = DateTime.UtcNow;
             _timer?.Dispose();
             // Clears the captured timer so that the next throttled raise starts a new one.
             _timer = null;
@@ -112,8 +116,8 @@ namespace Selrodex.Core
         private static readonly string s_Signature = typeof(ThrottledEventHandlerFactory).FullName;
         /// <summary>
         /// The lambda's closure class is nested in this factory, so its ReflectedType names the
-        /// factory; static lambdas with no Target throw here.
+        /// factory; delegates with no Target or no ReflectedType do not match.
         /// </summary>
-        private static readonly Func<Delegate, bool> FromFactory = del => del?.Target.GetType().ReflectedType.FullName == s_Signature;
+        private static readonly Func<Delegate, bool> FromFactory = del => del?.Target?.GetType().ReflectedType?.FullName == s_Signature;
     }
 }
