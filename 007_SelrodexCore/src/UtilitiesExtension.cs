@@ -895,7 +895,7 @@ namespace Selrodex.Core
                 catch (ThreadAbortException) { throw; }
                 catch (Exception exception)
                 {
-                    LogAndNotifyException(LogManager.GetLogger(_sender.GetType().ToString()), "An invocation error occured.", exception);
+                    LogAndNotifyException(LogManager.GetLogger((_sender?.GetType() ?? typeof(UtilitiesExtension)).ToString()), "An invocation error occured.", exception);
                 }
             }
         }
