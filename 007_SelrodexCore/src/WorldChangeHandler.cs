@@ -136,7 +136,7 @@ namespace Selrodex.Core
         /// Plain ids get priorities continuing from the current count, e.g. two ids appended after
         /// three entries receive 3 and 4, keeping insertion order after earlier entries.
         /// </summary>
-        public void AppendToActionOrder(params string[] _ids) => AppendToActionOrder(_ids.Select((x, i) => (x, m_Order.Count + i)));
+        public void AppendToActionOrder(params string[] _ids) => AppendToActionOrder(_ids.Select((x, i) => (x, m_Order.Count + i)).ToArray());
         public void AppendToActionOrder(params (string id, int priority)[] _ids) => AppendToActionOrder((IEnumerable<(string id, int priority)>)_ids);
 
         public void AppendToActionOrder(IEnumerable<(string id, int priority)> _ids)
