@@ -592,11 +592,11 @@ namespace Selrodex.Core
 		{
 			if (_objectData == null)
 				return XmlObjectState.ObjectDataIsNull;
-			if (_objectData.InnerText.Length == 0)
-				return XmlObjectState.InnerTextIsEmpty;
 			bool isSerialized = GetStringAsValue<bool>(GetXmlAttributeValue(_objectData, XmlNilAttributeName, XmlSchemaInstanceNamespace));
 			if (isSerialized)
 				return XmlObjectState.XmlNil;
+			if (_objectData.InnerText.Length == 0)
+				return XmlObjectState.InnerTextIsEmpty;
 			return XmlObjectState.IsValid;
 		}
 
@@ -1053,7 +1053,7 @@ namespace Selrodex.Core
 		{
 			XmlNode target = _targetDocument.CreateNode(_source.NodeType, _source.Name, _targetNode.NamespaceURI);
 
-			if (_source.NodeType == XmlNodeType.Text)
+			if (_source is XmlCharacterData)
 			{
 				target.Value = _source.Value;
 			}
