@@ -92,11 +92,11 @@ namespace Selrodex.Core
         {
             get
             {
-                // Reads only the direct parent's field, not the parent's own parent, so a
-                // grandchild sees the selector of its parent alone.
+                // Reads through the whole parent chain, so a grandchild sees the selector of
+                // the root context.
                 if (m_ParentContext != null)
                 {
-                    return m_ParentContext.m_SurrogateSelector;
+                    return m_ParentContext.SurrogateSelector;
                 }
                 return m_SurrogateSelector;
             }
@@ -108,7 +108,7 @@ namespace Selrodex.Core
             {
                 if (m_ParentContext != null)
                 {
-                    return m_ParentContext.m_StreamingContext;
+                    return m_ParentContext.StreamingContext;
                 }
                 return m_StreamingContext;
             }
@@ -124,7 +124,7 @@ namespace Selrodex.Core
             {
                 if (m_ParentContext != null)
                 {
-                    return m_ParentContext.m_OwnerDocument;
+                    return m_ParentContext.OwnerDocument;
                 }
                 return m_OwnerDocument;
             }
