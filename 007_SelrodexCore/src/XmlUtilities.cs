@@ -73,13 +73,13 @@ namespace Selrodex.Core
             }
         }
         /// <summary>
-        /// Drops element namespaces by keeping only local names. Attributes are copied as they are,
-        /// so namespace declarations come along unchanged.
+        /// Drops element namespaces by keeping only local names. Attributes keep only their local
+        /// names, and namespace declarations are left out.
         /// </summary>
         public static XElement RemoveAllNamespaces(XElement _element) => new XElement(
                 _element.Name.LocalName,
                 _element.Nodes().Select(node => node is XElement e ? RemoveAllNamespaces(e) : (XNode)node),
-                _element.HasAttributes ? _element.Attributes().Select(attribute => attribute) : null
+                _element.HasAttributes ? _element.Attributes().Where(attribute => !attribute.IsNamespaceDeclaration).Select(attribute => new XAttribute(attribute.Name.LocalName, attribute.Value)) : null
             );
         public static XmlElement AppendElement(this XmlElement _element, String _name) => (XmlElement)_element.AppendChild(_element.OwnerDocument.CreateElement(_name, _element.NamespaceURI));
         public static XmlElement AddItem(this XmlElement _element) => _element.AppendElement(GetSubItemName(_element));
