@@ -326,14 +326,20 @@ namespace Milabex.Devices.Common
               {
                 sessionHeartbeatState.HeartbeatRunning = false;
                 NotifyDeviceSessionLost(_sessionId);
-                m_sessionHeartbeatStates.Remove(_sessionId);
+                lock (m_sessionHeartbeatStates)
+                {
+                  m_sessionHeartbeatStates.Remove(_sessionId);
+                }
               }
             }
             catch (Exception)
             {
               sessionHeartbeatState.HeartbeatRunning = false;
               NotifyDeviceSessionLost(_sessionId);
-              m_sessionHeartbeatStates.Remove(_sessionId);
+              lock (m_sessionHeartbeatStates)
+              {
+                m_sessionHeartbeatStates.Remove(_sessionId);
+              }
             }
           }
         }, sessionHeartbeatState.CancellationToken.Token);
@@ -346,9 +352,12 @@ namespace Milabex.Devices.Common
 
     void StopAllSessionHeartbeats()
     {
-      foreach (var sessionId in m_sessionHeartbeatStates.Keys)
+      lock (m_sessionHeartbeatStates)
       {
-        StopSessionHeartbeat(sessionId);
+        foreach (var sessionId in m_sessionHeartbeatStates.Keys)
+        {
+          StopSessionHeartbeat(sessionId);
+        }
       }
     }
 
