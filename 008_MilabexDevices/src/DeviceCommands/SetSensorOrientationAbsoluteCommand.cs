@@ -13,7 +13,7 @@ namespace Milabex.Devices.DeviceCommands
         [ProtoMember(1)]
         public Guid CommandId { get; set; }
 
-        public DeviceCommandType CommandType => DeviceCommandType.SetDeviceOrientationRelative;
+        public DeviceCommandType CommandType => DeviceCommandType.SetDeviceOrientationAbsolute;
 
         [ProtoMember(2)]
         public DevicePosition Position { get; set; }
