@@ -183,7 +183,7 @@ namespace Milabex.Devices
 			XElement header = _root.Elements().Where(e => e.Name == "DeviceHeader").First();
 
 			DeviceName = header.Elements().Where(e => e.Name == "DeviceName").First().Value;
-			DeviceId = header.Elements().Where(e => e.Name == "DeviceName").First().Value;
+			DeviceId = header.Elements().Where(e => e.Name == "DeviceId").FirstOrDefault()?.Value;
 			// int.Parse uses the current culture and throws on a missing or non-numeric value.
 			MinimumProtocolVersionSupported = int.Parse(header.Elements().Where(e => e.Name == "MinimumProtocolVersionSupported").First().Value);
 			// This query is deferred, so firmware attributes are read and the release date parsed

@@ -27,7 +27,7 @@ namespace Tests.Devices
     /// </summary>
     public class TestDevice : IAcquisitionDevice
     {
-        public const string Spec = "<DeviceSpecification><DeviceHeader><DeviceName>TestRobot</DeviceName>"
+        public const string Spec = "<DeviceSpecification><DeviceHeader><DeviceName>TestRobot</DeviceName><DeviceId>TR-1</DeviceId>"
             + "<MinimumProtocolVersionSupported>3</MinimumProtocolVersionSupported><FirmwareVersion Id=\"Host\" VersionNumber=\"1.2\" ReleaseDate=\"2020-05-04\" /></DeviceHeader>"
             + "<DeviceParameters><DeviceParameterGroup Key=\"Drive\" Name=\"Drive\"><DeviceParameter Key=\"Speed\" Value=\"5\" />"
             + "<DeviceParameter Key=\"Mode\" Value=\"A\"><DeviceParameter.ListValues><ListValue Key=\"A\" Name=\"Auto\" /><ListValue Key=\"M\" Name=\"Manual\" /></DeviceParameter.ListValues></DeviceParameter>"

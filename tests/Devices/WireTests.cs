@@ -87,7 +87,7 @@ namespace Tests.Devices
 
             foreach (var s in new[] { specification, read })
             {
-                Assert.Equal(("TestRobot", "TestRobot", 3), (s.DeviceName, s.DeviceId, s.MinimumProtocolVersionSupported));
+                Assert.Equal(("TestRobot", "TR-1", 3), (s.DeviceName, s.DeviceId, s.MinimumProtocolVersionSupported));
                 var firmware = s.FirmwareVersions.Single();
                 Assert.Equal(("Host", "1.2", new DateTime(2020, 5, 4)), (firmware.FirmwareId, firmware.VersionNumber, firmware.ReleaseDate));
                 var group = (DeviceParameterGroup) s.Parameters.Single();
