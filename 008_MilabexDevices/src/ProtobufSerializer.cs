@@ -285,6 +285,9 @@ namespace Milabex.Devices
                 case DeviceMessageType.DeviceCommandResponse:
                     Serializer.SerializeWithLengthPrefix<DeviceCommandResponseMessage>(_destinationStream, (DeviceCommandResponseMessage)_message, PrefixStyle.Base128);
                     break;
+                case DeviceMessageType.DeviceConnected:
+                    Serializer.SerializeWithLengthPrefix<DeviceConnectedMessage>(_destinationStream, (DeviceConnectedMessage)_message, PrefixStyle.Base128);
+                    break;
                 case DeviceMessageType.DeviceStateChanged:
                     Serializer.SerializeWithLengthPrefix<DeviceStateChangedMessage>(_destinationStream, (DeviceStateChangedMessage)_message, PrefixStyle.Base128);
                     break;
