@@ -29,6 +29,10 @@ namespace ZENRITIX.Devices
     {
       Type type = _deviceType.GetType ();
       string enumName = Enum.GetName (typeof (DeviceType), _deviceType);
+      if (enumName == null)
+      {
+        return _deviceType.ToString ();
+      }
       Array enumValues = Enum.GetValues (typeof (DeviceType));
       MemberInfo [] members = type.GetMember (enumName ?? string.Empty);
       if (members.Length == 1)
@@ -103,6 +107,8 @@ namespace Milabex.Devices
 
     private object m_commandQueueLock = new object ();
 
+    private object m_deviceCommandLock = new object ();
+
     private IAcquisitionDevice m_device;
 
     /// <summary>
@@ -164,7 +170,10 @@ namespace Milabex.Devices
 
       // The worker is started before connecting, so commands that arrive as soon as the session
       // opens are already being consumed.
-      StartCommandProcessing ();
+      if (!m_isProcessingCommands)
+      {
+        StartCommandProcessing ();
+      }
 
       m_sessionClient.Connect (_clientAddress, _numberOfRetries, _retryDelay);
     }
@@ -279,7 +288,10 @@ namespace Milabex.Devices
       // count and delay saved by Connect. Commands still queued stay in the queue and are run
       // after reconnecting.
       RaiseDeviceDisconnected ();
-      m_device.ProcessCommand (new ShutdownDeviceCommand ());
+      lock (m_deviceCommandLock)
+      {
+        m_device.ProcessCommand (new ShutdownDeviceCommand ());
+      }
       m_sessionClient.Connect (m_zenritixHost, m_numberOfRetries, m_retryDelay);
     }
 
@@ -299,7 +311,10 @@ namespace Milabex.Devices
           // blocked while the device works on a command.
           if (TryPopCommand (out command) && command != null)
           {
-            m_device.ProcessCommand (command);
+            lock (m_deviceCommandLock)
+            {
+              m_device.ProcessCommand (command);
+            }
           }
           Thread.Sleep (1);
         }
