@@ -56,13 +56,16 @@ namespace Selrodex.SIMS.DeviceManager
         /// </summary>
         public void EndSession(Guid _sessionId)
         {
-            if (DeviceSessions.ContainsKey(_sessionId))
+            lock (DeviceSessions)
             {
-                var deviceSession = DeviceSessions[_sessionId];
-                // Detach before removing, otherwise the device keeps publishing through a session
-                // that is no longer tracked.
-                deviceSession.AquisitionDevice.OnDeviceMessage -= deviceSession.HandleDeviceMessage;
-                DeviceSessions.Remove(_sessionId);
+                if (DeviceSessions.ContainsKey(_sessionId))
+                {
+                    var deviceSession = DeviceSessions[_sessionId];
+                    // Detach before removing, otherwise the device keeps publishing through a session
+                    // that is no longer tracked.
+                    deviceSession.AquisitionDevice.OnDeviceMessage -= deviceSession.HandleDeviceMessage;
+                    DeviceSessions.Remove(_sessionId);
+                }
             }
         }
 
@@ -76,9 +79,15 @@ namespace Selrodex.SIMS.DeviceManager
             (
                 () =>
                 {
-                    if (DeviceSessions.ContainsKey(_sessionId))
+                    DeviceSession deviceSession;
+                    bool found;
+                    lock (DeviceSessions)
                     {
-                        DeviceSessions[_sessionId].AquisitionDevice.ProcessCommand(_command);
+                        found = DeviceSessions.TryGetValue(_sessionId, out deviceSession);
+                    }
+                    if (found)
+                    {
+                        deviceSession.AquisitionDevice.ProcessCommand(_command);
                     }
 
                 },
@@ -231,7 +240,10 @@ namespace Selrodex.SIMS.DeviceManager
 
             deviceSession.AquisitionDevice.OnDeviceMessage += deviceSession.HandleDeviceMessage;
 
-            DeviceSessions.Add(deviceSession.SessionId, deviceSession);
+            lock (DeviceSessions)
+            {
+                DeviceSessions.Add(deviceSession.SessionId, deviceSession);
+            }
         }
     }
 }
