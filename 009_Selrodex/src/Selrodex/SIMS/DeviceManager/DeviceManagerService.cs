@@ -54,6 +54,7 @@ namespace Selrodex.SIMS.DeviceManager
 		public void Shutdown()
 		{
 			m_sessionInitiator.Stop();
+			m_sessionInitiator.SessionStarted -= SessionInitiator_SessionStarted;
 			m_deviceManager.Shutdown();
 		}
 
