@@ -99,8 +99,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		{
 			this.m_serialReadActive = false;
 			this.m_serialWriteActive = false;
-			this.m_readThread.Join();
-			this.m_writeThread.Join();
+			this.m_readThread?.Join();
+			this.m_writeThread?.Join();
 			this.m_serial.Close();
 		}
 
