@@ -43,6 +43,7 @@ namespace Tests.Robot
 
                 run.Disconnect();
                 Assert.Equal(run.Introduction.SessionId, run.Accept().SessionId);
+                Assert.Equal(Led(LEDMode.Panic, LEDColour.Off), run.Lines("i2cset.log", 2)[1]);
                 heartbeat = run.Send(new RequestHeartbeatCommand());
                 Assert.True(run.Receive<DeviceCommandResponseMessage>(_m => _m.CommandId == heartbeat.CommandId).Success);
             }
@@ -206,6 +207,17 @@ namespace Tests.Robot
 
                 run.Receive<BatteryStatusMessage>();
                 Assert.InRange((DateTime.UtcNow - first).TotalSeconds, 4.5, 7.5);
+            }
+        }
+
+        [Fact]
+        public void ABatteryReadingAsDisconnectedIsReportedSo()
+        {
+            using (var run = new RobotRun("999"))
+            {
+                Initialise(run);
+                var battery = run.Receive<BatteryStatusMessage>();
+                Assert.Equal((0.0, false), (battery.BatteryLevel, battery.Connected));
             }
         }
     }
