@@ -165,6 +165,27 @@ namespace Tests.Core
         }
 
         [Fact]
+        public void ResultsHoldingNullCompareAndHash()
+        {
+            Assert.True(Result.Success<string>(null) == Result.Success<string>(null));
+            Assert.False(Result.Success<string>(null) == "x");
+            Assert.Equal(0, Result.Success<string>(null).GetHashCode());
+            Assert.Equal(0, Result.Empty<string>().GetHashCode());
+            Assert.True(Result.Success<string, string>(null) == Result.Success<string, string>(null));
+            Assert.Equal(0, Result.Empty<int, string>().GetHashCode());
+            Assert.False(Result.Success<int, DayOfWeek>(1).Equals((object)Result.Error<int>("E1", "broken")));
+        }
+
+        [Fact]
+        public void MultipleLockReleasesTakenLocksWhenALaterOneThrows()
+        {
+            object a = new object();
+            var parameters = new MultipleLockParameters(new MultipleLockObjectEntry(a, MultipleLockType.MonitorLock), new MultipleLockObjectEntry(new object(), MultipleLockType.ReaderLock), 100);
+            Assert.Throws<InvalidCastException>(() => MultipleLock.TryLock(parameters));
+            Assert.False(Monitor.IsEntered(a));
+        }
+
+        [Fact]
         public void DebugValueAverageAveragesSamplesThatSumToZero()
         {
             var average = new DebugValueAverage("offset", "mm", 3);

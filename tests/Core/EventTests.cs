@@ -53,6 +53,16 @@ namespace Tests.Core
             ((EventHandler<EventArgs>)null).SafeRaiseEvent(this, EventArgs.Empty);
         }
 
+        [Fact]
+        public void SafeRaiseEventWithNoSenderReachesEveryHandlerWhenOneThrows()
+        {
+            int calls = 0;
+            EventHandler handler = (_s, _e) => throw new InvalidOperationException();
+            handler += (_s, _e) => calls++;
+            handler.SafeRaiseEvent(null, EventArgs.Empty);
+            Assert.Equal(1, calls);
+        }
+
         event ThrottledEventHandler<EventArgs> Throttled;
 
         [Fact]
@@ -73,6 +83,28 @@ namespace Tests.Core
 
             ThrottledEventHandler<EventArgs> plain = (_s, _e) => { };
             Assert.Throws<Exception>(() => plain.SafeRaiseEvent(this, EventArgs.Empty));
+        }
+
+        int m_MethodCalls;
+        void CountMethodCall(object _sender, EventArgs _e) => m_MethodCalls++;
+
+        [Fact]
+        public void ThrottledEventReachesAMethodSubscriber()
+        {
+            ThrottledEventHandler<EventArgs> throttled = CountMethodCall;
+            throttled += ThrottledEventHandlerFactory.Create(() => throttled, TimeSpan.FromSeconds(1));
+            throttled.SafeRaiseEvent(this, EventArgs.Empty);
+            Assert.Equal(1, m_MethodCalls);
+        }
+
+        [Fact]
+        public async Task ThrottledDispatcherKeepsDispatchingAfterAnActionThrows()
+        {
+            using (var dispatcher = new ThrottledDispatcher(TimeSpan.FromMilliseconds(50)))
+            {
+                await Assert.ThrowsAsync<InvalidOperationException>(() => dispatcher.Dispatch(() => throw new InvalidOperationException()));
+                Assert.True(await dispatcher.Dispatch(() => { }));
+            }
         }
 
         [Fact]

@@ -150,6 +150,15 @@ namespace Tests.Core
         }
 
         [Fact]
+        public void VersionKeepsItsCIBuildThroughXml()
+        {
+            var version = new SelrodexVersion(1, 2, SelrodexVersionQualifier.Beta, 3, false, true, 4, 17);
+            var element = XmlUtilities.CreateDocument("Version").DocumentElement;
+            XmlSerialization.Serialize(version, element);
+            Assert.Equal(17, ((SelrodexVersion)XmlSerialization.Deserialize(element)).CIBuild);
+        }
+
+        [Fact]
         public void VersionAttributesAreReadFromTheAssembly()
         {
             var assembly = Assembly.GetExecutingAssembly();
