@@ -215,8 +215,8 @@ namespace FTDI_USB
 
 		/// <summary>
 		/// Handshake: send the command byte, read the device's echo, then reply ACK if the echo
-		/// matches and NAK if not. Returns true whenever an echo byte was read, even when NAK was
-		/// sent. The caller must hold ftdiLock.
+		/// matches and NAK if not. Returns true only when ACK was sent. The caller must hold
+		/// ftdiLock.
 		/// </summary>
 		private bool VerifySingleCommandInner(byte command)
 		{
@@ -283,7 +283,7 @@ namespace FTDI_USB
 				}
                 receivedDataEvent.Reset();
                 ftdi.Write(outbytes, 1, ref bytesWritten);
-                return true;
+                return outbytes[0] == ACK;
 			}
             return false;
 		}
