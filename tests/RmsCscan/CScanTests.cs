@@ -293,6 +293,28 @@ namespace Tests.RmsCscan
         }
 
         [Fact]
+        public void ImageExport_DuringAScan_LeavesTheScanRunning()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cscan-export-scan-test.png");
+            P.Run(() =>
+            {
+                P.MakeScan((x, y) => 10);
+                Common.DoScan = true;
+                try
+                {
+                    View.TextureToBitmap(file, ImageFormat.Png);
+                    Assert.True(Common.DoScan);
+                }
+                finally
+                {
+                    Common.DoScan = false;
+                }
+            });
+            Assert.True(File.Exists(file));
+            File.Delete(file);
+        }
+
+        [Fact]
         public void MergeImages_PutsAShorterLastSectionBelowTheOthers()
         {
             Bitmap[] sections = { new Bitmap(4, 10), new Bitmap(4, 10), new Bitmap(4, 3) };

@@ -27,6 +27,12 @@ namespace Tests.RmsUsb
         }
 
         [Fact]
+        public void NudgeSpeed_EchoedInOneBurst_IsAccepted()
+        {
+            Assert.Equal(1, CommonDevices.RMSProcedures.RMS_ChangeNudgeSpeed(200));
+        }
+
+        [Fact]
         public void CalibrateDevice_HeadLostGivesNotFound_AndTheSummaryFollowsTheDisplayUnit()
         {
             m_Scanner.HeadLength = 0;
