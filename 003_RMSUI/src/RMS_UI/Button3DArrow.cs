@@ -87,7 +87,7 @@ namespace RMS_UI
         }
 
         [System.ComponentModel.Description("Button Text")]
-        [System.ComponentModel.DefaultValue("Text_Button")]
+        [System.ComponentModel.DefaultValue("Button_Text")]
         [System.ComponentModel.Editor("String", "String")]
         [System.ComponentModel.Browsable(true)]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Always)]
@@ -234,6 +234,7 @@ namespace RMS_UI
 
                 g.DrawString(Text_Button, p.Font, b, rTextBox, sf);
                 b.Dispose();
+                sf.Dispose();
             }
             catch (Exception er)
             {
