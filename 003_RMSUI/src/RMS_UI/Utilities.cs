@@ -874,8 +874,9 @@ namespace RMS_UI
             if (Common.LengthOfScanHeadScanable == Common.ScanHeadModel.RMS_ARC_36_48 || Common.LengthOfScanHeadScanable == Common.ScanHeadModel.RMS_ARC_24_36)
             {
                 RMS_UI.ArcCompensation Arc = new ArcCompensation();
-                // Both arc head models use the 36 to 48 arc model for the scan-length calculation.
-                Common.CScanWidth_ARC_compensation = Arc.GetPipeScanLength(Width, Convert.ToDouble(PipeDiameter), RMS_UI.RMSArc.ArcModel._36To48, ref Angle);
+                // Each arc head model uses its own arc for the scan-length calculation.
+                RMS_UI.RMSArc.ArcModel Model = Common.LengthOfScanHeadScanable == Common.ScanHeadModel.RMS_ARC_24_36 ? RMS_UI.RMSArc.ArcModel._24To36 : RMS_UI.RMSArc.ArcModel._36To48;
+                Common.CScanWidth_ARC_compensation = Arc.GetPipeScanLength(Width, Convert.ToDouble(PipeDiameter), Model, ref Angle);
             }
             else
             {
