@@ -203,9 +203,9 @@ namespace Tests.RmsUsb
             // On the design pipe the arc and the pipe share a centre: the pipe length scales by
             // pipe over arc diameter.
             double angle = 0;
-            double length = new ArcCompensation().GetPipeScanLength(300, 914.4, RMSArc.ArcModel._36To48, ref angle);
-            Assert.Equal(300 * 914.4 / 959.46, length, 6);
-            Assert.Equal(300 / 959.46 * 360 / Math.PI, angle, 6);
+            double length = new ArcCompensation().GetPipeScanLength(300, 1219.2, RMSArc.ArcModel._36To48, ref angle);
+            Assert.Equal(300 * 1219.2 / 1373.558, length, 6);
+            Assert.Equal(300 / 1373.558 * 360 / Math.PI, angle, 6);
 
             Speed_Crawler crawler = new Speed_Crawler();
             Common.FirmwareVersion = Common.FirmwareVersion_ControlBox = 12;
