@@ -206,6 +206,11 @@ namespace Tests.RmsUsb
             double length = new ArcCompensation().GetPipeScanLength(300, 1219.2, RMSArc.ArcModel._36To48, ref angle);
             Assert.Equal(300 * 1219.2 / 1373.558, length, 6);
             Assert.Equal(300 / 1373.558 * 360 / Math.PI, angle, 6);
+            // The 24 to 36 head uses its own, smaller arc.
+            Common.LengthOfScanHeadScanable = Common.ScanHeadModel.RMS_ARC_24_36;
+            Utilities.CalculateArcCompensation(300, 914.4);
+            Assert.Equal(300 * 914.4 / 959.46, Common.CScanWidth_ARC_compensation, 6);
+            Common.LengthOfScanHeadScanable = Common.ScanHeadModel.RMS_300;
 
             Speed_Crawler crawler = new Speed_Crawler();
             Common.FirmwareVersion = Common.FirmwareVersion_ControlBox = 12;
