@@ -96,6 +96,32 @@ namespace Tests.RmsProbe
         }
 
         [Fact]
+        public void StartScan_RefusedForAWidthBeyondTheHead_CanBePressedAgain()
+        {
+            Run(RMS_Attached_Device.RMSHead.RMS, control =>
+            {
+                Common.LengthOfScanHeadScanable = Common.ScanHeadModel.ScanHead_NOTFOUND;
+                using (new DialogAnswers(true))
+                {
+                    Click(control, "button3D_Calibrate");
+                    Click(Get<object>(control, "rmsManualHeadSelection1"), "button_Auto");
+                    Until(() => Common.LengthOfScanHeadScanable == Common.ScanHeadModel.RMS_600 && !Scanner.Busy, "the head to be measured", 30000);
+                }
+                // Wider than the 600 mm head: the start is refused without a message.
+                Get<TextBox>(control, "textBox_X_Scan_Width").Text = "700";
+                Common.DisengageSensors = true;
+                using (DialogAnswers answers = new DialogAnswers(false))
+                {
+                    Click(control, "button3D_StartScan");
+                    Pump(1000);
+                    Assert.Empty(answers.Shown);
+                }
+                Assert.True(Get<Button3D>(control, "button3D_StartScan").Enabled);
+                Assert.True(Common.DisengageSensors);
+            });
+        }
+
+        [Fact]
         public void RepeatLastScan_WhenTheUsbIsLost_CanBePressedAgain()
         {
             Run(RMS_Attached_Device.RMSHead.RMS, control =>
