@@ -193,6 +193,25 @@ namespace Tests.RmsUsb
         }
 
         [Fact]
+        public void MotorCalibrationDialog_KeepsTheRunStep_WhenItRegainsFocus()
+        {
+            ScannerFixture.OnUiThread(() =>
+            {
+                MotorCalibrationTouch dialog = new MotorCalibrationTouch();
+                void Raise(Control control, string method) =>
+                    control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
+                dialog.Show();
+                Raise(dialog, "OnActivated");
+                dialog.Controls.Find("textBox_Y_Travel_Distance", true)[0].Text = "10";
+                Raise(dialog.Controls.Find("button3D_RunRMS", true)[0], "OnClick");
+                // Focus goes elsewhere and comes back.
+                Raise(dialog, "OnActivated");
+                Assert.True(dialog.Controls.Find("panel_Step2", true)[0].Enabled);
+                dialog.Close();
+            });
+        }
+
+        [Fact]
         public void Calculations_ScanMovesArcLengthAndSpeedLimits()
         {
             RMSScanCalculations calculations = new RMSScanCalculations();
