@@ -510,7 +510,7 @@ namespace Selrodex.Core
         /// <returns></returns>
         public static DateTime ComputeDate( ulong milliseconds ) 
         {
-            TimeSpan timeSpan = TimeSpan.FromMilliseconds( (double)milliseconds );
+            TimeSpan timeSpan = TimeSpan.FromMilliseconds( milliseconds );
             // Era 0 only: seconds are counted from 1900-01-01 UTC, and the 32-bit field wraps in
             // 2036.
             return new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc ) + timeSpan;
@@ -529,17 +529,17 @@ namespace Selrodex.Core
 
             for (i = 0; i <= 3; i++)
             {
-                intpart = (ulong)256 * intpart + (ulong)_message[offset + i];
+                intpart = 256 * intpart + _message[offset + i];
             }
 
             for (i = 4; i <= 7; i++)
             {
-                fractpart = (ulong)256 * fractpart + (ulong)_message[offset + i];
+                fractpart = 256 * fractpart + _message[offset + i];
             }
 
             // Whole seconds times 1000 plus the 32-bit fraction scaled to ms; for example a
             // fraction of 0x80000000 adds 500 ms. Sub-millisecond precision is dropped.
-            ulong milliseconds = (intpart * (ulong)1000 + ((fractpart * (ulong)1000) / ((ulong)0x100000000L)));
+            ulong milliseconds = (intpart * 1000 + ((fractpart * 1000) / 0x100000000L));
 
             return milliseconds;
         }

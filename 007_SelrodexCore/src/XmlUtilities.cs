@@ -78,7 +78,7 @@ namespace Selrodex.Core
         /// </summary>
         public static XElement RemoveAllNamespaces(XElement _element) => new XElement(
                 _element.Name.LocalName,
-                _element.Nodes().Select(node => node is XElement e ? RemoveAllNamespaces(e) : (XNode)node),
+                _element.Nodes().Select(node => node is XElement e ? RemoveAllNamespaces(e) : node),
                 _element.HasAttributes ? _element.Attributes().Where(attribute => !attribute.IsNamespaceDeclaration).Select(attribute => new XAttribute(attribute.Name.LocalName, attribute.Value)) : null
             );
         public static XmlElement AppendElement(this XmlElement _element, String _name) => (XmlElement)_element.AppendChild(_element.OwnerDocument.CreateElement(_name, _element.NamespaceURI));

@@ -149,7 +149,7 @@ namespace Milabex.Devices.ScorpionMono
 			var pinnedMemory = GCHandle.Alloc(_data, GCHandleType.Pinned);
 			try
 			{
-				this = (RobotSensorsPacket)Marshal.PtrToStructure<RobotSensorsPacket>(pinnedMemory.AddrOfPinnedObject());
+				this = Marshal.PtrToStructure<RobotSensorsPacket>(pinnedMemory.AddrOfPinnedObject());
 			}
 			catch
 			{

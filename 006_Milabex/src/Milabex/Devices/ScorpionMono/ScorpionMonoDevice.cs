@@ -84,7 +84,7 @@ namespace Milabex.Devices.ScorpionMono
 		/// </summary>
 		private void CheckSendBatteryStatus()
 		{
-			if( ( DateTime.Now - this.m_lastBatteryStatusTimestamp ).TotalSeconds > ( double ) ScorpionMonoDevice.BATTERY_STATUS_MESSAGE_RATE )
+			if( ( DateTime.Now - this.m_lastBatteryStatusTimestamp ).TotalSeconds > ScorpionMonoDevice.BATTERY_STATUS_MESSAGE_RATE )
 			{
 				this.SendBatteryStatus( BatteryHelper.GetBatteryState() );
 				this.m_lastBatteryStatusTimestamp = DateTime.Now;
@@ -356,8 +356,8 @@ namespace Milabex.Devices.ScorpionMono
 			BatteryStatusMessage message = new BatteryStatusMessage
 			{
 				BatteryId = "SCORPION BATTERY",
-				BatteryLevel = ( double ) _batteryState.RelativeStateOfCharge,
-				TimeToEmpty = ( double ) _batteryState.RunTimeToEmpty,
+				BatteryLevel = _batteryState.RelativeStateOfCharge,
+				TimeToEmpty = _batteryState.RunTimeToEmpty,
 				Connected = true
 			};
 			
@@ -368,7 +368,7 @@ namespace Milabex.Devices.ScorpionMono
 			}
 			else
 			{
-				message.BatteryLevel = ( double ) _batteryState.RelativeStateOfCharge;
+				message.BatteryLevel = _batteryState.RelativeStateOfCharge;
 				message.Connected = true;
 			}
 

@@ -359,16 +359,16 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		{
 			short[] _data = new short[ 42 ];
 			_data[ 0 ] = 0x0006;
-			_data[ 1 ] = (short)( _command.CommandType );
+			_data[ 1 ] = _command.CommandType;
 			this.WriteData( _data, (int)Math.Round( _command.Data1 * 100 ), 2 );
 			this.WriteData( _data, (int)Math.Round( _command.Data2 * 100 ), 4 );
 			this.WriteData( _data, (int)Math.Round( _command.Data3 * 100 ), 6 );
-			_data[ 8 ] = (short)( _command.Flag1 );
-			_data[ 9 ] = (short)( _command.Flag2 );
-			_data[ 10 ] = (short)( _command.Flag3 );
-			_data[ 11 ] = (short)( _command.Flag4 );
-			_data[ 12 ] = (short)( _command.Flag5 );
-			_data[ 13 ] = (short)( _command.CommandId );
+			_data[ 8 ] = _command.Flag1;
+			_data[ 9 ] = _command.Flag2;
+			_data[ 10 ] = _command.Flag3;
+			_data[ 11 ] = _command.Flag4;
+			_data[ 12 ] = _command.Flag5;
+			_data[ 13 ] = _command.CommandId;
 			this.QueueCommand( _data );
 		}
 		/// <summary>
