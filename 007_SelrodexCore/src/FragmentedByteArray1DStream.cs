@@ -99,7 +99,7 @@ namespace Selrodex.Core
                  bufferIndex = offset + c;
                  pos = m_CurrentPosition + c;
                  // Chunks here hold 65536 bytes: position p is in chunk p >> 16 at slot p & 65535.
-                 buffer[bufferIndex] = FragmentedByteArray.ByteArray[pos >> 16][pos & 65535];
+                 buffer[bufferIndex] = FragmentedByteArray.ByteArray[pos >> FragmentedByteArray1D.SHIFT][pos & FragmentedByteArray1D.MASK];
                  numRead++;
             }
 
@@ -148,7 +148,7 @@ namespace Selrodex.Core
                 bufferIndex = offset + c;
                 pos = m_CurrentPosition + c;
 
-                FragmentedByteArray.ByteArray[pos >> 16][pos & 65535] = buffer[bufferIndex];
+                FragmentedByteArray.ByteArray[pos >> FragmentedByteArray1D.SHIFT][pos & FragmentedByteArray1D.MASK] = buffer[bufferIndex];
             }
 
             m_CurrentPosition += count;

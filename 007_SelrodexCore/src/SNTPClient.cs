@@ -107,7 +107,7 @@ namespace Selrodex.Core
                 DateTime TxTimestamp = DateTime.UtcNow;
                 // Fixed 48-byte request, matching SNTPMessageLength; everything but the first byte
                 // and the transmit timestamp stays zero.
-                byte[] message = new byte[48];
+                byte[] message = new byte[SNTPResponse.SNTPMessageLength];
 
                 message[0] = 0x1B; //00.011.011  | LI = 0, Version = 3, Mode = 3 (client)
 
@@ -125,7 +125,7 @@ namespace Selrodex.Core
                 // the real wait can exceed WaitTimeout by up to one step.
                 var sleepTimeout = new TimeSpan(0, 0, 0, 0, 100);
                 // Waits until a whole 48-byte reply is buffered.
-                while (m_UdpClient.Client.Available < 48 &&
+                while (m_UdpClient.Client.Available < SNTPResponse.SNTPMessageLength &&
                     remainingTimeout.TotalMilliseconds > 0)
                 {
                     Thread.Sleep(sleepTimeout);
@@ -393,7 +393,7 @@ namespace Selrodex.Core
                             }
                             break;
                         case 4: // Version 4, Reference ID is the timestamp of last update
-                            val = ComputeDate(GetMilliSeconds(m_RxMessage, 12)).ToString();
+                            val = ComputeDate(GetMilliSeconds(m_RxMessage, OffsetReferenceID)).ToString();
                             break;
                         default:
                             val = "N/A";
