@@ -164,10 +164,10 @@ namespace Milabex.Devices.ScorpionMono.RSA
 					if( !_synchronised )
 					{
 						int _input = this.m_serial.ReadByte();
-						if( ( _index == 0 && _input == 255 ) ||
-							( _index == 1 && _input == 254 ) ||
-							( _index == 2 && _input == 252 ) ||
-							( _index == 3 && _input == 251 ) )
+						if( ( _index == 0 && _input == RSAConstants.HEADER1 ) ||
+							( _index == 1 && _input == RSAConstants.HEADER2 ) ||
+							( _index == 2 && _input == RSAConstants.HEADER3 ) ||
+							( _index == 3 && _input == RSAConstants.HEADER4 ) )
 						{
 							_data[ _index ] = (byte)_input;
 							_index++;
@@ -188,7 +188,7 @@ namespace Milabex.Devices.ScorpionMono.RSA
 					else
 					{
 						this.ReadBlock( _data, 0, 4 );
-						if( _data[ 0 ] != 0xFF || _data[ 1 ] != 0xFE || _data[ 2 ] != 0xFC || _data[ 3 ] != 0xFB )
+						if( _data[ 0 ] != RSAConstants.HEADER1 || _data[ 1 ] != RSAConstants.HEADER2 || _data[ 2 ] != RSAConstants.HEADER3 || _data[ 3 ] != RSAConstants.HEADER4 )
 						{
 							Console.WriteLine( "Lost sync" );
 							_synchronised = false;
@@ -285,20 +285,20 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		private void SendToMCU( short[] _toSend )
 		{
 			var _data = new byte[ _toSend.Length * 2 + 8 ];
-			_data[ 0 ] = 255;
-			_data[ 1 ] = 254;
-			_data[ 2 ] = 252;
-			_data[ 3 ] = 251;
+			_data[ 0 ] = RSAConstants.HEADER1;
+			_data[ 1 ] = RSAConstants.HEADER2;
+			_data[ 2 ] = RSAConstants.HEADER3;
+			_data[ 3 ] = RSAConstants.HEADER4;
 			for( var _i = 0; _i < _toSend.Length; _i++ )
 			{
 				var temp = _toSend[ _i ];
 				_data[ 4 + ( _i << 1 ) ] = (byte)( temp & 0xFF );
 				_data[ 4 + ( _i << 1 ) + 1 ] = (byte)( temp >> 8 );
 			}
-			_data[ _data.Length - 4 ] = 253;
-			_data[ _data.Length - 3 ] = 253;
-			_data[ _data.Length - 2 ] = 253;
-			_data[ _data.Length - 1 ] = 253;
+			_data[ _data.Length - 4 ] = RSAConstants.FOOTER1;
+			_data[ _data.Length - 3 ] = RSAConstants.FOOTER2;
+			_data[ _data.Length - 2 ] = RSAConstants.FOOTER3;
+			_data[ _data.Length - 1 ] = RSAConstants.FOOTER4;
 			this.m_serial.Write( _data, 0, _data.Length );
 		}
 
@@ -335,8 +335,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 
 		public void CorrectPosition( double _x, double _y, double _theta )
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0009;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_CORRECT_POSITION;
 			_data[ 1 ] = (short)( _x * 10 );
 			_data[ 2 ] = (short)( _y * 10 );
 			_data[ 3 ] = (short)( _theta * 100 );
@@ -344,8 +344,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		}
 		public void SetPosition( double _x, double _y, double _theta )
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0005;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_SETPOSITION;
 			_data[ 1 ] = (short)( _x * 10 );
 			_data[ 2 ] = (short)( _y * 10 );
 			_data[ 3 ] = (short)( _theta * 100 );
@@ -357,8 +357,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		/// </summary>
 		public void SendCommand( RSACommand _command )
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0006;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_NEWCOMMAND;
 			_data[ 1 ] = _command.CommandType;
 			this.WriteData( _data, (int)Math.Round( _command.Data1 * 100 ), 2 );
 			this.WriteData( _data, (int)Math.Round( _command.Data2 * 100 ), 4 );
@@ -391,8 +391,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 
 		public void CommsTest()
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0007;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_TEST_CONNECTION;
 			_data[ 1 ] = 1;
 			_data[ 2 ] = 10;
 			_data[ 3 ] = 25;
@@ -402,8 +402,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		}
 		public void Ping()
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x000A;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_PING;
 			this.QueueCommand( _data );
 		}
 		/// <summary>
@@ -411,8 +411,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		/// </summary>
 		public void EmergencyStop()
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0008;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_EMERGENCY_STOP;
 			this.ClearCommandQueue();
 			this.QueueCommand( _data );
 		}
@@ -422,10 +422,10 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		/// </summary>
 		public void SetWheelSpeed( double _left, double _right )
 		{
-			short[] _data = new short[ 42 ];
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
 			_left *= 100;
 			_right *= 100;
-			_data[ 0 ] = 0x0001;
+			_data[ 0 ] = RSAConstants.ROBOT_ROUTINECOMMANDS;
 			_data[ 1 ] = 0x0001;
 
 			_data[ 2 ] = (short)_left;
@@ -439,8 +439,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 
 		public void SetWheelSpeed( double _leftFront, double _rightFront, double _leftBack, double _rightBack )
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0001;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_ROUTINECOMMANDS;
 			_data[ 1 ] = 0x0001;
 
 			_data[ 2 ] = (short)( _leftFront * 100 );
@@ -457,7 +457,7 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		/// </summary>
 		public void SetServo( short _servo0, short _servo1 )
 		{
-			short[] _data = new short[ 42 ];
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
 
 			_data[ 7 ] = _servo0;
 			_data[ 8 ] = _servo1;
@@ -467,15 +467,15 @@ namespace Milabex.Devices.ScorpionMono.RSA
 
 		public void ResetMicrocontroller()
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0004;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_RESET;
 			this.QueueCommand( _data );
 		}
 
 		public void EnableRoutineMeasurements( bool _enable )
 		{
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0003;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_SENDBACKROUTINEMEASUREMENTS;
 			_data[ 1 ] = (short)( _enable ? 1 : 0 );
 			this.QueueCommand( _data );
 		}
@@ -492,8 +492,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 				_robotSettings.RobotMechanicsDiameterRight,
 				_robotSettings.StraightLineSpeed,
 				_robotSettings.ClosedLoopControl );
-			short[] _data = new short[ 42 ];
-			_data[ 0 ] = 0x0002;
+			short[] _data = new short[ RSAConstants.HOST2MCU_LENGTH ];
+			_data[ 0 ] = RSAConstants.ROBOT_SETTINGS;
 			_data[ 1 ] = (short)( _robotSettings.DrivePID_Kp * 100 );
 			_data[ 2 ] = (short)( _robotSettings.DrivePID_Ki * 100 );
 			_data[ 3 ] = (short)( _robotSettings.DrivePID_Kd * 100 );
