@@ -17,9 +17,7 @@ namespace Selrodex.Core
         {
           if (Uri != null)
           {
-            var bitmapFrame = BitmapFrame.Create(Uri);
-
-            return bitmapFrame;
+            return BitmapFrame.Create(Uri);
           }
         }
         catch (Exception) { }

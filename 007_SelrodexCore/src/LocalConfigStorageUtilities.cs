@@ -29,8 +29,7 @@ namespace Selrodex.Core
             var groups = KeyRegExp.Match(_key);
             // With an invalid key the match fails and both groups are empty strings rather than an
             // exception.
-            var firstResult = new KeyValuePair<string, string>(groups.Groups[1].Value, groups.Groups[2].Value);
-            return firstResult;
+            return new KeyValuePair<string, string>(groups.Groups[1].Value, groups.Groups[2].Value);
         }
     }
 }

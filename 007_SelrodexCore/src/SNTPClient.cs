@@ -265,8 +265,7 @@ namespace Selrodex.Core
             get 
             {
                 // Isolate bits 3 - 5
-                byte val = (byte)((m_RxMessage[0] & 0x38) >> 3);
-                return val;
+                return (byte)((m_RxMessage[0] & 0x38) >> 3);
 
             }
         }
@@ -539,9 +538,7 @@ namespace Selrodex.Core
 
             // Whole seconds times 1000 plus the 32-bit fraction scaled to ms; for example a
             // fraction of 0x80000000 adds 500 ms. Sub-millisecond precision is dropped.
-            ulong milliseconds = (intpart * 1000 + ((fractpart * 1000) / 0x100000000L));
-
-            return milliseconds;
+            return intpart * 1000 + ((fractpart * 1000) / 0x100000000L);
         }
 
         /// <summary>

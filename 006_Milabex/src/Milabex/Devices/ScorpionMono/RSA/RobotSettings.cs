@@ -46,8 +46,7 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		{
 			using( var sr = new StreamReader( _rsStream ) )
 			{
-				var ret = JsonConvert.DeserializeObject<RobotSettings>( sr.ReadToEnd() );
-				return ret;
+				return JsonConvert.DeserializeObject<RobotSettings>( sr.ReadToEnd() );
 			}
 		}
 
