@@ -60,11 +60,11 @@ namespace Milabex.Devices.Windows
             // Do not restart initiator
             if (!m_running)
             {
-                var ipEndPoint = GetLocalIPAddress();
+                var localIPAddress = GetLocalIPAddress();
 
                 m_running = true;
-                StartTcpIpListener(ipEndPoint);
-                StartUdpListener(ipEndPoint);
+                StartTcpIpListener(localIPAddress);
+                StartUdpListener(localIPAddress);
             }
             else
             {

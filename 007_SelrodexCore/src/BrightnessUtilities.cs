@@ -102,7 +102,7 @@ namespace Selrodex.Core
         {
             // The empty array is the result for desktops, for WMI failures and when no monitor
             // instance is returned.
-            byte[] notSupportedBrightness = new byte[] { };
+            byte[] brightnessLevels = new byte[] { };
 
             // Keys in the Configuration module come from the localConfigStorage section of the
             // application config file.
@@ -125,7 +125,7 @@ namespace Selrodex.Core
                                 foreach (ManagementObject mo in moc)
                                 {
                                     // Only the first monitor's level list is kept.
-                                    notSupportedBrightness = (byte[])mo.GetPropertyValue("Level");
+                                    brightnessLevels = (byte[])mo.GetPropertyValue("Level");
                                     break;
                                 }
                             }
@@ -137,7 +137,7 @@ namespace Selrodex.Core
                 }
             }
 
-            return notSupportedBrightness;
+            return brightnessLevels;
         }
 
         /// <summary>
