@@ -1053,7 +1053,7 @@ namespace RMS_UI
                     {
                         // The head picture is updated from the length held before this check, not
                         // from the result decided here. UI failures are ignored.
-                        if (Program.ParentForm != (RMSParentForm)null)
+                        if (Program.ParentForm != null)
                             Program.ParentForm.ChildForm_CScanSettings_Form.cScanControls1.ChangeRMSPicture(Common.LengthOfScanHeadScanable);
                     }
                     catch (Exception)
@@ -1194,7 +1194,7 @@ namespace RMS_UI
 
                     try
                     {
-                        if (Program.ParentForm != (RMSParentForm)null)
+                        if (Program.ParentForm != null)
                         {
                             Program.ParentForm.ChildForm_CScanSettings_Form.cScanControls1.ChangeRMSPicture(Common.LengthOfScanHeadScanable);
                         }
@@ -1252,16 +1252,16 @@ namespace RMS_UI
 
                     Utilities.CalculateArcCompensation(Common.CScanWidth, Common.PipeDiameter);
 
-                    if (Program.ParentForm != (RMSParentForm)null)
+                    if (Program.ParentForm != null)
                     {
-                        if(Program.ParentForm.ChildForm_CScanSettings_Form != (ChildForm_CscanSettings)null)
+                        if(Program.ParentForm.ChildForm_CScanSettings_Form != null)
                             Program.ParentForm.ChildForm_CScanSettings_Form.cScanControls1.ResetTextBoxes();
 
                         // When data acquisition is off, settings are applied through the settings
                         // form. Otherwise the common settings are applied directly.
                         if (Common.GetDataFlag == false)
                         {
-                            if (Program.ParentForm.ChildForm_CScanSettings_Form != (ChildForm_CscanSettings)null)
+                            if (Program.ParentForm.ChildForm_CScanSettings_Form != null)
                                 Program.ParentForm.ChildForm_CScanSettings_Form.cScanControls1.ApplyALLSettings();
                         }
                         else

@@ -1280,7 +1280,7 @@ namespace RMS_UI
                             try
                             {
                                 // A missing direction falls back to 0 (Forwards), in every version.
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32(0, row["DirectionOfScan"]);
                                 // Any value of 2 or more is treated as Backwards.
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
@@ -1315,7 +1315,7 @@ namespace RMS_UI
                             Common.CurrentCScanLayer_2D = ReadSettings.Get_Int32(Common.CurrentCScanLayer_2D, row["Selected_Layer_Number"]);
                             try
                             {
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32(0, row["DirectionOfScan"]);
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
                             catch (Exception ee)
@@ -1367,7 +1367,7 @@ namespace RMS_UI
                             Common.CurrentCScanLayer_2D = ReadSettings.Get_Int32(Common.CurrentCScanLayer_2D, row["Selected_Layer_Number"]);
                             try
                             {
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32(0, row["DirectionOfScan"]);
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
                             catch (Exception ee)
@@ -1419,7 +1419,7 @@ namespace RMS_UI
                             Common.CurrentCScanLayer_2D = ReadSettings.Get_Int32(Common.CurrentCScanLayer_2D, row["Selected_Layer_Number"]);
                             try
                             {
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32(0, row["DirectionOfScan"]);
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
                             catch (Exception ee)
@@ -1471,7 +1471,7 @@ namespace RMS_UI
                             Common.CurrentCScanLayer_2D = ReadSettings.Get_Int32(Common.CurrentCScanLayer_2D, row["Selected_Layer_Number"]);
                             try
                             {
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32(0, row["DirectionOfScan"]);
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
                             catch (Exception ee)
@@ -1506,7 +1506,7 @@ namespace RMS_UI
                                 // valid.
                                 if ((double)Common.MeasurmentColourMin >= (double)Common.MeasurmentColourMax)
                                 {
-                                    Common.MeasurmentColourMin = (double)0;
+                                    Common.MeasurmentColourMin = 0;
                                 }
                             }
                             catch (Exception ee)
@@ -1550,7 +1550,7 @@ namespace RMS_UI
                             Common.CurrentCScanLayer_2D = ReadSettings.Get_Int32(Common.CurrentCScanLayer_2D, row["Selected_Layer_Number"]);
                             try
                             {
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32(0, row["DirectionOfScan"]);
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
                             catch (Exception ee)
@@ -1626,7 +1626,7 @@ namespace RMS_UI
                             Common.CurrentCScanLayer_2D = ReadSettings.Get_Int32(Common.CurrentCScanLayer_2D, row["Selected_Layer_Number"]);
                             try
                             {
-                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32((int)0, row["DirectionOfScan"]);
+                                Common.DirectionOfTravelCScan_DuringScan = (Common.ScanTravelDirection)ReadSettings.Get_Int32(0, row["DirectionOfScan"]);
                                 if ((int)Common.DirectionOfTravelCScan_DuringScan >= 2) Common.DirectionOfTravelCScan_DuringScan = Common.ScanTravelDirection.Backwards; //Reset this if it is an undefined type
                             }
                             catch (Exception ee)

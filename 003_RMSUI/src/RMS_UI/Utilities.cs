@@ -174,10 +174,10 @@ namespace RMS_UI
         {
             VerticalIncrementHashTable = new Hashtable(4);
 
-            VerticalIncrementHashTable.Add((int)1, (double)0.49);
-            VerticalIncrementHashTable.Add((int)2, (double)0.52);
-            VerticalIncrementHashTable.Add((int)5, (double)0.52);
-            VerticalIncrementHashTable.Add((int)10, (double)0.52);
+            VerticalIncrementHashTable.Add(1, 0.49);
+            VerticalIncrementHashTable.Add(2, 0.52);
+            VerticalIncrementHashTable.Add(5, 0.52);
+            VerticalIncrementHashTable.Add(10, 0.52);
         }
 
         /// <summary>
@@ -371,22 +371,22 @@ namespace RMS_UI
                     default:
                         // Slope per unit between the 5 and 10 entries; with 0.52 for both it is 0,
                         // so every interpolated value equals its anchor entry.
-                        double D = (((double)VerticalIncrementHashTable[(int)10] - (double)VerticalIncrementHashTable[(int)5]) / 5d);
+                        double D = (((double)VerticalIncrementHashTable[10] - (double)VerticalIncrementHashTable[5]) / 5d);
 
                         if (VerticalIncrement > 10)
                         {
                             VerticalTotalTime = (VerticalIncrement - 10d) * D;
-                            VerticalTotalTime += (double)VerticalIncrementHashTable[(int)10];
+                            VerticalTotalTime += (double)VerticalIncrementHashTable[10];
                         }
                         else if (VerticalIncrement > 5)
                         {
                             VerticalTotalTime = (VerticalIncrement - 5d) * D;
-                            VerticalTotalTime += (double)VerticalIncrementHashTable[(int)5];
+                            VerticalTotalTime += (double)VerticalIncrementHashTable[5];
                         }
                         else if (VerticalIncrement < 5)
                         {
                             VerticalTotalTime = (VerticalIncrement - 2) * D;
-                            VerticalTotalTime += (double)VerticalIncrementHashTable[(int)2];
+                            VerticalTotalTime += (double)VerticalIncrementHashTable[2];
                         }
 
                         break;
@@ -496,7 +496,7 @@ namespace RMS_UI
             TotalNumberOfMilliseconds = ((TimeForScanSetupOLD) + ((double)ScanWidth / Hertz));
             TotalNumberOfMilliseconds += (VerticalTotalTime);
             TotalNumberOfMilliseconds *= (ScanLength / VerticalIncrement);
-            TotalNumberOfMilliseconds *= (double)1000;
+            TotalNumberOfMilliseconds *= 1000;
             ElapsedPeriod = new TimeSpan(0, 0, 0, 0, (int)TotalNumberOfMilliseconds);
             ETA = new DateTime();
             ETA = ETA.Add(ElapsedPeriod);

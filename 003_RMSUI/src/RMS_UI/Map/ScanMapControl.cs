@@ -347,7 +347,7 @@ namespace RMS_UI.Map
         /// </summary>
         public List<ScanRectangle> CreateScansAndCheckScanWidth()
         {
-            List<ScanRectangle> scans = CreateScanPaths(Canvas, (float)0);
+            List<ScanRectangle> scans = CreateScanPaths(Canvas, 0);
             CheckScanWidthIsMultipleWithDialog();
 
             return scans;
