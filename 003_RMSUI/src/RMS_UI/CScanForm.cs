@@ -346,8 +346,8 @@ namespace RMS_UI
                 // list item is not a defect entry.
                 if (listBoxMinimum.SelectedIndex > 0)
                 {
-                    Common.defect tempDefect = (Common.defect)Common.AreaStatistics.MinimumList[listBoxMinimum.SelectedIndex - 1];
-                    PointF index = new PointF((float)tempDefect.X, (float)tempDefect.Y);
+                    Common.defect tempDefect = Common.AreaStatistics.MinimumList[listBoxMinimum.SelectedIndex - 1];
+                    PointF index = new PointF(tempDefect.X, tempDefect.Y);
                     CurrentAnalysisDefect = tempDefect;
                     GoToPosition_Animate(index.X, index.Y);
 
@@ -406,8 +406,8 @@ namespace RMS_UI
                 // Same indexing as the minimum list: entry n maps to MaximumList[n - 1].
                 if (listBoxMaximum.SelectedIndex > 0)
                 {
-                    Common.defect tempDefect = (Common.defect)Common.AreaStatistics.MaximumList[listBoxMaximum.SelectedIndex - 1];
-                    PointF index = new PointF((float)tempDefect.X, (float)tempDefect.Y);
+                    Common.defect tempDefect = Common.AreaStatistics.MaximumList[listBoxMaximum.SelectedIndex - 1];
+                    PointF index = new PointF(tempDefect.X, tempDefect.Y);
                     CurrentAnalysisDefect = tempDefect;
                     GoToPosition_Animate(index.X, index.Y);
 
@@ -709,7 +709,7 @@ namespace RMS_UI
         {
 
             // The track bar value is divided by 1000, so a value of 50 gives a speed of 0.05.
-            Common.Animation3Dspeed = (float)((float)trackBar2.Value / 1000);
+            Common.Animation3Dspeed = (float)trackBar2.Value / 1000;
         }
 
         public void Update3DAndReDraw(bool ResetCamera, bool CloneCScanBufferIsFull)
@@ -837,8 +837,8 @@ namespace RMS_UI
             // The rectangle is normalised so Width and Height are positive and X and Y are the
             // smaller corner values. For example, a start of (50, 20) and an end of (10, 40) give
             // X 10, Y 20, width 40 and height 20.
-            AreaToCSV.Width = (int)Math.Abs(Common.AreaRectangle_End.X - Common.AreaRectangle_Start.X);
-            AreaToCSV.Height = (int)Math.Abs(Common.AreaRectangle_End.Y - Common.AreaRectangle_Start.Y);
+            AreaToCSV.Width = Math.Abs(Common.AreaRectangle_End.X - Common.AreaRectangle_Start.X);
+            AreaToCSV.Height = Math.Abs(Common.AreaRectangle_End.Y - Common.AreaRectangle_Start.Y);
 
             if (Common.AreaRectangle_Start.X < Common.AreaRectangle_End.X)
             {
@@ -851,11 +851,11 @@ namespace RMS_UI
 
             if (Common.AreaRectangle_Start.Y < Common.AreaRectangle_End.Y)
             {
-                AreaToCSV.Y = (int)Common.AreaRectangle_Start.Y;
+                AreaToCSV.Y = Common.AreaRectangle_Start.Y;
             }
             else
             {
-                AreaToCSV.Y = (int)Common.AreaRectangle_End.Y;
+                AreaToCSV.Y = Common.AreaRectangle_End.Y;
             }
 
             saveCScanClass.SaveAreaToCSV(AreaToCSV, Common.DirectionOfTravelCScan_DuringScan, Common.AreaStatistics.MinimumLimit, Common.AreaStatistics.MaximumLimit);
@@ -1026,7 +1026,7 @@ namespace RMS_UI
                 // The ARGB value is stored as the int that Color.FromArgb takes, so colours with
                 // alpha 255 are negative ints.
                 Common.BScan_SolidColour = MyDialog.Color.ToArgb();
-                panel7.BackColor = Color.FromArgb((int)Common.BScan_SolidColour);
+                panel7.BackColor = Color.FromArgb(Common.BScan_SolidColour);
 
                 label8.BackColor = panel7.BackColor;
 

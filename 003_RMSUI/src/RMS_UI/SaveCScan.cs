@@ -1336,7 +1336,7 @@ namespace RMS_UI
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
                             }
                             catch (Exception ee)
                             {
@@ -1388,7 +1388,7 @@ namespace RMS_UI
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
                             }
                             catch (Exception ee)
                             {
@@ -1440,7 +1440,7 @@ namespace RMS_UI
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
                             }
                             catch (Exception ee)
                             {
@@ -1492,19 +1492,19 @@ namespace RMS_UI
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
                             }
                             catch (Exception ee)
                             {
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm_MAX"]);
-                                Common.MeasurmentColourMin = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMin, row["ColourRangeIn_mm_MIN"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm_MAX"]);
+                                Common.MeasurmentColourMin = ReadSettings.Get_Double((int)Common.MeasurmentColourMin, row["ColourRangeIn_mm_MIN"]);
                                 // Only version 6 checks this: when the minimum is not below the
                                 // maximum, the minimum is reset to 0 so the colour range stays
                                 // valid.
-                                if ((double)Common.MeasurmentColourMin >= (double)Common.MeasurmentColourMax)
+                                if (Common.MeasurmentColourMin >= Common.MeasurmentColourMax)
                                 {
                                     Common.MeasurmentColourMin = 0;
                                 }
@@ -1571,15 +1571,15 @@ namespace RMS_UI
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
                             }
                             catch (Exception ee)
                             {
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm_MAX"]);
-                                Common.MeasurmentColourMin = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMin, row["ColourRangeIn_mm_MIN"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm_MAX"]);
+                                Common.MeasurmentColourMin = ReadSettings.Get_Double((int)Common.MeasurmentColourMin, row["ColourRangeIn_mm_MIN"]);
                             }
                             catch (Exception ee)
                             {
@@ -1647,15 +1647,15 @@ namespace RMS_UI
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm"]);
                             }
                             catch (Exception ee)
                             {
                             }
                             try
                             {
-                                Common.MeasurmentColourMax = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm_MAX"]);
-                                Common.MeasurmentColourMin = (double)ReadSettings.Get_Double((int)Common.MeasurmentColourMin, row["ColourRangeIn_mm_MIN"]);
+                                Common.MeasurmentColourMax = ReadSettings.Get_Double((int)Common.MeasurmentColourMax, row["ColourRangeIn_mm_MAX"]);
+                                Common.MeasurmentColourMin = ReadSettings.Get_Double((int)Common.MeasurmentColourMin, row["ColourRangeIn_mm_MIN"]);
                             }
                             catch (Exception ee)
                             {
