@@ -484,7 +484,7 @@ namespace RMS
 
         /// <summary>
         /// Moving one entry up the list doubles the trigger delay, and moving one entry down halves
-        /// it, clamped to the track bar at each step. num is the number of steps moved. For
+        /// it, clamped to the track bar at each step. indexSteps is the number of steps moved. For
         /// example, going from index 2 to index 0 with delay 100 gives 200 and then 400. Going from
         /// index 0 to index 3 with delay 400 gives 200, 100 and 50. Integer halving loses odd
         /// remainders.
@@ -493,42 +493,42 @@ namespace RMS
         {
             if (global::RMS_UI.CommonDevices.UTDevice.setSamplingRate != comboBox2.SelectedIndex)
             {
-                int num = global::RMS_UI.CommonDevices.UTDevice.setSamplingRate - comboBox2.SelectedIndex;
-                if (num > 0)
+                int indexSteps = global::RMS_UI.CommonDevices.UTDevice.setSamplingRate - comboBox2.SelectedIndex;
+                if (indexSteps > 0)
                 {
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < indexSteps; i++)
                     {
-                        int num2 = scrollControl_TriggerDelay.trackBar1.Value * 2;
-                        if (num2 > scrollControl_TriggerDelay.trackBar1.Maximum)
+                        int doubledDelay = scrollControl_TriggerDelay.trackBar1.Value * 2;
+                        if (doubledDelay > scrollControl_TriggerDelay.trackBar1.Maximum)
                         {
                             scrollControl_TriggerDelay.trackBar1.Value = scrollControl_TriggerDelay.trackBar1.Maximum;
                         }
-                        else if (num2 < scrollControl_TriggerDelay.trackBar1.Minimum)
+                        else if (doubledDelay < scrollControl_TriggerDelay.trackBar1.Minimum)
                         {
                             scrollControl_TriggerDelay.trackBar1.Value = scrollControl_TriggerDelay.trackBar1.Minimum;
                         }
                         else
                         {
-                            scrollControl_TriggerDelay.trackBar1.Value = num2;
+                            scrollControl_TriggerDelay.trackBar1.Value = doubledDelay;
                         }
                     }
                 }
                 else
                 {
-                    for (int i = 0; i > num; i--)
+                    for (int i = 0; i > indexSteps; i--)
                     {
-                        int num3 = scrollControl_TriggerDelay.trackBar1.Value / 2;
-                        if (num3 > scrollControl_TriggerDelay.trackBar1.Maximum)
+                        int halvedDelay = scrollControl_TriggerDelay.trackBar1.Value / 2;
+                        if (halvedDelay > scrollControl_TriggerDelay.trackBar1.Maximum)
                         {
                             scrollControl_TriggerDelay.trackBar1.Value = scrollControl_TriggerDelay.trackBar1.Maximum;
                         }
-                        else if (num3 < scrollControl_TriggerDelay.trackBar1.Minimum)
+                        else if (halvedDelay < scrollControl_TriggerDelay.trackBar1.Minimum)
                         {
                             scrollControl_TriggerDelay.trackBar1.Value = scrollControl_TriggerDelay.trackBar1.Minimum;
                         }
                         else
                         {
-                            scrollControl_TriggerDelay.trackBar1.Value = num3;
+                            scrollControl_TriggerDelay.trackBar1.Value = halvedDelay;
                         }
                     }
                 }
@@ -725,9 +725,9 @@ namespace RMS
         /// </summary>
         private void ScrollTriggerDelay()
         {
-            int num = scrollControl_TriggerDelay.trackBar1.Value;
-            scrollControl_TriggerDelay.textBoxApply1.Text = num.ToString();
-            global::RMS_UI.CommonDevices.UTDevice.setTriggerDelay = num;
+            int delay = scrollControl_TriggerDelay.trackBar1.Value;
+            scrollControl_TriggerDelay.textBoxApply1.Text = delay.ToString();
+            global::RMS_UI.CommonDevices.UTDevice.setTriggerDelay = delay;
             global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
             UpdateAScan();
         }
@@ -793,27 +793,27 @@ namespace RMS
             {
                 try
                 {
-                    int num2;
+                    int typedWidth;
                     try
                     {
-                        num2 = Convert.ToInt32(scrollControl_PulseWidth.textBoxApply1.Text);
+                        typedWidth = Convert.ToInt32(scrollControl_PulseWidth.textBoxApply1.Text);
                     }
                     catch (Exception)
                     {
-                        num2 = 0;
+                        typedWidth = 0;
                     }
-                    int num = global::RMS_UI.CommonDevices.UTDevice.calcPulseWidthToIndex(num2);
-                    if (num > scrollControl_PulseWidth.trackBar1.Maximum)
+                    int widthIndex = global::RMS_UI.CommonDevices.UTDevice.calcPulseWidthToIndex(typedWidth);
+                    if (widthIndex > scrollControl_PulseWidth.trackBar1.Maximum)
                     {
-                        num = scrollControl_PulseWidth.trackBar1.Maximum;
+                        widthIndex = scrollControl_PulseWidth.trackBar1.Maximum;
                     }
-                    if (num < scrollControl_PulseWidth.trackBar1.Minimum)
+                    if (widthIndex < scrollControl_PulseWidth.trackBar1.Minimum)
                     {
-                        num = scrollControl_PulseWidth.trackBar1.Minimum;
+                        widthIndex = scrollControl_PulseWidth.trackBar1.Minimum;
                     }
-                    scrollControl_PulseWidth.trackBar1.Value = num;
+                    scrollControl_PulseWidth.trackBar1.Value = widthIndex;
                     scrollControl_PulseWidth.textBoxApply1.Text =
-                        Convert.ToInt32(global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseWidth(num)).ToString();
+                        Convert.ToInt32(global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseWidth(widthIndex)).ToString();
                     global::RMS_UI.CommonDevices.UTDevice.setPulseWidth =
                         scrollControl_PulseWidth.trackBar1.Value;
                     global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
@@ -836,12 +836,12 @@ namespace RMS
         private void ScrollPulseWidth()
         {
             int value = scrollControl_PulseWidth.trackBar1.Value;
-            float num11 = (float)Math.Round(
+            float frequency = (float)Math.Round(
                 (float)global::RMS_UI.CommonDevices.UTDevice.calcPulseWidthToFrequency(
                     global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseWidth(value)),
                 2);
             scrollControl_PulseWidth.textBoxApply1.Text =
-                global::RMS_UI.CommonDevices.UTDevice.calcFrequencyToPulseWidth(num11).ToString();
+                global::RMS_UI.CommonDevices.UTDevice.calcFrequencyToPulseWidth(frequency).ToString();
             global::RMS_UI.CommonDevices.UTDevice.setPulseWidth = value;
             global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
             UpdateAScan();
@@ -882,26 +882,26 @@ namespace RMS
             {
                 try
                 {
-                    float num = Convert.ToSingle(scrollControl_Gain.textBoxApply1.Text);
-                    int num11 = global::RMS_UI.CommonDevices.UTDevice.calcGainToIndex((int)num);
-                    if (num11 < scrollControl_Gain.trackBar1.Minimum)
+                    float gain = Convert.ToSingle(scrollControl_Gain.textBoxApply1.Text);
+                    int gainIndex = global::RMS_UI.CommonDevices.UTDevice.calcGainToIndex((int)gain);
+                    if (gainIndex < scrollControl_Gain.trackBar1.Minimum)
                     {
-                        num11 = scrollControl_Gain.trackBar1.Minimum;
-                        num = (float)Math.Round(global::RMS_UI.CommonDevices.UTDevice.calcIndextoGain(num11), 1);
+                        gainIndex = scrollControl_Gain.trackBar1.Minimum;
+                        gain = (float)Math.Round(global::RMS_UI.CommonDevices.UTDevice.calcIndextoGain(gainIndex), 1);
                     }
-                    else if (num11 > scrollControl_Gain.trackBar1.Maximum)
+                    else if (gainIndex > scrollControl_Gain.trackBar1.Maximum)
                     {
-                        num11 = scrollControl_Gain.trackBar1.Maximum;
-                        num = (float)Math.Round(global::RMS_UI.CommonDevices.UTDevice.calcIndextoGain(num11), 1);
+                        gainIndex = scrollControl_Gain.trackBar1.Maximum;
+                        gain = (float)Math.Round(global::RMS_UI.CommonDevices.UTDevice.calcIndextoGain(gainIndex), 1);
                     }
-                    if (num > 80f)
+                    if (gain > 80f)
                     {
-                        num = 80f;
+                        gain = 80f;
                     }
-                    scrollControl_Gain.textBoxApply1.Text = Math.Round((decimal)num, 1)
+                    scrollControl_Gain.textBoxApply1.Text = Math.Round((decimal)gain, 1)
                         .ToString("N1");
-                    scrollControl_Gain.trackBar1.Value = num11;
-                    global::RMS_UI.CommonDevices.UTDevice.setGain = (int)num;
+                    scrollControl_Gain.trackBar1.Value = gainIndex;
+                    global::RMS_UI.CommonDevices.UTDevice.setGain = (int)gain;
                     global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
                     UpdateAScan();
                 }
@@ -965,8 +965,8 @@ namespace RMS
             {
                 try
                 {
-                    int num = Convert.ToInt32(scrollContro_DCOffset.textBoxApply1.Text);
-                    scrollContro_DCOffset.trackBar1.Value = num;
+                    int offset = Convert.ToInt32(scrollContro_DCOffset.textBoxApply1.Text);
+                    scrollContro_DCOffset.trackBar1.Value = offset;
                     ScrollDCOffset();
                 }
                 catch (Exception)
@@ -1010,24 +1010,24 @@ namespace RMS
         /// </summary>
         private void ScrollPulseVoltage()
         {
-            int num2;
-            decimal num = (decimal)global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseVoltage(
+            int scaledIndex;
+            decimal shownVoltage = (decimal)global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseVoltage(
                 scrollControl_PulseVoltage.trackBar1.Value);
-            num -= new decimal(3, 0, 0, false, 1);
-            if (num >= new decimal(50))
+            shownVoltage -= new decimal(3, 0, 0, false, 1);
+            if (shownVoltage >= new decimal(50))
             {
-                scrollControl_PulseVoltage.textBoxApply1.Text = num.ToString("#");
+                scrollControl_PulseVoltage.textBoxApply1.Text = shownVoltage.ToString("#");
             }
             else
             {
-                scrollControl_PulseVoltage.textBoxApply1.Text = num.ToString("#.#");
+                scrollControl_PulseVoltage.textBoxApply1.Text = shownVoltage.ToString("#.#");
             }
             // Rescales the position to a 0..300 scale. With the designer maximum of 300 this
             // leaves it unchanged, for example position 150 gives 150.
-            num2 = (int)((float)Convert.ToInt32(scrollControl_PulseVoltage.trackBar1.Value)
+            scaledIndex = (int)((float)Convert.ToInt32(scrollControl_PulseVoltage.trackBar1.Value)
                          / (float)scrollControl_PulseVoltage.trackBar1.Maximum * 300f);
             global::RMS_UI.CommonDevices.UTDevice.setPulseVoltage =
-                global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseVoltage(num2);
+                global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseVoltage(scaledIndex);
             global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
             UpdateAScan();
         }
@@ -1043,31 +1043,31 @@ namespace RMS
             {
                 try
                 {
-                    float num = (int)((float)Convert.ToInt32(scrollControl_PulseVoltage.textBoxApply1.Text)
+                    float scaledVoltage = (int)((float)Convert.ToInt32(scrollControl_PulseVoltage.textBoxApply1.Text)
                                       / (float)scrollControl_PulseVoltage.trackBar1.Maximum * 300f);
-                    int num12 = global::RMS_UI.CommonDevices.UTDevice.calcPulseVoltageToIndex(num);
-                    if (num12 < scrollControl_PulseVoltage.trackBar1.Minimum)
+                    int voltageIndex = global::RMS_UI.CommonDevices.UTDevice.calcPulseVoltageToIndex(scaledVoltage);
+                    if (voltageIndex < scrollControl_PulseVoltage.trackBar1.Minimum)
                     {
-                        num12 = scrollControl_PulseVoltage.trackBar1.Minimum;
+                        voltageIndex = scrollControl_PulseVoltage.trackBar1.Minimum;
                     }
-                    if (num12 > scrollControl_PulseVoltage.trackBar1.Maximum)
+                    if (voltageIndex > scrollControl_PulseVoltage.trackBar1.Maximum)
                     {
-                        num12 = scrollControl_PulseVoltage.trackBar1.Maximum;
+                        voltageIndex = scrollControl_PulseVoltage.trackBar1.Maximum;
                     }
-                    scrollControl_PulseVoltage.trackBar1.Value = num12;
-                    decimal num13 = (decimal)global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseVoltage(num12);
-                    num13 -= new decimal(3, 0, 0, false, 1);
-                    if (num13 >= new decimal(50))
+                    scrollControl_PulseVoltage.trackBar1.Value = voltageIndex;
+                    decimal shownVoltage = (decimal)global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseVoltage(voltageIndex);
+                    shownVoltage -= new decimal(3, 0, 0, false, 1);
+                    if (shownVoltage >= new decimal(50))
                     {
-                        scrollControl_PulseVoltage.textBoxApply1.Text = num13
+                        scrollControl_PulseVoltage.textBoxApply1.Text = shownVoltage
                             .ToString("#");
                     }
                     else
                     {
-                        scrollControl_PulseVoltage.textBoxApply1.Text = num13
+                        scrollControl_PulseVoltage.textBoxApply1.Text = shownVoltage
                             .ToString("#.#");
                     }
-                    global::RMS_UI.CommonDevices.UTDevice.setPulseVoltage = num;
+                    global::RMS_UI.CommonDevices.UTDevice.setPulseVoltage = scaledVoltage;
                     global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
                     UpdateAScan();
                 }
@@ -1114,9 +1114,9 @@ namespace RMS
             {
                 try
                 {
-                    int num = Convert.ToInt32(scrollControl_PRF.textBoxApply1.Text);
-                    scrollControl_PRF.trackBar1.Value = num;
-                    global::RMS_UI.CommonDevices.UTDevice.setPulseRepetitiveFrequency = num;
+                    int frequency = Convert.ToInt32(scrollControl_PRF.textBoxApply1.Text);
+                    scrollControl_PRF.trackBar1.Value = frequency;
+                    global::RMS_UI.CommonDevices.UTDevice.setPulseRepetitiveFrequency = frequency;
                     global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
                     UpdateAScan();
                 }
@@ -1159,9 +1159,9 @@ namespace RMS
             {
                 try
                 {
-                    int num = Convert.ToInt32(scrollControl_averaging.textBoxApply1.Text);
-                    scrollControl_averaging.trackBar1.Value = num;
-                    global::RMS_UI.CommonDevices.UTDevice.setAveraging = num;
+                    int averaging = Convert.ToInt32(scrollControl_averaging.textBoxApply1.Text);
+                    scrollControl_averaging.trackBar1.Value = averaging;
+                    global::RMS_UI.CommonDevices.UTDevice.setAveraging = averaging;
                     global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
                     UpdateAScan();
                 }
@@ -1190,11 +1190,11 @@ namespace RMS
             {
                 try
                 {
-                    float num = Convert.ToSingle(textBoxApply1.Text);
-                    if (num > 0f)
+                    float velocity = Convert.ToSingle(textBoxApply1.Text);
+                    if (velocity > 0f)
                     {
-                        global::RMS_UI.CommonDevices.UTDevice.setMaterialVelocity = num;
-                        previousVelocity = num;
+                        global::RMS_UI.CommonDevices.UTDevice.setMaterialVelocity = velocity;
+                        previousVelocity = velocity;
                         global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
                     }
                     else
@@ -1311,8 +1311,8 @@ namespace RMS
             {
                 try
                 {
-                    int num = Convert.ToInt32(scrollControl_flankError.textBoxApply1.Text);
-                    global::RMS_UI.CommonDevices.UTDevice.setFlankErrorFactor = num;
+                    int factor = Convert.ToInt32(scrollControl_flankError.textBoxApply1.Text);
+                    global::RMS_UI.CommonDevices.UTDevice.setFlankErrorFactor = factor;
                     global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
                     UpdateAScan();
                 }
@@ -1366,18 +1366,18 @@ namespace RMS
             {
                 try
                 {
-                    int num = Convert.ToInt32(scrollControl_window_size.textBoxApply1.Text);
-                    if (num < scrollControl_window_size.trackBar1.Minimum)
+                    int windowSize = Convert.ToInt32(scrollControl_window_size.textBoxApply1.Text);
+                    if (windowSize < scrollControl_window_size.trackBar1.Minimum)
                     {
-                        num = scrollControl_window_size.trackBar1.Minimum;
+                        windowSize = scrollControl_window_size.trackBar1.Minimum;
                     }
-                    if (num > scrollControl_window_size.trackBar1.Maximum)
+                    if (windowSize > scrollControl_window_size.trackBar1.Maximum)
                     {
-                        num = scrollControl_window_size.trackBar1.Maximum;
+                        windowSize = scrollControl_window_size.trackBar1.Maximum;
                     }
-                    scrollControl_window_size.trackBar1.Value = num;
-                    scrollControl_window_size.textBoxApply1.Text = num.ToString();
-                    global::RMS_UI.CommonDevices.UTDevice.setWindowing_size = num;
+                    scrollControl_window_size.trackBar1.Value = windowSize;
+                    scrollControl_window_size.textBoxApply1.Text = windowSize.ToString();
+                    global::RMS_UI.CommonDevices.UTDevice.setWindowing_size = windowSize;
                     global::RMS_UI.Common.ApplyTheseSettings(true, false, false, false);
                     UpdateAScan();
                 }
