@@ -1004,17 +1004,17 @@ namespace RMS
         }
 
         /// <summary>
-        /// The displayed voltage is 0.3 below the value for the index, since decimal(3,0,0,false,1)
-        /// equals 0.3. At 50 V and above it shows no decimals, below 50 V it shows one. For
-        /// example, a value of 100.3 shows as "100" and 20.3 shows as "20".
+        /// The displayed voltage is 0.3 below the value for the index. At 50 V and above it shows no
+        /// decimals, below 50 V it shows one. For example, a value of 100.3 shows as "100" and 20.3
+        /// shows as "20".
         /// </summary>
         private void ScrollPulseVoltage()
         {
             int scaledIndex;
             decimal shownVoltage = (decimal)global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseVoltage(
                 scrollControl_PulseVoltage.trackBar1.Value);
-            shownVoltage -= new decimal(3, 0, 0, false, 1);
-            if (shownVoltage >= new decimal(50))
+            shownVoltage -= 0.3m;
+            if (shownVoltage >= 50m)
             {
                 scrollControl_PulseVoltage.textBoxApply1.Text = shownVoltage.ToString("#");
             }
@@ -1056,8 +1056,8 @@ namespace RMS
                     }
                     scrollControl_PulseVoltage.trackBar1.Value = voltageIndex;
                     decimal shownVoltage = (decimal)global::RMS_UI.CommonDevices.UTDevice.calcIndextoPulseVoltage(voltageIndex);
-                    shownVoltage -= new decimal(3, 0, 0, false, 1);
-                    if (shownVoltage >= new decimal(50))
+                    shownVoltage -= 0.3m;
+                    if (shownVoltage >= 50m)
                     {
                         scrollControl_PulseVoltage.textBoxApply1.Text = shownVoltage
                             .ToString("#");
