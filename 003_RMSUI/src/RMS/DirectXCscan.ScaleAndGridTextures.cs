@@ -883,7 +883,7 @@ namespace RMS
             {
                 for (tex_loop_y = 0; tex_loop_y < s.Height; tex_loop_y++)
                 {
-                    int col = (int)255;
+                    int col = 255;
                     data[tex_loop_x, tex_loop_y] = (uint)System.Drawing.Color.FromArgb(col, col, col).ToArgb();
                 }
             }

@@ -640,7 +640,7 @@ namespace RMS
             // The published surface length is the rectangle count times the texture width scaled
             // by the vertical increment, truncated to an int per rectangle; with 4 rectangles, a
             // width of 300 and an increment of 0.5 it is 4 * 150 = 600.
-            RMS_UI.Common.CScanLengthOfSurfaceRectangles = numberOfRectangles * (int)(textureWidth * (float)RMS_UI.Common.CScan_VerticalIncrement);
+            RMS_UI.Common.CScanLengthOfSurfaceRectangles = numberOfRectangles * (int)(textureWidth * RMS_UI.Common.CScan_VerticalIncrement);
 
             return numberOfRectangles;
         }
@@ -728,7 +728,7 @@ namespace RMS
                 GridRect.Height = GridRect.Height / YCompressionFactor;
                 // The grid is centred horizontally in the control, so at high zoom X becomes
                 // negative and the grid extends past both edges.
-                GridRect.X = (int)(((double)ControlWidth / 2.0) - ((double)GridRect.Width / (double)2));
+                GridRect.X = (int)(((double)ControlWidth / 2.0) - ((double)GridRect.Width / 2));
                 GridRect.Y = TopBottomOffset;
 
                 #region Calculate GridRect at 1x Zoom - used for animations.
@@ -765,13 +765,13 @@ namespace RMS
                 // capped at 300 pixels; otherwise it is a fixed 50 pixels.
                 if (RMS_UI.Common.Show_BScan_Rainbow == true)
                 {
-                    if (((double)currentControl.Height / (double)3) > (double)300)
+                    if (((double)currentControl.Height / 3) > 300)
                     {
                         height = 300;
                     }
                     else
                     {
-                        height = (int)((double)currentControl.Height / (double)3);
+                        height = (int)((double)currentControl.Height / 3);
                     }
                 }
                 else
@@ -792,13 +792,13 @@ namespace RMS
                 int width = 50;
                 if (RMS_UI.Common.Show_BScan_Rainbow == true)
                 {
-                    if (((double)currentControl.Width / (double)3) > (double)300)
+                    if (((double)currentControl.Width / 3) > 300)
                     {
                         width = 300;
                     }
                     else
                     {
-                        width = (int)((double)currentControl.Width / (double)3);
+                        width = (int)((double)currentControl.Width / 3);
                     }
                 }
                 else
@@ -824,7 +824,7 @@ namespace RMS
                 BScanMaskingRect.Height = TopBottomOffset;
 
                 BScanAmplitudeMaskingRect.Width = SideOffset;
-                BScanAmplitudeMaskingRect.Height = (float)xAxisBScanRect.Height;
+                BScanAmplitudeMaskingRect.Height = xAxisBScanRect.Height;
                 #endregion
             }
             catch (System.Exception fault)

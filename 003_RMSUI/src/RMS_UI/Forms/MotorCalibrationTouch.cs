@@ -24,8 +24,8 @@ namespace RMS_UI.Forms
 
         string Previous_textBox_Y_Travel_Distance = "";
         string Previous_textBox_Measured_Distance = "";
-        float ScanLimitin_mm = (float)8000;
-        float ScanLimitMeasuredin_mm = (float)9000;
+        float ScanLimitin_mm = 8000f;
+        float ScanLimitMeasuredin_mm = 9000f;
         NumPad.NumPad numPad = new NumPad.NumPad();
         System.Windows.Forms.Control FocusedTextBox = null;
         bool ApplyMeasuredValue = false;
@@ -69,7 +69,7 @@ namespace RMS_UI.Forms
 
             // The reverse distance is TempDistance divided by the ratio, truncated to whole units
             // before display. For example, 1000 commanded with a ratio of 1000/950 shows 950.
-            this.button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)((double)TempDistance * ((double)1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
+            this.button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)(TempDistance * (1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
             this.button3D_ReverseRMSCal.Enabled = false;
 
             Previous_textBox_Y_Travel_Distance = this.textBox_Y_Travel_Distance.Text;
@@ -370,7 +370,7 @@ namespace RMS_UI.Forms
             // Settings are saved before the ratio is shown and step 3 unlocked.
             setRatioText(Common.MotorCalibration_MotorRatio.ToString());
             // Same derivation as the step 1 label: TempDistance divided by the ratio.
-            button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)((double)TempDistance * ((double)1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
+            button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)(TempDistance * (1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
 
             this.panel_Step3.Enabled = true;
         }
@@ -385,7 +385,7 @@ namespace RMS_UI.Forms
             //Stop recalibration if still doing it
             if (Common.StillCalibrating)
             {
-                button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)((double)TempDistance * ((double)1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
+                button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)(TempDistance * (1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
                 TractorsMoving = false;
                 Application.DoEvents();
                 Common.StillCalibrating = false;
@@ -423,7 +423,7 @@ namespace RMS_UI.Forms
             // The flags are cleared whether the return finished or was stopped.
             Common.StillCalibrating = false;
             Common.RMSinUSE = false;
-            this.button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)((double)TempDistance * ((double)1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
+            this.button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)(TempDistance * (1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
             // The return can run once per measurement. A new measured distance re-enables the
             // button.
             button3D_ReverseRMSCal.Enabled = false;
@@ -543,11 +543,11 @@ namespace RMS_UI.Forms
                 // The ratio is commanded over measured. For example, 1000 mm commanded and 950 mm
                 // measured gives about 1.0526. The measured value is truncated to whole mm first,
                 // so 950.7 counts as 950.
-                Common.MotorCalibration_MotorRatio = (double)(Common.MotorCalibration_DistanceToTravel / Common.MotorCalibration_DistanceTravelled);
+                Common.MotorCalibration_MotorRatio = Common.MotorCalibration_DistanceToTravel / Common.MotorCalibration_DistanceTravelled;
 
                 setRatioText(Common.MotorCalibration_MotorRatio.ToString());
                 this.button3D_ReverseRMSCal.Enabled = true;
-                button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)((double)TempDistance * ((double)1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
+                button3D_ReverseRMSCal.Text_Button = ReverseButtonString + Utilities.DisplayMesurment((decimal)(int)(TempDistance * (1 / Common.MotorCalibration_MotorRatio)), true, false).ToString();
             }
             catch (Exception)
             {
