@@ -109,8 +109,8 @@ namespace FTDI_USB
             Buffer.BlockCopy(BitConverter.GetBytes(lowTime), 0, byteOut, 4, 4);
             Buffer.BlockCopy(BitConverter.GetBytes(pulsesInMM), 0, byteOut, 8, 4);
             Buffer.BlockCopy(BitConverter.GetBytes(resolution), 0, byteOut, 12, 4);
-            byteOut[16] = (byte)(left ? CMDRight : CMDLeft);
-            byteOut[17] = (byte)(useLimit ? ACK : NAK);
+            byteOut[16] = left ? CMDRight : CMDLeft;
+            byteOut[17] = useLimit ? ACK : NAK;
             byteOut[18] = offset;
 
             foreach (var b in byteOut)
