@@ -438,8 +438,8 @@ namespace RMS
 
                                 Common.CScanMousePosition_X = tmp2.X;
                                 Common.CScanMousePosition_Y = tmp2.Y;
-                                tempCScanMouseOverPosition.X = (float)Common.CScanMousePosition_X;
-                                tempCScanMouseOverPosition.Y = (float)Common.CScanMousePosition_Y;
+                                tempCScanMouseOverPosition.X = Common.CScanMousePosition_X;
+                                tempCScanMouseOverPosition.Y = Common.CScanMousePosition_Y;
 
                                 DrawCrossHairText();
 
@@ -597,7 +597,7 @@ namespace RMS
                                                         RainbowOnCScanPosition = new PointF(
                                                             tempCScanMouseOverPosition.X,
                                                             Common.Rainbow_PositionInMM.Y -
-                                                            (float)(((float)Common.CScan_VerticalIncrement) / 2F));
+                                                            Common.CScan_VerticalIncrement / 2F);
 
                                                         GetThicknessReading(RainbowOnCScanPosition,
                                                                             Common.CurrentCScanLayer_2D);
@@ -658,13 +658,13 @@ namespace RMS
                                                     RainbowOnCScanPosition =
                                                         new PointF(
                                                             Common.Rainbow_PositionInMM.X +
-                                                            (float)(((float)Common.CScan_SaveEveryPosition) / 2),
-                                                            (float)tempCScanMouseOverPosition.Y);
+                                                            Common.CScan_SaveEveryPosition / 2,
+                                                            tempCScanMouseOverPosition.Y);
                                                     RainbowOnCScanPosition =
                                                         new PointF(
                                                             Common.Rainbow_PositionInMM.X -
-                                                            (float)(((float)Common.CScan_SaveEveryPosition) / 2),
-                                                            (float)tempCScanMouseOverPosition.Y);
+                                                            Common.CScan_SaveEveryPosition / 2,
+                                                            tempCScanMouseOverPosition.Y);
                                                     GetThicknessReading(RainbowOnCScanPosition,
                                                                         Common.CurrentCScanLayer_2D);
 
