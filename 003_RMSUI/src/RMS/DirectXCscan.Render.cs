@@ -426,24 +426,24 @@ namespace RMS
 
 
 
-                                PointF tmp2 = new PointF();
-                                tmp2 = tempCScanMouseOverPosition;
+                                PointF savedHoverPosition = new PointF();
+                                savedHoverPosition = tempCScanMouseOverPosition;
                                 tempCScanMouseOverPosition = Common.CScanMousePosition;
                                 float tempfloat = Common.CScanMeasurmentFromPosition;
                                 DrawCrossHair(Color.Red, "Locked");
 
                                 // The thickness reading is taken at the saved hover position, not
                                 // at the control centre where the red cross is drawn.
-                                GetThicknessReading(tmp2, Common.CurrentCScanLayer_2D);
+                                GetThicknessReading(savedHoverPosition, Common.CurrentCScanLayer_2D);
 
-                                Common.CScanMousePosition_X = tmp2.X;
-                                Common.CScanMousePosition_Y = tmp2.Y;
+                                Common.CScanMousePosition_X = savedHoverPosition.X;
+                                Common.CScanMousePosition_Y = savedHoverPosition.Y;
                                 tempCScanMouseOverPosition.X = Common.CScanMousePosition_X;
                                 tempCScanMouseOverPosition.Y = Common.CScanMousePosition_Y;
 
                                 DrawCrossHairText();
 
-                                tempCScanMouseOverPosition = tmp2;
+                                tempCScanMouseOverPosition = savedHoverPosition;
                                 Common.CScanMousePosition = TempPointF;
                                 Common.CScanMeasurmentFromPosition = tempfloat;
                             }
