@@ -543,31 +543,31 @@ namespace RMS
         /// </summary>
         public void SetScaleImperial()
         {
-            if (zoomFactor >= 10) { Increment_Inches = Increment_Inches_Default * (decimal)0.125; }
+            if (zoomFactor >= 10) { Increment_Inches = Increment_Inches_Default * 0.125M; }
 
-            if ((zoomFactor >= 4) && (zoomFactor < 8)) { Increment_Inches = Increment_Inches_Default * (decimal)(0.25);  }
+            if ((zoomFactor >= 4) && (zoomFactor < 8)) { Increment_Inches = Increment_Inches_Default * 0.25M;  }
 
-            if ((zoomFactor >= 2) && (zoomFactor < 4)) { Increment_Inches = Increment_Inches_Default * (decimal)(0.5);  }
+            if ((zoomFactor >= 2) && (zoomFactor < 4)) { Increment_Inches = Increment_Inches_Default * 0.5M;  }
 
-            if ((zoomFactor > 0.50) && (zoomFactor < 2)) { Increment_Inches = Increment_Inches_Default * (decimal)(1); }
-            if (zoomFactor <= 0.50) { Increment_Inches = Increment_Inches_Default * (decimal)(2); }
+            if ((zoomFactor > 0.50) && (zoomFactor < 2)) { Increment_Inches = Increment_Inches_Default * 1M; }
+            if (zoomFactor <= 0.50) { Increment_Inches = Increment_Inches_Default * 2M; }
 
-            if (zoomFactor <= 0.40) { Increment_Inches = Increment_Inches_Default * (decimal)(10); }
+            if (zoomFactor <= 0.40) { Increment_Inches = Increment_Inches_Default * 10M; }
         }
 
         public void SetScaleMM()
         {
             // A zoom of 6 or more keeps 0.10. From 4 up to 6 the next line overrides it with 0.20.
-            if (zoomFactor >= 4) { Increment = Increment_Default * (decimal)0.10; }
+            if (zoomFactor >= 4) { Increment = Increment_Default * 0.1M; }
             
-            if ((zoomFactor >= 4) && (zoomFactor < 6)) { Increment = Increment_Default * (decimal)0.20;  }
+            if ((zoomFactor >= 4) && (zoomFactor < 6)) { Increment = Increment_Default * 0.2M;  }
 
-            if ((zoomFactor >= 2) && (zoomFactor < 4)) { Increment = Increment_Default * (decimal)0.20;  }
+            if ((zoomFactor >= 2) && (zoomFactor < 4)) { Increment = Increment_Default * 0.2M;  }
 
-            if ((zoomFactor > 0.50) && (zoomFactor < 2)) { Increment = Increment_Default * (decimal)(1); }
-            if (zoomFactor <= 0.50) { Increment = Increment_Default * (decimal)(2); }
+            if ((zoomFactor > 0.50) && (zoomFactor < 2)) { Increment = Increment_Default * 1M; }
+            if (zoomFactor <= 0.50) { Increment = Increment_Default * 2M; }
 
-            if (zoomFactor <= 0.20) { Increment = Increment_Default * (decimal)(5); }
+            if (zoomFactor <= 0.20) { Increment = Increment_Default * 5M; }
         }
         #endregion
 
