@@ -167,9 +167,9 @@ namespace RMS
             }
             else
             {
-                YGridOffsetScroll = (int)(GridRect.Y);
+                YGridOffsetScroll = GridRect.Y;
             }
-            XGridOffsetScroll = (int)(GridRect.X);
+            XGridOffsetScroll = GridRect.X;
         }
 
 
@@ -250,12 +250,12 @@ namespace RMS
             {
                 // With 2 rectangles and a grid height of 300, this gives -(100 * 0.667), about
                 // -66.7 px.
-                return(float) -((float)SurfaceRectsGrid.Height / NoOfCompleteSamplesInScan) * FactorOfIncompleteSample;
+                return -(SurfaceRectsGrid.Height / NoOfCompleteSamplesInScan) * FactorOfIncompleteSample;
             }
             else
             {
                 // The B-scan version also subtracts the fraction itself.
-                return -( (float)SurfaceRectsGrid.Height / NoOfCompleteSamplesInScan * FactorOfIncompleteSample + FactorOfIncompleteSample);
+                return -( SurfaceRectsGrid.Height / NoOfCompleteSamplesInScan * FactorOfIncompleteSample + FactorOfIncompleteSample);
             }
         }
 
@@ -618,7 +618,7 @@ namespace RMS
                 for (BScanTex_loop_x = 0; BScanTex_loop_x < s_BScan.Width; BScanTex_loop_x++)					// Iterate row by row
                 {
 
-                    BScanPtrPosition = Common.CScanMousePosition_Linear_Y + (int)((float)BScanTex_loop_x );
+                    BScanPtrPosition = Common.CScanMousePosition_Linear_Y + BScanTex_loop_x;
 
                     // Stops at the first position outside the buffer.
                     if ((BScanPtrPosition >= AnalyseData.cScanBuffer[Common.CurrentCScanLayer_2D].Length) || (BScanPtrPosition < 0)) { break; }
