@@ -24,10 +24,14 @@ namespace Microsoft.DirectX.Direct3D
         private GCHandle m_Pin;
         private readonly SurfaceDescription m_Description;
 
-        internal BaseTexture(int width, int height, Format format)
+        internal BaseTexture(int width, int height, Format format) : this(width, height, format, new int[width * height])
+        {
+        }
+
+        internal BaseTexture(int width, int height, Format format, int[] pixels)
         {
             m_Description = new SurfaceDescription { Width = width, Height = height, Format = format };
-            m_Pixels = new int[width * height];
+            m_Pixels = pixels;
         }
 
         public bool Disposed { get; private set; }
@@ -122,9 +126,8 @@ namespace Microsoft.DirectX.Direct3D
         }
 
         /// <summary>A further reference to a surface's pixels: disposing it leaves the surface in use.</summary>
-        internal Surface(Surface surface) : base(surface.Description.Width, surface.Description.Height, surface.Description.Format)
+        internal Surface(Surface surface) : base(surface.Description.Width, surface.Description.Height, surface.Description.Format, surface.m_Pixels)
         {
-            m_Pixels = surface.m_Pixels;
         }
     }
 

@@ -334,20 +334,6 @@ namespace Milabex.Devices.ScorpionMono
 			this.SendMessage( new DeviceDetachedMessage() );
 		}
 
-		private void SendBatteryStatus()
-		{
-			var batteryState = BatteryHelper.GetBatteryState();
-			var message = new BatteryStatusMessage
-			{
-				BatteryId = "SCORPION BATTERY",
-				BatteryLevel = batteryState.RelativeStateOfCharge,
-				TimeToEmpty = batteryState.RunTimeToEmpty,
-				Connected = true
-			};
-
-			this.SendMessage( message );
-		}
-
 		/// <summary>
 		/// A RelativeStateOfCharge of 999 is reported as a disconnected battery with level 0.
 		/// </summary>
