@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using RMS_UI;
+using Tests.RmsUi;
 using Xunit;
 
 namespace Tests.RmsCscan
@@ -20,13 +21,7 @@ namespace Tests.RmsCscan
 
         public CScanProgram()
         {
-            Program.ParentForm = null;
-            m_Main = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
-            m_Main.SetApartmentState(ApartmentState.STA);
-            m_Main.Start();
-            for (int i = 0; i < 200 && (Program.ParentForm == null || !Program.ParentForm.IsHandleCreated || !Program.ParentForm.Visible); i++)
-                Thread.Sleep(50);
-            Parent = Program.ParentForm;
+            Parent = MainWindowTests.StartProgram(out m_Main);
             Run(() => MenuItem("C-Scan").PerformClick());
             Assert.True(Field<bool>(CScan.drawCscan1, "m_Initialised"), "The C-scan view's renderer did not start.");
         }

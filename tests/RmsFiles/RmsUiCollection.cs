@@ -18,7 +18,7 @@ namespace Tests.RmsFiles
     /// The RMS_UI tests that start the program one test at a time share its static state (Common,
     /// Program.ParentForm), so they run one after another, and apart from the other tests, whose
     /// timing the windows would disturb. RMS_UI keeps its window layout in
-    /// ApplicationState.config in the working folder (the test folder): a test run, and this
+    /// ApplicationState.config in the working folder: a test run, and this
     /// collection, start and end without one, so that no run or later test restores the windows
     /// of another (the main window restores them while it loads, pumping messages).
     /// </summary>
@@ -28,7 +28,7 @@ namespace Tests.RmsFiles
         [ModuleInitializer]
         internal static void StartWithoutWindowLayout()
         {
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ApplicationState.config"));
+            File.Delete("ApplicationState.config");
         }
 
         public class NoWindowLayout : IDisposable

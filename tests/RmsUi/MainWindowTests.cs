@@ -18,21 +18,33 @@ namespace Tests.RmsUi
     {
         static readonly string LogFile = Path.Combine(Common.Path_of_Application_Executable, "LOG_BufferLoop.txt");
 
-        /// <summary>Runs Program.Main, calls check on the main window's thread once it shows, and returns whether Main ended.</summary>
-        internal static bool RunProgram(Action<MDIParent1> check, bool closeAfter = true)
+        /// <summary>
+        /// Runs Program.Main on a thread of its own and returns its main window once it shows and
+        /// has restored the window layout.
+        /// </summary>
+        internal static MDIParent1 StartProgram(out Thread main)
         {
             Program.ParentForm = null;
-            Exception failure = null;
-            var main = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+            main = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
             for (int i = 0; i < 200 && (Program.ParentForm == null || !Program.ParentForm.IsHandleCreated || !Program.ParentForm.Visible); i++)
                 Thread.Sleep(50);
             MDIParent1 parent = Program.ParentForm;
             Assert.NotNull(parent);
-            // The window layout is restored while the main window loads, pumping messages as it goes.
+            // The window layout is restored while the main window loads, pumping messages as it
+            // goes: a step invoked before then would run inside the load.
             while ((bool)parent.Invoke(new Func<bool>(() => Common.LoadingWindowStates)))
                 Thread.Sleep(50);
+            return parent;
+        }
+
+        /// <summary>Runs Program.Main, calls check on the main window's thread once it shows, and returns whether Main ended.</summary>
+        internal static bool RunProgram(Action<MDIParent1> check, bool closeAfter = true)
+        {
+            Exception failure = null;
+            Thread main;
+            MDIParent1 parent = StartProgram(out main);
             try
             {
                 parent.Invoke(new Action(() => check(parent)));
