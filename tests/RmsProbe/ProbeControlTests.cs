@@ -153,9 +153,14 @@ namespace Tests.RmsProbe
                 File.Delete(m_Node);
             }
 
-            /// <summary>The largest left-wheel rate while the stick's Y axis is pushed forwards and let go.</summary>
+            /// <summary>
+            /// The largest left-wheel rate while the stick's Y axis is pushed forwards and let go, once
+            /// the window has settled: a resize or repaint that is still pending re-centres the panel,
+            /// and with it the axes that the stick sets.
+            /// </summary>
             public int Push()
             {
+                Pump(300);
                 return MostLeftWheel(() =>
                 {
                     Send(2, 1, -25000);
@@ -177,6 +182,7 @@ namespace Tests.RmsProbe
                     Get<RadioButton>(control, "radioButton_JoyEnable").Checked = true;
                     Assert.True(Common.UseExternalJoystick);
                     Assert.True(Program.ParentForm.ChildForm_Joystick_Control_Form.checkBox1.Checked);
+                    Pump(300);
                     joystick.Send(2, 1, -25000);
                     Until(() => Scanner.LeftWheel > 0 && Scanner.RightWheel > 0, "the stick to drive the crawler forwards");
                     joystick.Send(2, 1, 0);
