@@ -62,8 +62,8 @@ namespace Selrodex.Core
             var indexOf = _assemblyQualifiedName.IndexOf(_className + ",");
 
             // Drops the dot before the type name. A name with no namespace is found at index 0,
-            // and the length of -1 makes Substring throw.
-            return _assemblyQualifiedName.Substring(0, indexOf - 1).Trim();
+            // and its namespace is empty.
+            return _assemblyQualifiedName.Substring(0, Math.Max(indexOf - 1, 0)).Trim();
         }
 
         private static string ParseAssembly(string _assemblyQualifiedName, string _typeName)
@@ -147,6 +147,6 @@ namespace Selrodex.Core
         /// <summary>
         /// Gets the full name string of the typename.
         /// </summary>
-        public string Fullname => $"{Namespace}.{Name}";
+        public string Fullname => Namespace == "" ? Name : $"{Namespace}.{Name}";
     }
 }

@@ -354,12 +354,17 @@ namespace Selrodex.Core
 			// NullReferenceException for null.
 			SelrodexVersion t_Other = ( SelrodexVersion ) _other;
 
-			// Orders by major, then minor, then revision. A private build sorts before a
-			// non-private one. Build decides last.
+			// Orders by major, then minor, then qualifier (development, beta, qualified, released),
+			// then revision. A private build sorts before a non-private one. Build decides last.
 			if ( this.Major == t_Other.Major )
 			{
 				if ( this.Minor == t_Other.Minor )
 				{
+					if ( this.VersionQualifier != t_Other.VersionQualifier )
+					{
+						return this.VersionQualifier.CompareTo( t_Other.VersionQualifier );
+					}
+
 					if ( this.Revision == t_Other.Revision )
 					{
 						if ( this.IsPrivateBuild == t_Other.IsPrivateBuild )

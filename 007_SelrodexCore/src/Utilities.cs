@@ -48,6 +48,9 @@ namespace Selrodex.Core
                     {
                         throw new InvalidOperationException("Failed to get a valid directory.");
                     }
+
+                    // A missing root falls back to the personal folder.
+                    _directory = personalDir;
                 }
                 else
                 {

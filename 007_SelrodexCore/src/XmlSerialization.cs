@@ -995,7 +995,62 @@ namespace Selrodex.Core
 		{
 			MemoryStream stream = new MemoryStream(Convert.FromBase64String(_objectData.InnerText));
 			BinaryFormatter formatter = new BinaryFormatter(null, _context.StreamingContext);
+			// Only the stored type and the types that it holds are made, not any type that the data names.
+			formatter.Binder = new StoredTypeBinder(GetXmlDeserializationInfo(_objectData, _context).RootType);
 			return formatter.Deserialize(stream);
+		}
+
+		/// <summary>
+		/// Binds the types of a stored type's own graph: the type, its fields' types, array element types and
+		/// generic arguments, and a generic type over those types from the assembly of one of them (a
+		/// collection's comparer or item pair). Any other type is refused.
+		/// </summary>
+		private sealed class StoredTypeBinder : SerializationBinder
+		{
+			private readonly HashSet<Type> m_AllowedTypes = new HashSet<Type>();
+
+			public StoredTypeBinder(Type _storedType)
+			{
+				Allow(_storedType);
+			}
+
+			private void Allow(Type _type)
+			{
+				if (_type == null || !m_AllowedTypes.Add(_type))
+				{
+					return;
+				}
+
+				if (_type.HasElementType)
+				{
+					Allow(_type.GetElementType());
+				}
+
+				foreach (Type argument in _type.GetGenericArguments())
+				{
+					Allow(argument);
+				}
+
+				for (Type current = _type; current != null; current = current.BaseType)
+				{
+					foreach (FieldInfo field in current.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						Allow(field.FieldType);
+					}
+				}
+			}
+
+			public override Type BindToType(string _assemblyName, string _typeName)
+			{
+				Type type = Type.GetType(_typeName + ", " + _assemblyName, true);
+
+				if (m_AllowedTypes.Contains(type) || (type.IsGenericType && type.GetGenericArguments().All(m_AllowedTypes.Contains) && m_AllowedTypes.Any(_allowed => _allowed.IsGenericType && _allowed.Assembly == type.Assembly)))
+				{
+					return type;
+				}
+
+				throw new SerializationException(string.Format("The type '{0}' is not part of the stored type.", type.FullName));
+			}
 		}
 
 		/// <summary>

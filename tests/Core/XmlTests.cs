@@ -78,12 +78,17 @@ namespace Tests.Core
         public void SerializeStoresTheTypeAndPicksTheKind()
         {
             var element = XmlUtilities.CreateDocument("Item").DocumentElement;
-            var values = new object[] { 42, "text", Guid.NewGuid(), new DateTime(2020, 1, 2, 3, 4, 5), typeof(Settings), new List<int> { 1, 2 }, null };
+            var values = new object[] { 42, "text", Guid.NewGuid(), new DateTime(2020, 1, 2, 3, 4, 5), typeof(Settings), new List<int> { 1, 2 }, new Dictionary<string, int> { ["gain"] = 3 }, null };
             foreach (var value in values)
             {
                 XmlSerialization.Serialize(value, element);
                 Assert.Equal(value, XmlSerialization.Deserialize(element));
             }
+            // Binary data holding another type than the stored one is refused.
+            var other = XmlUtilities.CreateDocument("Item").DocumentElement;
+            XmlSerialization.Serialize(new System.Collections.ArrayList { 1 }, other);
+            XmlSerialization.SetStoredType(typeof(List<int>), other);
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => XmlSerialization.Deserialize(other));
             XmlSerialization.Serialize(new Settings(), element);
             Assert.Equal(typeof(Settings), XmlSerialization.GetStoredType(element));
             Assert.Throws<NotSupportedException>(() => XmlSerialization.Serialize(new XmlTests(), element));
@@ -100,6 +105,9 @@ namespace Tests.Core
             Assert.Equal("1.2.0.0", info.Version);
             Assert.Equal("neutral", info.Culture);
             Assert.Equal("null", info.PublicKeyToken);
+
+            info = QualifiedNameInfo.Parse("Platform, Selrodex.Platform, Version=1.2.0.0, Culture=neutral, PublicKeyToken=null");
+            Assert.Equal(("Platform", "", "Platform", "Selrodex.Platform"), (info.Name, info.Namespace, info.Fullname, info.Assembly));
         }
 
         [Fact]
@@ -139,6 +147,7 @@ namespace Tests.Core
             Assert.Equal("notaversion", new SelrodexVersion("not a version").ToString());
             Assert.True(beta.Equals("1.2B3"));
             Assert.False(beta.Equals(new SelrodexVersion("1.2R3")));
+            Assert.True(beta.CompareTo(new SelrodexVersion("1.2R3")) < 0);
             Assert.True(beta.CompareTo(new SelrodexVersion("1.10B1")) < 0);
             Assert.True(new SelrodexVersion("1.2B3T9").CompareTo(new SelrodexVersion("1.2B3.1")) < 0);
             Assert.Equal('Q', SelrodexVersion.GetVersionQualifierCodeAsChar(SelrodexVersionQualifier.Qualified));

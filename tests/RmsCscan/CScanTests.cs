@@ -406,5 +406,33 @@ namespace Tests.RmsCscan
                 }
             });
         }
+
+        [Fact]
+        public void BScans_ShowTheValuesOfTheShownLineAndColumn()
+        {
+            P.Run(() =>
+            {
+                P.MakeScan((x, y) => y < 100 ? 5 : 10 + x / 10);
+                Common.Show_BScan = true;
+                try
+                {
+                    View.setupTextures(false);
+                    Common.CScanMousePosition_Linear_X = 30;
+                    Common.CScanMousePosition_Linear_Y = 150 * 100;
+                    View.Render();
+                    // The strip above the grid: each point of line 150, filled from the bottom.
+                    Texture top = CScanProgram.Field<Texture>(View, "xBScanTex");
+                    int bottom = top.GetLevelDescription(0).Height - 1;
+                    Assert.Equal(new[] { ColourOf(10), ColourOf(19) }, new[] { Texel(top, 0, bottom), Texel(top, 90, bottom) });
+                    // The side strip of the second rectangle: column 30 of that rectangle's lines.
+                    Texture side = CScanProgram.Field<Texture[]>(View, "yBScanTex")[0];
+                    Assert.Equal(ColourOf(13), Texel(side, side.GetLevelDescription(0).Width - 1, 5));
+                }
+                finally
+                {
+                    Common.Show_BScan = false;
+                }
+            });
+        }
     }
 }

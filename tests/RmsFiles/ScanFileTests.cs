@@ -126,8 +126,13 @@ namespace Tests.RmsFiles
                 Assert.Equal(52.5f, CommonDevices.UTDevice.setGain);
                 Assert.Equal(Path.Combine(m_Folder, "job1.ascan"), Common.SaveAScanData_TempFile);
                 Assert.Equal(Path.Combine(m_Folder, "job1.ascanp"), Common.SaveAScanReProcessedData_TempFile);
+
+                // A side file that cannot be written (a link into a missing folder) is reported.
+                System.Diagnostics.Process.Start("ln", "-s \"" + Path.Combine(m_Folder, "missing", "a") + "\" \"" + Path.Combine(m_Folder, "job2.ascan") + "\"").WaitForExit();
+                Common.CScanProjectName = "job2";
+                Click(parent, "Save Scan...");
             });
-            Assert.Empty(messages);
+            Assert.Single(messages);
         }
 
         /// <summary>A forward and a backward area export of a 4 x 3 scan whose first cell is 0, in a comma-decimal culture.</summary>

@@ -166,11 +166,14 @@ namespace Tests.RmsProbe
             Run(RMS_Attached_Device.RMSHead.RMS, control =>
             {
                 int start = Scanner.TractorPosition;
+                // As after a forward pass: the next pass would run backwards.
+                Set(control, "RMS_Direction_To_Travel", Common.ScanTravelDirection.Backwards);
                 Set(control, "CurrentVertPosition", 30f);
                 Click(control, "button3D_ReturnToHome");
                 Until(() => Scanner.TractorPosition != start, "the tractors to move");
                 Until(() => !Scanner.Busy && !Common.TractorsMoving, "the tractors to arrive", 20000);
                 Assert.Equal(0f, Get<float>(control, "CurrentVertPosition"));
+                Assert.True(Scanner.TractorPosition < start, "the tractors drove away from home");
             });
         }
 

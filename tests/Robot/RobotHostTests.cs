@@ -220,5 +220,19 @@ namespace Tests.Robot
                 Assert.Equal((0.0, false), (battery.BatteryLevel, battery.Connected));
             }
         }
+
+        [Fact]
+        public void TheMcuLinkEndsItsThreadsOnDispose()
+        {
+            using (var mcu = new ScorpionMcu.McuStandIn("/dev/ttyO4", TimeSpan.FromSeconds(60)))
+            {
+                var link = new ScorpionMCU("/dev/ttyO4");
+                link.StartThreads();
+                Thread.Sleep(500);
+                link.Dispose();
+                foreach (var name in new[] { "m_readThread", "m_writeThread" })
+                    Assert.True(((Thread)typeof(ScorpionMCU).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(link)).Join(3000), name + " still runs");
+            }
+        }
     }
 }

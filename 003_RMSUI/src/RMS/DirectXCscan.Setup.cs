@@ -622,14 +622,16 @@ namespace RMS
 
                     // Stops at the first position outside the buffer.
                     if ((BScanPtrPosition >= AnalyseData.cScanBuffer[Common.CurrentCScanLayer_2D].Length) || (BScanPtrPosition < 0)) { break; }
-                    BScanPtrPosition = 0;
                     colour = CalculateColour(AnalyseData.cScanBuffer[Common.CurrentCScanLayer_2D][BScanPtrPosition],SetColourAboveMaxToWhite);
 
                     if (double.IsNaN(colour)) { colour = 0; }
                     BScan_X_Colour = CommonDevices.ColourClass.getColourValue(colour);
                     for (BScanTex_loop_y = 0; BScanTex_loop_y < s_BScan.Height; BScanTex_loop_y++)	// this for loop is for drawing the verticle lines
                     {
-                        ptrDataBScan[s_BScan.Width * BScanTex_loop_y] = colorBackground_uint;
+                        // The filled height is proportional to the colour, counted from the bottom
+                        // edge, as the side B-scan fills its rows.
+                        if (s_BScan.Height - BScanTex_loop_y > colour * s_BScan.Height) { ptrDataBScan[s_BScan.Width * BScanTex_loop_y] = colorBackground_uint; }
+                        else { ptrDataBScan[s_BScan.Width * BScanTex_loop_y] = (uint)(BScan_X_Colour.ToArgb()); }
                     }
                     ptrDataBScan++;
                 }
@@ -666,7 +668,7 @@ namespace RMS
 
                 ptrData = (uint*)(tex.LockRectangle(0, LockFlags.None, out pitch).InternalData).ToPointer();
                 ptrDataHead = ptrData;
-                RectangleOffset = SurfaceRectangleNumber * textureHeight;
+                RectangleOffset = SurfaceRectangleNumber * textureHeight * textureWidth;
                 //Iterate by from the top row
                 ptrData += (pitch / 4) * (s.Height - 1);
 

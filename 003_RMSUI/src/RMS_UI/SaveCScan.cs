@@ -401,7 +401,7 @@ namespace RMS_UI
         /// Saves the scan XML plus its side files: A-scan, reprocessed A-scan, colours, gates, UT
         /// settings and inspection details. All side files share the chosen base name in the chosen
         /// folder. Returns Cancel only when the dialog is cancelled; every other outcome returns
-        /// OK, even when individual files failed.
+        /// OK, even when individual files failed; each failure is shown.
         /// </summary>
         public DialogResult SaveCScanState(string filename)
         {
@@ -563,11 +563,11 @@ namespace RMS_UI
                 }
                 catch (Exception ee)
                 {
-
+                    System.Windows.Forms.MessageBox.Show(ee.ToString());
                 }
 
                 // The progress form is closed and disposed here on both the success and failure
-                // paths, because the outer catch swallows errors and falls through to this point.
+                // paths, because the outer catch shows the error and falls through to this point.
                 ScanDetailsForm.Close();
                 ScanDetailsForm.Dispose();
                 // The title is updated through Invoke so the change runs on the main form's
@@ -1530,7 +1530,7 @@ namespace RMS_UI
                                 Common.CScanWidth_ARC_distanceRatio = ReadSettings.Get_Double(Common.CScanWidth_ARC_distanceRatio, row["Scan_Arc_Scan_Ratio"]);
                                 Common.PipeDiameter = ReadSettings.Get_Double(Common.PipeDiameter, row["PipeDiameter"]);
                                 Common.PipeStartScanAngle = ReadSettings.Get_Double(Common.PipeStartScanAngle, row["PipeStartScanAngle"]);
-                                Common.PipeStartScanAngle = ReadSettings.Get_Double(Common.PipeStartScanAngle, row["PipeStartScanAngle"]);
+                                Common.PipeScanAngle = ReadSettings.Get_Double(Common.PipeScanAngle, row["PipeScanAngle"]);
                             }
                             catch (Exception ee)
                             {
@@ -1602,7 +1602,7 @@ namespace RMS_UI
                                 Common.CScanWidth_ARC_distanceRatio = ReadSettings.Get_Double(Common.CScanWidth_ARC_distanceRatio, row["Scan_Arc_Scan_Ratio"]);
                                 Common.PipeDiameter = ReadSettings.Get_Double(Common.PipeDiameter, row["PipeDiameter"]);
                                 Common.PipeStartScanAngle = ReadSettings.Get_Double(Common.PipeStartScanAngle, row["PipeStartScanAngle"]);
-                                Common.PipeStartScanAngle = ReadSettings.Get_Double(Common.PipeStartScanAngle, row["PipeStartScanAngle"]);
+                                Common.PipeScanAngle = ReadSettings.Get_Double(Common.PipeScanAngle, row["PipeScanAngle"]);
                             }
                             catch (Exception ee)
                             {
@@ -1678,7 +1678,7 @@ namespace RMS_UI
                                 Common.CScanWidth_ARC_distanceRatio = ReadSettings.Get_Double(Common.CScanWidth_ARC_distanceRatio, row["Scan_Arc_Scan_Ratio"]);
                                 Common.PipeDiameter = ReadSettings.Get_Double(Common.PipeDiameter, row["PipeDiameter"]);
                                 Common.PipeStartScanAngle = ReadSettings.Get_Double(Common.PipeStartScanAngle, row["PipeStartScanAngle"]);
-                                Common.PipeStartScanAngle = ReadSettings.Get_Double(Common.PipeStartScanAngle, row["PipeStartScanAngle"]);
+                                Common.PipeScanAngle = ReadSettings.Get_Double(Common.PipeScanAngle, row["PipeScanAngle"]);
                             }
                             catch (Exception ee)
                             {

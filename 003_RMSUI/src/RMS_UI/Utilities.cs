@@ -73,9 +73,10 @@ namespace RMS_UI
             Image[] ScanSections = new Image[FilenamesForTempFiles.Length];
             for (int i = 0; i < ScanSections.Length; ++i)
             {
-                // Each section is read through a stream that is closed right after decoding.
+                // Each section is read through a stream that is closed right after it is copied,
+                // as an image needs its stream for as long as it is used.
                 FileStream StreamToTempFile = new FileStream(FilenamesForTempFiles[i], FileMode.Open);
-                ScanSections[i] = Image.FromStream(StreamToTempFile);
+                using (Image section = Image.FromStream(StreamToTempFile)) { ScanSections[i] = new Bitmap(section); }
                 StreamToTempFile.Close();
             }
 
@@ -529,9 +530,10 @@ namespace RMS_UI
 
                 ETA = new DateTime();
                 ETA = ETA.Add(ElapsedPeriod);
-                // Three seconds are taken off the projected total before it is formatted.
+                // Three seconds are taken off the projected total before it is formatted, down to
+                // no time left.
                 ElapsedPeriod_OFFSET = new TimeSpan(0, 0, 0, 3, 0);
-                ETA = ETA.Subtract(ElapsedPeriod_OFFSET);
+                ETA = ETA.Subtract(ElapsedPeriod_OFFSET < ElapsedPeriod ? ElapsedPeriod_OFFSET : ElapsedPeriod);
 
                 return Utilities.FormatTime(ETA, TimeOutputFormat.Textual);
             }
@@ -559,7 +561,7 @@ namespace RMS_UI
                 ETA = new DateTime();
                 ETA = ETA.Add(ElapsedPeriod);
                 ElapsedPeriod_OFFSET = new TimeSpan(0, 0, 0, 3, 0);
-                ETA = ETA.Subtract(ElapsedPeriod_OFFSET);
+                ETA = ETA.Subtract(ElapsedPeriod_OFFSET < ElapsedPeriod ? ElapsedPeriod_OFFSET : ElapsedPeriod);
 
                 return ETA;
             }

@@ -749,12 +749,12 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                 Originalbutton_ReturnToHome = button3D_ReturnToHome.Text_Button;
                 button3D_ReturnToHome.Text_Button = "Stop";
 
-                // Homing moves opposite to the last travel direction: Forwards travel returns
-                // Backwards, and anything else returns Forwards.
+                // Homing drives against the sign of the position: a positive position returns
+                // Backwards, and a negative one Forwards.
                 Common.ScanTravelDirection MainMovement_TractorDirection = Common.ScanTravelDirection.Backwards;
 
                 // Set Scan State
-                if (RMS_Direction_To_Travel == Common.ScanTravelDirection.Forwards)
+                if (CurrentVertPosition > 0)
                 {
                     MainMovement_TractorDirection = Common.ScanTravelDirection.Backwards;
                 }
@@ -763,8 +763,8 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
                     MainMovement_TractorDirection = Common.ScanTravelDirection.Forwards;
                 }
 
-                // Sends CurrentVertPosition as it is, not its absolute value.
-                MoveRMS_SendCommand(CurrentVertPosition, MainMovement_TractorDirection, false);
+                // The distance is sent as a magnitude because the direction is carried separately.
+                MoveRMS_SendCommand(Math.Abs(CurrentVertPosition), MainMovement_TractorDirection, false);
 
                 // WAIT FOR RMS TO COMPLETE CMD
                 while (CommonDevices.RMScrawler.Ready() == FTDI_USB.RMSbase.RMSConnection.Busy)

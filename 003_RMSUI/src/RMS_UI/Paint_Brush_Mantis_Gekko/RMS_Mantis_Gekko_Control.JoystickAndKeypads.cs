@@ -1044,7 +1044,8 @@ namespace RMS_UI.Paint_Brush_Mantis_Gekko
         {
             var value = Microsoft.Win32.Registry.GetValue(TabTipRegistryKeyName,
                 "EnableDesktopModeAutoInvoke", -1);
-            if ((int)value != 1)
+            // A missing key reads as null.
+            if (value as int? != 1)
             {
                 Microsoft.Win32.Registry.SetValue(TabTipRegistryKeyName,
                 "EnableDesktopModeAutoInvoke", 1);

@@ -138,8 +138,12 @@ namespace Milabex.Devices.ScorpionMono.RSA
 				this.DeviceDetached?.Invoke( this, EventArgs.Empty );
 				Console.WriteLine( ex.Message );
 				
-				this.StopThreads();
-				this.StartThreads();
+				// Dispose clears the flag before it aborts the threads: the link then shuts down.
+				if( this.m_serialWriteActive )
+				{
+					this.StopThreads();
+					this.StartThreads();
+				}
 			}
 		}
 
@@ -258,8 +262,11 @@ namespace Milabex.Devices.ScorpionMono.RSA
 				this.DeviceDetached?.Invoke( this, EventArgs.Empty );
 				Console.WriteLine( ex.Message );
 
-				this.StopThreads();
-				this.StartThreads();
+				if( this.m_serialReadActive )
+				{
+					this.StopThreads();
+					this.StartThreads();
+				}
 			}
 		}
 
@@ -517,6 +524,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 		}
 		public void Dispose()
 		{
+			this.m_serialReadActive = false;
+			this.m_serialWriteActive = false;
 			this.m_readThread.Abort();
 			this.m_writeThread.Abort();
 			this.m_readThread.Join( 300 );
