@@ -231,7 +231,7 @@ namespace Tests.Robot
                 Thread.Sleep(500);
                 link.Dispose();
                 foreach (var name in new[] { "m_readThread", "m_writeThread" })
-                    Assert.True(((Thread)typeof(ScorpionMCU).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(link)).Join(3000), name + " still runs");
+                    Assert.True(Tests.RmsProbe.Probe.Get<Thread>(link, name).Join(3000), name + " still runs");
             }
         }
     }
