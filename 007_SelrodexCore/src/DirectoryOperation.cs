@@ -20,14 +20,13 @@ namespace Selrodex.Core
       // Directories
       foreach (var dirPath in Directory.GetDirectories(_sourceDirectoryPath, "*", SearchOption.AllDirectories))
       {
-        // Replace swaps every occurrence of the source path text, not only the leading prefix.
-        Directory.CreateDirectory(dirPath.Replace(_sourceDirectoryPath, _targetDirectoryPath));
+        Directory.CreateDirectory(_targetDirectoryPath + dirPath.Substring(_sourceDirectoryPath.Length));
       }
 
       // Files
       foreach (var filePath in Directory.GetFiles(_sourceDirectoryPath, "*", SearchOption.AllDirectories))
       {
-        var targetFilePath = filePath.Replace(_sourceDirectoryPath, _targetDirectoryPath);
+        var targetFilePath = _targetDirectoryPath + filePath.Substring(_sourceDirectoryPath.Length);
 
         // The non-short-circuit | evaluates both operands. A file is copied when it is missing or
         // when overwriting is enabled.

@@ -60,6 +60,20 @@ namespace ScorpionMcu
             m_line.Write(Frame(0x05, new short[0]));
         }
 
+        /// <summary>
+        /// Sends one message of type _id as _total packets, numbered from 1.
+        /// </summary>
+        public void SendMessage(byte _id, byte _total)
+        {
+            for (byte number = 1; number <= _total; number++)
+            {
+                var frame = Frame(_id, new short[1]);
+                frame[6] = number;
+                frame[7] = _total;
+                m_line.Write(frame);
+            }
+        }
+
         public void Dispose()
         {
             m_running = false;

@@ -51,6 +51,7 @@ namespace Tests.Core
             var root = Path.Combine(Path.GetTempPath(), "dirs-" + Guid.NewGuid().ToString("N"));
             var source = Path.Combine(root, "source");
             var target = Path.Combine(root, "target");
+            var relative = "copy-" + Guid.NewGuid().ToString("N");
             IDirectory directory = new DirectoryWrapper();
             try
             {
@@ -64,6 +65,11 @@ namespace Tests.Core
                 DirectoryOperation.CopyDirectory(source, target, true);
                 Assert.Equal("new", File.ReadAllText(Path.Combine(target, "sub", "a.txt")));
                 Assert.Single(directory.GetFiles(target, "*.txt", SearchOption.AllDirectories));
+                // A relative source whose name recurs inside it keeps the inner name.
+                directory.CreateDirectory(Path.Combine(relative, relative));
+                File.WriteAllText(Path.Combine(relative, relative, "b.txt"), "b");
+                DirectoryOperation.CopyDirectory(relative, Path.Combine(root, "copy"), false);
+                Assert.True(File.Exists(Path.Combine(root, "copy", relative, "b.txt")));
 
                 Assert.Equal(source, Utilities.GetValidDirectory(Path.Combine(source, "missing", "deeper")));
                 Assert.Equal(new[] { "sub" }, new DirectoryInfo(target).GetValidDirectories().Select(_d => _d.Name));
@@ -73,6 +79,7 @@ namespace Tests.Core
             finally
             {
                 directory.Delete(root, true);
+                directory.Delete(relative, true);
             }
         }
     }

@@ -381,6 +381,13 @@ namespace Tests.RmsCscan
                 Assert.NotEqual(before, Texel(View.gridTex[0], 5, 5));
                 Assert.Equal(ColourOf(19.5f), Texel(View.gridTex[0], 5, 5));
                 CommonDevices.ColourClass.ColourZones.RemoveAt(CommonDevices.ColourClass.ColourZones.Count - 1);
+
+                // A width of 201 mm holds 100 whole 2 mm lines: the tiles shrink to the 200 mm they cover.
+                CScanControls settings = P.Parent.ChildForm_CScanSettings_Form.cScanControls1;
+                CScanProgram.Field<TextBox>(settings, "textBoxScanWidth").Text = "201";
+                CScanProgram.Field<Button>(settings, "buttonApply").PerformClick();
+                View.Render();
+                Assert.Equal(200 / 201.0, CScanProgram.Field<double>(View, "HeightCorrectionFactor"), 6);
             });
         }
 

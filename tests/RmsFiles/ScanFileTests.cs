@@ -127,6 +127,12 @@ namespace Tests.RmsFiles
                 Assert.Equal(Path.Combine(m_Folder, "job1.ascan"), Common.SaveAScanData_TempFile);
                 Assert.Equal(Path.Combine(m_Folder, "job1.ascanp"), Common.SaveAScanReProcessedData_TempFile);
 
+                // With the C-scan window closed and its settings window open, the scan still opens.
+                Assert.Null(parent.ChildForm_CScanForm);
+                ((ToolStripMenuItem)parent.MainMenuStrip.Items[1]).DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "C-Scan Settings").PerformClick();
+                Click(parent, "Open Scan...");
+                Assert.Equal(layers, RMS.AnalyseData.cScanBuffer);
+
                 // A side file that cannot be written (a link into a missing folder) is reported.
                 System.Diagnostics.Process.Start("ln", "-s \"" + Path.Combine(m_Folder, "missing", "a") + "\" \"" + Path.Combine(m_Folder, "job2.ascan") + "\"").WaitForExit();
                 Common.CScanProjectName = "job2";

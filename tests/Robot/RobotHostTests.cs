@@ -202,6 +202,8 @@ namespace Tests.Robot
                 Assert.True(battery.Connected);
 
                 run.Frame(0x07);
+                // A message of two packets is dropped, and the link reads on.
+                run.Mcu.SendMessage(0x02, 2);
                 run.Mcu.SendDetach();
                 run.Receive<DeviceDetachedMessage>();
 

@@ -230,7 +230,7 @@ namespace RMS
         public double CScanHeightCorrectionFactor()
         {
             Unit = CalculateUnitScaleX(false);
-            double TimeToTravel = Common.CScanWidth / Common.CScan_VerticalIncrement;
+            double TimeToTravel = Math.Truncate(Common.CScanWidth / Common.CScan_VerticalIncrement);
             double newHeight = TimeToTravel * Common.CScan_VerticalIncrement;
             return newHeight / (double)Common.CScanWidth;
             

@@ -2030,9 +2030,12 @@ namespace RMS_UI
                     Common.StopResetingDirectXDuringInitialisation3D = false;
 
                     //Reset Scroll and Window
-                    Program.ParentForm.ChildForm_CScanForm.drawCscan1.ResetScrollPosition();
-                    Program.ParentForm.ChildForm_CScanForm.drawCscan1.ResetGridSize();
-                    Program.ParentForm.ChildForm_CScanForm.drawCscan1.ResetDrawing();
+                    if (Program.ParentForm.ChildForm_CScanForm != null)
+                    {
+                        Program.ParentForm.ChildForm_CScanForm.drawCscan1.ResetScrollPosition();
+                        Program.ParentForm.ChildForm_CScanForm.drawCscan1.ResetGridSize();
+                        Program.ParentForm.ChildForm_CScanForm.drawCscan1.ResetDrawing();
+                    }
                 }
             }
             catch (Exception ee)

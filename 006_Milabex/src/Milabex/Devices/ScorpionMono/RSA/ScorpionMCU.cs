@@ -210,9 +210,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 
 					_packetBuffer.Add( _packet );
 
-					// Only single-packet messages are handled; a completed multi-packet message
-					// throws NotSupportedException, which the ThreadAbortException handler does
-					// not catch.
+					// Only single-packet messages are handled; a completed multi-packet message is
+					// logged and dropped.
 					if( _packet.Number >= _packet.Total )
 					{
 						if( _packet.Total != _packetBuffer.Count )
@@ -248,7 +247,8 @@ namespace Milabex.Devices.ScorpionMono.RSA
 						}
 						else
 						{
-							throw new NotSupportedException();
+							Console.WriteLine( "unsupported {0}-packet message", _packet.Total );
+							_packetBuffer.Clear();
 						}
 					}
 
