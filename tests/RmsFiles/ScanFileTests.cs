@@ -85,10 +85,10 @@ namespace Tests.RmsFiles
             return messages;
         }
 
-        static void Click(MDIParent1 Parent, string Text)
+        static void Click(MDIParent1 Parent, string Text, int Menu = 0)
         {
-            ToolStripMenuItem file = (ToolStripMenuItem)Parent.MainMenuStrip.Items[0];
-            file.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text.Replace("&", "") == Text).PerformClick();
+            ToolStripMenuItem menu = (ToolStripMenuItem)Parent.MainMenuStrip.Items[Menu];
+            menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text.Replace("&", "") == Text).PerformClick();
         }
 
         [Fact]
@@ -129,7 +129,7 @@ namespace Tests.RmsFiles
 
                 // With the C-scan window closed and its settings window open, the scan still opens.
                 Assert.Null(parent.ChildForm_CScanForm);
-                ((ToolStripMenuItem)parent.MainMenuStrip.Items[1]).DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "C-Scan Settings").PerformClick();
+                Click(parent, "C-Scan Settings", 1);
                 Click(parent, "Open Scan...");
                 Assert.Equal(layers, RMS.AnalyseData.cScanBuffer);
 
